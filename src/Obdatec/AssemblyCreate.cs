@@ -1,0 +1,10 @@
+namespace Obdatec
+{
+    public class AssemblyCreate
+    {
+        public AssemblyCreate()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Obdatec
+{
+    internal class CashPc : CashBase
+    {
+        public override void init()
+        {
+        }
+    }
+}

@@ -1,0 +1,5 @@
+namespace Obdatec {
+    internal class IosBridge {
+
+    }
+}

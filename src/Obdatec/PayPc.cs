@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace Obdatec
+{
+    class PayPc : PayBase
+    {
+        public override bool IsSupportExit()
+        {
+            return false;
+        }
+
+
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+
+namespace Obdatec
+{
+	internal class SocialPc : SocialBase
+	{
+		public override void init()
+		{
+		}
+
+
+		public override void GetUserInfo(int type)
+		{
+			
+		    SocialManager.Instance.GetUserInfoCallBack ("{ openid = test_openid_0001, nickname = TestUser, accesstoken=test_token}#true");
+		}
+	}
+}

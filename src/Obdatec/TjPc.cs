@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Obdatec
+{
+	internal class TjPc : TjBase
+	{
+		
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Obdatec
+{
+	internal class ToolPc : ToolBase
+	{
+	}
+}
