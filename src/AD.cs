@@ -104,7 +104,7 @@ public class AD
         {
             switch (result)
             {
-                case ADResult.Play:
+                case ADResult.Success:
                     if (PlaySuccessaction != null)
                     {
                         if (param.GetOpenType() == "video")
@@ -147,7 +147,7 @@ public class AD
         {
             switch (result)
             {
-                case ADResult.Play:
+                case ADResult.Success:
                     if (PlaySuccessaction != null)
                     {
                         Debug_ger.LogError("OpenPlaque PlaySuccessaction  ");

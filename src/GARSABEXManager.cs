@@ -183,9 +183,9 @@ public class GARSABEXManager : MonoBehaviour
         {
             doodleReward.OpenAd(title, (result, info) =>
             {
-                // The reward callback runs only on ADResult.Complete. The "ad_video_ready" event
+                // The reward callback runs only on ADResult.Success. The "ad_video_ready" event
                 // with ad_pos = title is reported only when a callback was passed.
-                if (result == ADResult.Complete)
+                if (result == ADResult.Success)
                 {
                     if(callback != null)
                     {

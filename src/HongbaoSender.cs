@@ -7,6 +7,12 @@ using UnityEngine;
 public abstract class HongbaoSender
 {
     public static bool isTest => false;
+    // HONGBAO_SERVER (e.g. http://127.0.0.1:6601) replaces the scheme://host:port of each request's url
+    public static string Url(HongbaoRequest request)
+    {
+        string server = Environment.GetEnvironmentVariable("HONGBAO_SERVER");
+        return string.IsNullOrEmpty(server) ? request.url : server.TrimEnd('/') + new Uri(request.url).PathAndQuery;
+    }
     public static void SendToServerSync<TReq, TRes>(TReq request, Action<TRes> act, Action<TRes> actFail,
         int timeout = 10000)
         where TReq : HongbaoRequest
@@ -18,7 +24,7 @@ public abstract class HongbaoSender
         json = Encoder.EncodeBase64(json, "UTF-8");
         byte[] byteArray = Encoding.UTF8.GetBytes(json);
         Debug.Log ("SendToServer " + request.url);
-        HttpWebRequest webrequest = WebRequest.Create(request.url) as HttpWebRequest;
+        HttpWebRequest webrequest = WebRequest.Create(Url(request)) as HttpWebRequest;
         webrequest.ContentType = "application/json";
         webrequest.ContentLength = byteArray.Length;
         webrequest.Method = "POST";
@@ -100,7 +106,7 @@ public abstract class HongbaoSender
         byte[] byteArray = Encoding.UTF8.GetBytes(json);
         Debug.Log ("SendToServer " + request.url);
         HttpWebResponse response = null;
-        HttpWebRequest webrequest = (HttpWebRequest)WebRequest.Create(request.url);
+        HttpWebRequest webrequest = (HttpWebRequest)WebRequest.Create(Url(request));
         webrequest.ContentType = "application/json";
         webrequest.ContentLength = byteArray.Length;
         webrequest.Method = "POST";

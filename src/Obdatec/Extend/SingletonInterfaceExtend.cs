@@ -19,9 +19,10 @@ namespace Obdatec.Extend
 			//获取扩展方法类库
 			Assembly executingAssembly = Assembly.GetExecutingAssembly();
 			
-			Debug.Log ("AssemblyCreate platform=ANDROID");
+			string platform = Application.platform == RuntimePlatform.Android ? "Android" : "Pc";
+			Debug.Log ("AssemblyCreate platform=" + platform);
 			
-			mInterface = (V)executingAssembly.CreateInstance( "Obdatec." + tag + "Android");
+			mInterface = (V)executingAssembly.CreateInstance( "Obdatec." + tag + platform, true, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, null, null, null);
 			mInterface.GetType().InvokeMember("init", BindingFlags.InvokeMethod | BindingFlags.Instance | BindingFlags.Public, null, mInterface, null);
 
 		} 

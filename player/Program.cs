@@ -1,0 +1,148 @@
+// The start: does the host's part. It puts each scene's objects in place as the scene held them, runs
+// the engine stand-in's frame loop, and takes typed commands (taps, clicks, keys) one a line on stdin.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Scenes
+{
+    static T Put<T>(GameObject go) where T : Component => Host.Fill(go.GetComponent<T>() ?? go.AddComponent<T>());
+    static T Put<T>(Component at) where T : Component => Put<T>(at.gameObject);
+    static T Root<T>(string name) where T : Component => Put<T>(new GameObject(name));
+
+    /// <summary>Registers the scenes' builders: 0 the loading scene, 1 the main scene.</summary>
+    public static void Register()
+    {
+        Host.Scenes[0] = () => Root<LoadManager>("LoadManager");
+        Host.Scenes[1] = MainScene;
+    }
+
+    static void MainScene()
+    {
+        var cam = new GameObject("Main Camera") { tag = "MainCamera" };
+        cam.AddComponent<Camera>();
+        cam.AddComponent<AudioListener>();
+        Root<GameContral>("GameContral").gameType = GameType.Pvp;
+        Root<GARSABEXManager>("GARSABEXManager");
+        var ui = Root<UiManager>("UiManager");
+        var main = ui.mainUi;
+        Put<LuckyBag>(main.LuckyBagPanel);
+        Put<FortuneCatPanel>(main.FortuneCatPanel);
+        Put<DanRewrdPanelUi>(main.DanRewrdPanel);
+        Put<PVPHistoryUi>(main.PVPHistoryPanel);
+        Put<EquipPanelUi>(main.SkinPanel);
+        main.TxPanel = ui.txPanelUi.gameObject;
+        Put<SetPanel>(ui.SetPanel);
+        Put<ExitPanelUi>(ui.ExitPanelUi);
+        Put<ExitGameUi>(ui.ExitGameUi);
+        for (int i = 0; i < 3; i++)
+        {
+            var slot = main.BoxPanel.Find("Box" + (i + 1));
+            Put<TreasureBox>(slot);
+            slot.gameObject.AddComponent<Button>();
+        }
+        foreach (var panel in new Component[] { main.LuckyBagPanel, main.FortuneCatPanel, ui.txPanelUi, ui.prepareMatchUi, ui.openBoxRewardUI, ui.gameInfoUi })
+            panel.gameObject.SetActive(false);
+        foreach (var panel in new[] { main.DanRewrdPanel, main.PVPHistoryPanel, main.SkinPanel, main.RulePanel, ui.SetPanel, ui.ExitPanelUi, ui.ExitGameUi, ui.KnifeSkinPanel })
+            panel.SetActive(false);
+    }
+}
+
+public static class Commands
+{
+    /// <summary>Carries out one typed command; false once the run should end.</summary>
+    public static bool Run(string line, Action<string> print)
+    {
+        var parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        if (parts.Length == 0 || parts[0].StartsWith("#")) return true;
+        switch (parts[0])
+        {
+            case "click":
+                var b = Find<Button>(parts, print);
+                if (b == null) break;
+                if (!b.interactable) { print("not interactable: " + parts[1]); break; }
+                b.onClick.Invoke();
+                Host.Frame();
+                break;
+            case "toggle":
+                var t = Find<Toggle>(parts, print);
+                if (t == null) break;
+                t.isOn = parts.Length > 2 && parts[2] == "on";
+                Host.Frame();
+                break;
+            case "select":
+                var d = Find<Dropdown>(parts, print);
+                if (d != null) { d.value = int.Parse(parts[2]); Host.Frame(); }
+                break;
+            case "type":
+                var f = Find<InputField>(parts, print);
+                if (f != null) { f.text = parts.Length > 2 ? parts[2] : ""; f.onEndEdit.Invoke(f.text); Host.Frame(); }
+                break;
+            case "tap": Host.Tap(); Host.Frame(); break;
+            case "key": Host.Key(Enum.Parse<KeyCode>(parts[1])); Host.Frame(); break;
+            case "wait": Host.Run(float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture)); break;
+            case "show": Show(parts.Length > 1 ? parts[1] : null, print); break;
+            case "quit": return false;
+            default: print("unknown command: " + parts[0]); break;
+        }
+        return !Host.QuitRequested;
+    }
+
+    static T Find<T>(string[] parts, Action<string> print) where T : Component
+    {
+        var go = parts.Length > 1 ? Host.Lookup(parts[1]) : null;
+        var c = go != null && go.activeInHierarchy ? go.GetComponents<T>().FirstOrDefault() : null;
+        if (c == null) print("no active " + typeof(T).Name + " at " + (parts.Length > 1 ? parts[1] : "?"));
+        return c;
+    }
+
+    /// <summary>Prints the active Texts and Buttons under a path (all roots when none is given).</summary>
+    public static void Show(string path, Action<string> print)
+    {
+        var roots = path == null ? Host.Roots : new[] { Host.Lookup(path) }.Where(g => g != null);
+        foreach (var root in roots)
+            Walk(root.transform, path == null ? root.name : path, print);
+    }
+
+    static void Walk(Transform t, string path, Action<string> print)
+    {
+        if (!t.gameObject.activeInHierarchy) return;
+        foreach (var c in t.gameObject.GetComponents<Component>())
+        {
+            if (c is Text text && text.text != "") print(path + ": " + text.text);
+            else if (c is Button btn) print(path + ": [button" + (btn.interactable ? "" : ", off") + "]");
+            else if (c is Toggle tg) print(path + ": [toggle " + (tg.isOn ? "on" : "off") + "]");
+        }
+        foreach (Transform ch in t) Walk(ch, path + "/" + ch.name, print);
+    }
+}
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        int scene = 1, seed = Environment.TickCount;
+        for (int i = 0; i < args.Length; i++)
+        {
+            if (args[i] == "--seed") seed = int.Parse(args[++i]);
+            else scene = int.Parse(args[i]);
+        }
+        Start(scene, seed);
+        Host.Run(1);
+        string line;
+        while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
+            if (!Commands.Run(line, Console.WriteLine)) break;
+        if (scene == 0) Host.Run(10);
+        return 0;
+    }
+
+    /// <summary>Starts a run at a scene. The main scene begins where the loading scene leaves off once
+    /// the signature check has passed: the resources loaded, then scene 1 loaded.</summary>
+    public static void Start(int scene, int seed)
+    {
+        Scenes.Register();
+        Host.Start(scene, seed, scene == 1 ? ResourcesLoad.LoadResources : null);
+    }
+}

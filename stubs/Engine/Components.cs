@@ -1,0 +1,161 @@
+// Stand-in for Unity's built-in components (UnityEngine): audio, camera, rendering, animator, and a plain
+// 2D physics (trigger boxes and circles at world positions, rigidbody velocity and gravity), plus
+// AndroidJavaClass/Object, which throw as on any player that isn't Android.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool mute, loop, playOnAwake;
+        public float volume = 1;
+        public bool isPlaying { get; private set; }
+        public void Play() => isPlaying = clip != null;
+        public void Stop() => isPlaying = false;
+        public void PlayOneShot(AudioClip c) { }
+    }
+    public class AudioListener : Behaviour { public static float volume = 1; public static bool pause; }
+    public class Camera : Behaviour
+    {
+        public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera"));
+        public float orthographicSize = 5;
+    }
+    public class Renderer : Component { public bool enabled = true; public int sortingOrder; }
+    public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; public bool flipX; }
+    public class Animator : Behaviour
+    {
+        public float speed = 1;
+        public void Play(string state) { }
+        public void SetTrigger(string name) { }
+        public void SetBool(string name, bool v) { }
+    }
+    public class Canvas : Behaviour
+    {
+        public int sortingOrder;
+        public bool overrideSorting;
+        public Canvas rootCanvas { get { var c = this; foreach (var p in GetComponentsInParentOf(transform.parent)) c = p; return c; } }
+        static IEnumerable<Canvas> GetComponentsInParentOf(Transform t) { for (; t != null; t = t.parent) foreach (var c in t.gameObject.GetComponents<Canvas>()) yield return c; }
+    }
+
+    // ---- 2D physics ----
+    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+    public enum ForceMode2D { Force, Impulse }
+    public class Rigidbody2D : Component
+    {
+        public Vector2 velocity;
+        public float gravityScale = 1, mass = 1, angularVelocity, drag;
+        public RigidbodyType2D bodyType = RigidbodyType2D.Dynamic;
+        public bool simulated = true;
+        public void AddForce(Vector2 force) => AddForce(force, ForceMode2D.Force);
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force * (mode == ForceMode2D.Impulse ? 1 / mass : Time.fixedDeltaTime / mass);
+        public void AddTorque(float torque) => angularVelocity += torque / mass;
+        static Rigidbody2D() { Host.OnFrame += Step; }
+        static void Step()
+        {
+            foreach (var b in Object.FindObjectsOfType<Rigidbody2D>())
+            {
+                if (b.bodyType != RigidbodyType2D.Dynamic || !b.simulated || b.GetComponents<HingeJoint2D>().Any(h => h.enabled)) continue;
+                b.velocity += new Vector2(0, -9.81f * b.gravityScale * Time.deltaTime);
+                b.transform.position += (Vector3)(b.velocity * Time.deltaTime);
+            }
+        }
+    }
+    public struct JointMotor2D { public float motorSpeed, maxMotorTorque; }
+    public class HingeJoint2D : Behaviour { public JointMotor2D motor; public bool useMotor; }
+
+    public class Collider2D : Behaviour
+    {
+        public bool isTrigger = true;
+        public Vector2 offset;
+        internal virtual bool Overlaps(Collider2D o)
+        {
+            var a = Box(); var b = o.Box();
+            if (this is CircleCollider2D c1 && o is CircleCollider2D c2)
+                return (a.center - b.center).magnitude <= c1.radius + c2.radius;
+            return Math.Abs(a.center.x - b.center.x) * 2 <= a.size.x + b.size.x && Math.Abs(a.center.y - b.center.y) * 2 <= a.size.y + b.size.y;
+        }
+        internal virtual Bounds Box() => new Bounds(transform.position + (Vector3)offset, new Vector3(1, 1));
+        static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+        static Collider2D() { Host.OnFrame += Step; }
+        /// <summary>Two active colliders that begin to overlap send OnTriggerEnter2D to both objects.</summary>
+        static void Step()
+        {
+            var all = Object.FindObjectsOfType<Collider2D>();
+            var now = new HashSet<(Collider2D, Collider2D)>();
+            for (int i = 0; i < all.Length; i++)
+                for (int j = i + 1; j < all.Length; j++)
+                {
+                    var a = all[i]; var b = all[j];
+                    if (a.gameObject == b.gameObject || !a.Overlaps(b)) continue;
+                    var key = a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a);
+                    now.Add(key);
+                    if (touching.Contains(key)) continue;
+                    foreach (var m in a.GetComponents<MonoBehaviour>()) if (!b.destroyed) Host.Send(m, "OnTriggerEnter2D", b);
+                    foreach (var m in b.GetComponents<MonoBehaviour>()) if (!a.destroyed) Host.Send(m, "OnTriggerEnter2D", a);
+                }
+            touching.Clear();
+            touching.UnionWith(now);
+        }
+    }
+    public class BoxCollider2D : Collider2D
+    {
+        public Vector2 size = new Vector2(1, 1);
+        internal override Bounds Box() => new Bounds(transform.position + (Vector3)offset, new Vector3(size.x, size.y));
+    }
+    public class CircleCollider2D : Collider2D
+    {
+        public float radius = 0.5f;
+        internal override Bounds Box() => new Bounds(transform.position + (Vector3)offset, new Vector3(radius * 2, radius * 2));
+    }
+    /// <summary>3D trigger colliders, covered the same way as 2D: a box at the world position.</summary>
+    public class Collider : Behaviour
+    {
+        public bool isTrigger = true;
+        public Vector3 size = Vector3.one;
+        static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+        static Collider() { Host.OnFrame += Step; }
+        static void Step()
+        {
+            var all = Object.FindObjectsOfType<Collider>();
+            var now = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < all.Length; i++)
+                for (int j = i + 1; j < all.Length; j++)
+                {
+                    var a = all[i]; var b = all[j];
+                    var d = a.transform.position - b.transform.position;
+                    if (Math.Abs(d.x) * 2 > a.size.x + b.size.x || Math.Abs(d.y) * 2 > a.size.y + b.size.y || Math.Abs(d.z) * 2 > a.size.z + b.size.z) continue;
+                    now.Add((a, b));
+                    if (touching.Contains((a, b))) continue;
+                    foreach (var m in a.GetComponents<MonoBehaviour>()) Host.Send(m, "OnTriggerEnter", b);
+                    foreach (var m in b.GetComponents<MonoBehaviour>()) Host.Send(m, "OnTriggerEnter", a);
+                }
+            touching.Clear();
+            touching.UnionWith(now);
+        }
+    }
+    public class BoxCollider : Collider { }
+
+    // ---- Android ----
+    public class AndroidJavaObject : IDisposable
+    {
+        public AndroidJavaObject(string className, params object[] args) => throw new InvalidOperationException("AndroidJavaObject is only on Android: " + className);
+        protected AndroidJavaObject() => throw new InvalidOperationException("AndroidJavaObject is only on Android");
+        public void Call(string method, params object[] args) { }
+        public T Call<T>(string method, params object[] args) => default;
+        public T GetStatic<T>(string field) => default;
+        public void CallStatic(string method, params object[] args) { }
+        public T CallStatic<T>(string method, params object[] args) => default;
+        public void Dispose() { }
+    }
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base() { }
+    }
+    public class AndroidJavaProxy
+    {
+        public AndroidJavaProxy(string javaInterface) { }
+    }
+}
