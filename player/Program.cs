@@ -43,10 +43,92 @@ public static class Scenes
             Put<TreasureBox>(slot);
             slot.gameObject.AddComponent<Button>();
         }
+        Match(ui.gameInfoUi);
         foreach (var panel in new Component[] { main.LuckyBagPanel, main.FortuneCatPanel, ui.txPanelUi, ui.prepareMatchUi, ui.openBoxRewardUI, ui.gameInfoUi })
             panel.gameObject.SetActive(false);
         foreach (var panel in new[] { main.DanRewrdPanel, main.PVPHistoryPanel, main.SkinPanel, main.RulePanel, ui.SetPanel, ui.ExitPanelUi, ui.ExitGameUi, ui.KnifeSkinPanel })
             panel.SetActive(false);
+    }
+
+    static GameObject Child(Component parent, string name, Vector3 local = default)
+    {
+        var t = parent.transform.Find(name);
+        t.localPosition = local;
+        return t.gameObject;
+    }
+
+    /// <summary>The match's scene content: the knife, the fruit groups, the bonus wave, the shurikens, the guide.</summary>
+    static void Match(Game game)
+    {
+        var knife = Child(game.KnifeParent.transform, "Knife", new Vector3(0, -2.5f));
+        knife.tag = "Knife";
+        knife.AddComponent<SpriteRenderer>();
+        knife.AddComponent<BoxCollider2D>().size = new Vector2(0.3f, 1);
+        Put<KnifeScript>(knife);
+        Put<TrignometricMovement>(knife);
+        // Groups: a row of three, a column of three on the knife's centre line, and a column of two beside one.
+        var groups = new[]
+        {
+            new[] { new Vector3(-1.5f, 1), new Vector3(0, 1), new Vector3(1.5f, 1) },
+            new[] { new Vector3(0, -0.5f), new Vector3(0, 0.7f), new Vector3(0, 1.9f) },
+            new[] { new Vector3(-1, 0), new Vector3(-1, 1.2f), new Vector3(1, 0.6f) },
+        };
+        for (int g = 0; g < groups.Length; g++)
+        {
+            var group = Child(game.gm.FruitStorage, "Fruits" + g);
+            for (int i = 0; i < groups[g].Length; i++) Fruit(group.transform, "Fruit" + i, groups[g][i]);
+            Put<FruitGenerator>(group).Pos = groups[g];
+            group.SetActive(false);
+        }
+        var bonus = Resources.Load<GameObject>("Prefab/NewFruit");
+        var wave = Put<NewFruit>(bonus);
+        var piece = Resources.Load<GameObject>("Prefab/Fruit");
+        Fruit(piece.transform, null, Vector3.zero);
+        piece.GetComponent<Rigidbody2D>().mass = 100;
+        wave.Prefabs.Add(piece);
+        wave.InsPos1.localPosition = new Vector3(-4, 0);
+        wave.InsPos2.localPosition = new Vector3(4, 0);
+        game.gm.NewFruit = bonus;
+        for (int i = 1; i <= 2; i++)
+        {
+            var star = Child(game.shurikenParent, "shuriken" + i, new Vector3(i == 1 ? -1.2f : 1.2f, -2.5f));
+            star.tag = "Knife";
+            star.AddComponent<SpriteRenderer>();
+            star.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+            Put<KnifeScript>(star);
+            Child(game.shurikenParent, "shurikenAni" + i).SetActive(false);
+        }
+        foreach (var step in new[] { game.guideStep2, game.guideStep3, game.guideStep4 })
+        {
+            step.transform.Find("NextBtn").gameObject.AddComponent<Button>().onClick.AddListener(game.OnGuideClickNext);
+            step.SetActive(false);
+        }
+    }
+
+    /// <summary>A fruit: hinged, cut by the knife's trigger; children 0 a splash, 1 and 2 the halves, 3 the score pop-up, then Splash2.</summary>
+    static void Fruit(Transform parent, string name, Vector3 local)
+    {
+        var f = name == null ? parent.gameObject : Child(parent, name, local);
+        f.AddComponent<HingeJoint2D>();
+        f.AddComponent<Rigidbody2D>();
+        f.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.8f);
+        Put<FruitBlastScript>(f);
+        Child(f.transform, "Splash").SetActive(false);
+        foreach (var half in new[] { "Half1", "Half2" })
+        {
+            var h = Child(f.transform, half);
+            h.AddComponent<Rigidbody2D>().gravityScale = 0;
+            h.AddComponent<BoxCollider2D>();
+            Put<FruitCutted>(h);
+            h.SetActive(false);
+        }
+        var score = Child(f.transform, "Score");
+        Child(score.transform, "Text").AddComponent<Text>();
+        score.SetActive(false);
+        var splash = Child(f.transform, "Splash2");
+        for (int i = 0; i < 3; i++) { var s = Child(splash.transform, "Splash" + i); s.AddComponent<SpriteRenderer>(); s.SetActive(false); }
+        Put<Splash>(splash);
+        splash.SetActive(false);
     }
 }
 

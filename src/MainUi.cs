@@ -57,6 +57,7 @@ public class MainUi : MonoBehaviour {
 		RankRewardBtn.onClick.AddListener(ShowRankReward);
 		PVPHistoryTxBtn.onClick.AddListener(ShowPVPHistoryPanel);
 		SkinBtn.onClick.AddListener(ShowSkinPanel);
+		AddPowerBtn.onClick.AddListener(AddPower);
 
 		NetServe.This.LocalHbConfig();
 	}

@@ -94,6 +94,7 @@ public class UiManager : UnitySingleton<UiManager>
         });
 
         Sign();
+        CheckSign();
         if (!UserData.isNewNetUser)
         {
             UserData.guideStep = 14;
@@ -526,7 +527,9 @@ public class UiManager : UnitySingleton<UiManager>
         {
             AD.OpenVideo("sign_mfzs", () =>
             {
-                
+                DataPrefabs.SetInt("sign", 1);
+                AD.CloseMSG();
+                Destroy(SignObjs);
             }, () =>
             {
                 GameContral.This.ShowTips("视频播放失败");

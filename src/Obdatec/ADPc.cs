@@ -9,7 +9,9 @@ namespace Obdatec
         public static BannerDPS BannerDp = BannerDPS.DP_100;
         public override void OpenAd(string adName)
         {
-        
+            // Simulated on a player: the ad counts as watched, answered as the SDK answers (positionName#result#ecpm#sid#agentName#openType#tradeId).
+            if (IsSimulated)
+                ADManager.Instance.VideoCallBack(adName + "#true#0#pc#pc#video#");
         }
 
         public override bool IsAdReady(string adName)

@@ -10,10 +10,15 @@ namespace Obdatec
 		}
 
 
+		public override void Login(int type)
+		{
+			SocialManager.Instance.LoginCallBack("true");
+		}
+
 		public override void GetUserInfo(int type)
 		{
 			
-		    SocialManager.Instance.GetUserInfoCallBack ("{ openid = test_openid_0001, nickname = TestUser, accesstoken=test_token}#true");
+		    SocialManager.Instance.GetUserInfoCallBack ("{\"openid\":\"test_openid_0001\",\"nickname\":\"TestUser\",\"accesstoken\":\"test_token\"}#true");
 		}
 	}
 }
