@@ -19,6 +19,9 @@ public class GameRun
     {
         DataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
+        // No withdrawal server unless a test starts one: a closed loopback port answers at once.
+        if (Environment.GetEnvironmentVariable("HONGBAO_SERVER") == null)
+            Environment.SetEnvironmentVariable("HONGBAO_SERVER", "http://127.0.0.1:9");
         Debug.Sink = (t, m) => Log.Add(t + ": " + m);
         Program.Start(scene, seed);
         Host.Run(1);

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,7 +10,7 @@ public class MainSceneTests
     {
         var run = new GameRun();
         var shown = run.Do("show");
-        Assert.Empty(run.Errors);
+        Assert.Empty(run.Errors.Select(e => e.Substring(0, Math.Min(e.Length, 1500))));
         Assert.Contains(shown, l => l.StartsWith("UiManager/Name: "));
         Assert.Contains(shown, l => l.StartsWith("UiManager/DanText: "));
         Assert.Contains(shown, l => l.StartsWith("UiManager/HbNum: "));

@@ -342,7 +342,8 @@ namespace UnityEngine
         /// <summary>Starts a fresh run: no objects, the clock at zero, the seed set, PlayerPrefs read, setup run, the scene loaded.</summary>
         public static void Start(int scene, int seed, Action setup = null)
         {
-            foreach (var go in objects.ToList()) DestroyNow(go);
+            // The previous run is gone as a process would be: its objects die without messages.
+            foreach (var go in objects.ToList()) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
             objects.Clear(); coroutines.Clear(); invokes.Clear(); toDestroy.Clear(); pendingAwake.Clear();
             QuitRequested = false; pendingScene = -1; pendingOp = null;
             Time.Reset();

@@ -135,7 +135,7 @@ namespace Spine
         public string Animation { get; internal set; }
         internal bool loop;
         internal float time;
-        public event Action<TrackEntry> Start, Complete, End;
+        public event Action<TrackEntry> Complete, End;
         internal bool Step(float dt)
         {
             time += dt;
