@@ -6,7 +6,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-public static class Scenes
+public static partial class Scenes
 {
     static T Put<T>(GameObject go) where T : Component => Host.Fill(go.GetComponent<T>() ?? go.AddComponent<T>());
     static T Put<T>(Component at) where T : Component => Put<T>(at.gameObject);
@@ -44,11 +44,21 @@ public static class Scenes
             slot.gameObject.AddComponent<Button>();
         }
         Match(ui.gameInfoUi);
+        Panels(ui);
+        PanelContents(ui);
+        Withdraw(ui);
+        Extras(ui);
         foreach (var panel in new Component[] { main.LuckyBagPanel, main.FortuneCatPanel, ui.txPanelUi, ui.prepareMatchUi, ui.openBoxRewardUI, ui.gameInfoUi })
             panel.gameObject.SetActive(false);
         foreach (var panel in new[] { main.DanRewrdPanel, main.PVPHistoryPanel, main.SkinPanel, main.RulePanel, ui.SetPanel, ui.ExitPanelUi, ui.ExitGameUi, ui.KnifeSkinPanel })
             panel.SetActive(false);
     }
+
+    // Scene content of the other parts, each in its own file beside this one.
+    static partial void Panels(UiManager ui);
+    static partial void PanelContents(UiManager ui);
+    static partial void Withdraw(UiManager ui);
+    static partial void Extras(UiManager ui);
 
     static GameObject Child(Component parent, string name, Vector3 local = default)
     {
