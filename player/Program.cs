@@ -108,6 +108,10 @@ public static partial class Scenes
             Put<KnifeScript>(star);
             Child(game.shurikenParent, "shurikenAni" + i).SetActive(false);
         }
+        // The combo text sits in its own box, which the match shows and hides.
+        var combo = Child(game, "LjBox");
+        game.LjText.transform.SetParent(combo.transform, false);
+        combo.SetActive(false);
         foreach (var step in new[] { game.guideStep2, game.guideStep3, game.guideStep4 })
         {
             step.transform.Find("NextBtn").gameObject.AddComponent<Button>().onClick.AddListener(game.OnGuideClickNext);
@@ -232,9 +236,13 @@ public static class Program
 
     /// <summary>Starts a run at a scene. The main scene begins where the loading scene leaves off once
     /// the signature check has passed: the resources loaded, then scene 1 loaded.</summary>
-    public static void Start(int scene, int seed)
+    public static void Start(int scene, int seed, Action setup = null)
     {
         Scenes.Register();
-        Host.Start(scene, seed, scene == 1 ? ResourcesLoad.LoadResources : null);
+        Host.Start(scene, seed, () =>
+        {
+            setup?.Invoke();
+            if (scene == 1) ResourcesLoad.LoadResources();
+        });
     }
 }

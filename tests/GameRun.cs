@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json;
 using UnityEngine;
 using Xunit;
 
@@ -23,7 +25,8 @@ public class GameRun
         if (Environment.GetEnvironmentVariable("HONGBAO_SERVER") == null)
             Environment.SetEnvironmentVariable("HONGBAO_SERVER", "http://127.0.0.1:9");
         Debug.Sink = (t, m) => Log.Add(t + ": " + m);
-        Program.Start(scene, seed);
+        // Each run is a new process for the game: its static state starts afresh from the saved data.
+        Program.Start(scene, seed, ResetStatics);
         Host.Run(1);
     }
 
@@ -35,6 +38,29 @@ public class GameRun
             Commands.Run(line, printed.Add);
         Out.AddRange(printed);
         return printed;
+    }
+
+    // The game's static fields as the process began, before any run: values, or JSON of the objects.
+    static readonly List<(FieldInfo field, object value, string json)> pristine = Snapshot();
+
+    static List<(FieldInfo, object, string)> Snapshot()
+    {
+        var list = new List<(FieldInfo, object, string)>();
+        foreach (var type in typeof(UserData).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+            foreach (var f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (f.IsLiteral || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
+                var v = f.GetValue(null);
+                if (v == null || v is string || f.FieldType.IsValueType) list.Add((f, v, null));
+                else try { list.Add((f, null, JsonConvert.SerializeObject(v))); } catch (JsonException) { }
+            }
+        return list;
+    }
+
+    static void ResetStatics()
+    {
+        foreach (var (f, v, json) in pristine)
+            f.SetValue(null, json == null ? v : JsonConvert.DeserializeObject(json, f.FieldType));
     }
 
     public string Text(string path) => Host.Lookup(path).GetComponent<UnityEngine.UI.Text>().text;

@@ -18,7 +18,7 @@ namespace UnityEngine
         {
             protected override System.Collections.Generic.List<MemberInfo> GetSerializableMembers(Type t) =>
                 t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                    .Where(f => (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null) && !f.IsNotSerialized).Cast<MemberInfo>().ToList();
+                    .Where(f => (f.IsPublic || f.GetCustomAttribute<SerializeField>() != null)).Cast<MemberInfo>().ToList();
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization ms)
             {
                 var p = base.CreateProperty(member, ms);

@@ -1,0 +1,135 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The PVP match, from PvpStartBtn through the play to the end panel and back to main.</summary>
+public class MatchTests
+{
+    const string Ui = "UiManager/gameInfoUi";
+
+    /// <summary>Starts a match as a player would; a new player's guide steps are clicked through.</summary>
+    static GameRun StartMatch(int seed = 3, Action setUp = null)
+    {
+        var run = new GameRun(seed: seed);
+        setUp?.Invoke();
+        run.Do("click UiManager/mainUi/PvpStartBtn\nwait 8");
+        foreach (var step in new[] { 2, 3, 4 })
+            if (run.Active(Ui + "/guideStep" + step)) run.Do("click " + Ui + "/guideStep" + step + "/NextBtn");
+        return run;
+    }
+
+    /// <summary>Taps when the swaying knife passes the centre line, and lets the throw fly.</summary>
+    static void ThrowAtCentre(GameRun run)
+    {
+        var knife = UnityEngine.Object.FindObjectOfType<KnifeScript>();
+        while (Math.Abs(knife.transform.position.x) > 0.2f) Host.Frame();
+        run.Do("tap\nwait 0.6");
+    }
+
+    static void NotFirstGame()
+    {
+        PlayerPrefs.SetInt("NoFirstGame", 1);
+        PlayerPrefs.SetInt("Guide", 99);
+    }
+
+    [Fact]
+    public void AWonMatchScoresItsCutsAndPaysItsRewards()
+    {
+        var run = StartMatch();
+        Assert.Equal(GameState.Playing, GameContral.This.gameState);
+        ThrowAtCentre(run);
+        Assert.Equal("6", run.Text(Ui + "/MyScore"));   // three fruits in a row: 1 + 2 + 3
+        Assert.True(UnityEngine.Object.FindObjectOfType<KnifeScript>().cantPlay);   // until the next group
+        run.Do("wait 2");
+        ThrowAtCentre(run);
+        Assert.Equal("12", run.Text(Ui + "/MyScore"));
+        run.Do("wait 35");
+        Assert.True(run.Active(Ui + "/PVPOver/WinReward"));
+        var exp = int.Parse(run.Text(Ui + "/PVPOver/WinReward/CurReward/Exp/Text").TrimStart('+'));
+        run.Do("click " + Ui + "/PvpReturnBtn\nwait 1");
+        Assert.True(run.Active("UiManager/mainUi"));
+        Assert.Equal(exp, UserData.CurDanExp);
+        Assert.True(UserData.HbNum > 0);
+        Assert.Equal(UserData.HbNum.ToString(), run.Text("UiManager/HbNum"));
+        Assert.Single(UserData.savePvpHistoty.PvpHistotys);
+        Assert.Single(UserData.saveGetTreasureBox.getTreasureBox);
+        Assert.Equal("1/ 5", run.Text("UiManager/mainUi/LuckyBagUi/LuckyBagProgress/Text"));
+        Assert.Empty(run.Errors);
+    }
+
+    [Fact]
+    public void ALostMatchShowsTheFailPanelAndDemotes()
+    {
+        var run = StartMatch(setUp: () => { NotFirstGame(); UserData.CurDan = 1; UserData.CurDanExp = 0; });
+        run.Do("wait 35");   // the player throws nothing: the opponent's score wins
+        Assert.True(run.Active(Ui + "/PVPOver/FailReward"));
+        Assert.False(run.Active(Ui + "/PVPOver/WinReward"));
+        Assert.Equal(0, UserData.CurDan);
+        Assert.Equal(50, UserData.CurDanExp);
+        Assert.True(int.Parse(run.Text(Ui + "/PlayerScore")) > 0);
+        run.Do("click " + Ui + "/PvpReceiveExtraBtn\nwait 1");   // the extra reward by video, then main
+        Assert.True(run.Active("UiManager/mainUi"));
+        Assert.Single(UserData.savePvpHistoty.PvpHistotys);
+        Assert.Empty(run.Errors);
+    }
+
+    [Fact]
+    public void EnoughExpPromotesToTheNextDan()
+    {
+        var run = StartMatch(setUp: () => UserData.CurDanExp = ResourcesLoad.excelData.BePromotedDatas[0].NeedExp - 1);
+        run.Do("wait 35");
+        Assert.Equal(1, UserData.CurDan);
+        Assert.Equal(0, UserData.CurDanExp);
+    }
+
+    [Fact]
+    public void EachPropButtonDoesWhatItsCodeSays()
+    {
+        var run = StartMatch(setUp: () =>
+        {
+            NotFirstGame();
+            UserData.NinjutsuId = "0_1_2";
+            UserData.SpeedNums = UserData.ShurikenNums = UserData.SmokeNums = 1;
+        });
+        run.Do("click " + Ui + "/speedBtn");
+        Assert.Equal(0, UserData.SpeedNums);
+        Assert.True(run.Active(Ui + "/Player/Speed"));
+        run.Do("click " + Ui + "/shurikenBtn\nwait 1.2");
+        Assert.Equal(0, UserData.ShurikenNums);
+        Assert.True(run.Active(Ui + "/shurikenParent/shuriken1"));
+        Assert.True(run.Active(Ui + "/shurikenParent/shuriken2"));
+        run.Do("click " + Ui + "/SmokeBtn");
+        Assert.Equal(0, UserData.SmokeNums);
+        run.Do("wait 10");
+        Assert.False(run.Active(Ui + "/Player/Speed"));   // the speed-up lasts 10 s
+        Assert.False(Host.Lookup(Ui + "/speedBtn").GetComponent<UnityEngine.UI.Button>().interactable);
+    }
+
+    [Fact]
+    public void TheOpponentKeepsAheadOrBehindAsItsRankSays()
+    {
+        foreach (var aiWins in new[] { true, false })
+        {
+            var run = StartMatch(setUp: NotFirstGame);
+            UiManager.This.gameInfoUi.gm.PvpRank = aiWins ? 2 : 1;
+            UserData.gameInfo.PlayerInfos[0].Rank = aiWins ? 1 : 2;
+            ThrowAtCentre(run);
+            run.Do("wait 4");
+            var ai = UserData.gameInfo.PlayerInfos[0].score;
+            Assert.True(aiWins ? ai > UserData.gameInfo.GameScore : ai < UserData.gameInfo.GameScore, $"ai {ai} me {UserData.gameInfo.GameScore}");
+        }
+    }
+
+    [Fact]
+    public void TheInMatchExitPanelReturnsToMain()
+    {
+        var run = StartMatch();
+        run.Do("click " + Ui + "/ReturnBtn");
+        Assert.True(run.Active("UiManager/ExitPanelUi/PvpExit"));
+        Assert.Equal(GameState.Stoping, GameContral.This.gameState);
+        run.Do("click UiManager/ExitPanelUi/Exit\nwait 1");
+        Assert.True(run.Active("UiManager/mainUi"));
+        Assert.False(run.Active(Ui));
+    }
+}
