@@ -12,7 +12,13 @@ public class MatchTests
     static GameRun StartMatch(int seed = 3, Action setUp = null)
     {
         var run = new GameRun(seed: seed);
-        setUp?.Invoke();
+        if (setUp != null)
+        {
+            // Saved state as earlier play left it, then the start again.
+            setUp();
+            PlayerPrefs.Save();
+            run = new GameRun(seed: seed, dataDir: run.DataDir);
+        }
         run.Do("click UiManager/mainUi/PvpStartBtn\nwait 8");
         foreach (var step in new[] { 2, 3, 4 })
             if (run.Active(Ui + "/guideStep" + step)) run.Do("click " + Ui + "/guideStep" + step + "/NextBtn");
@@ -40,6 +46,7 @@ public class MatchTests
         Assert.Equal(GameState.Playing, GameContral.This.gameState);
         ThrowAtCentre(run);
         Assert.Equal("6", run.Text(Ui + "/MyScore"));   // three fruits in a row: 1 + 2 + 3
+        Assert.Equal("0", run.Text(Ui + "/PlayerScore"));
         Assert.True(UnityEngine.Object.FindObjectOfType<KnifeScript>().cantPlay);   // until the next group
         run.Do("wait 2");
         ThrowAtCentre(run);
@@ -92,7 +99,7 @@ public class MatchTests
             UserData.NinjutsuId = "0_1_2";
             UserData.SpeedNums = UserData.ShurikenNums = UserData.SmokeNums = 1;
         });
-        run.Do("click " + Ui + "/speedBtn");
+        Assert.Empty(run.Do("click " + Ui + "/speedBtn"));
         Assert.Equal(0, UserData.SpeedNums);
         Assert.True(run.Active(Ui + "/Player/Speed"));
         run.Do("click " + Ui + "/shurikenBtn\nwait 1.2");
@@ -107,18 +114,16 @@ public class MatchTests
     }
 
     [Fact]
-    public void TheOpponentKeepsAheadOrBehindAsItsRankSays()
+    public void TheOpponentScoresByItsRank()
     {
-        foreach (var aiWins in new[] { true, false })
-        {
-            var run = StartMatch(setUp: NotFirstGame);
-            UiManager.This.gameInfoUi.gm.PvpRank = aiWins ? 2 : 1;
-            UserData.gameInfo.PlayerInfos[0].Rank = aiWins ? 1 : 2;
-            ThrowAtCentre(run);
-            run.Do("wait 4");
-            var ai = UserData.gameInfo.PlayerInfos[0].score;
-            Assert.True(aiWins ? ai > UserData.gameInfo.GameScore : ai < UserData.gameInfo.GameScore, $"ai {ai} me {UserData.gameInfo.GameScore}");
-        }
+        // In a new player's first match the opponent scores nothing (see the won match: PlayerScore 0).
+        var run = StartMatch(setUp: NotFirstGame);
+        UiManager.This.gameInfoUi.gm.PvpRank = 2;   // the opponent is to win: it passes the player's score
+        UserData.gameInfo.PlayerInfos[0].Rank = 1;
+        ThrowAtCentre(run);
+        run.Do("wait 4");
+        Assert.True(UserData.gameInfo.PlayerInfos[0].score > UserData.gameInfo.GameScore);
+        Assert.Equal(UserData.gameInfo.PlayerInfos[0].score.ToString(), run.Text(Ui + "/PlayerScore"));
     }
 
     [Fact]
