@@ -393,6 +393,11 @@ public class TxPanelUi : MonoBehaviour
                 text.GetComponent<Toggle>().group = null;
                 text.transform.Find("NotSelete").gameObject.SetActive(true);
                 text.transform.Find("tip").gameObject.SetActive(false);
+
+                if (SeletData != null && SeletData.MoneyNum == Key)
+                {
+                    SeletData = null;
+                }
             }
             else
             {
