@@ -15,7 +15,7 @@ public static partial class Scenes
     /// <summary>Registers the scenes' builders: 0 the loading scene, 1 the main scene.</summary>
     public static void Register()
     {
-        Host.Scenes[0] = () => Root<LoadManager>("LoadManager");
+        Host.Scenes[0] = () => { Root<LoadManager>("LoadManager"); Loading(); };
         Host.Scenes[1] = MainScene;
     }
 
@@ -48,6 +48,7 @@ public static partial class Scenes
         PanelContents(ui);
         Withdraw(ui);
         Extras(ui);
+        Sdk(ui);
         foreach (var panel in new Component[] { main.LuckyBagPanel, main.FortuneCatPanel, ui.txPanelUi, ui.prepareMatchUi, ui.openBoxRewardUI, ui.gameInfoUi })
             panel.gameObject.SetActive(false);
         foreach (var panel in new[] { main.DanRewrdPanel, main.PVPHistoryPanel, main.SkinPanel, main.RulePanel, ui.SetPanel, ui.ExitPanelUi, ui.ExitGameUi, ui.KnifeSkinPanel })
@@ -59,6 +60,8 @@ public static partial class Scenes
     static partial void PanelContents(UiManager ui);
     static partial void Withdraw(UiManager ui);
     static partial void Extras(UiManager ui);
+    static partial void Sdk(UiManager ui);
+    static partial void Loading();
 
     static GameObject Child(Component parent, string name, Vector3 local = default)
     {
