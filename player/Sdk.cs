@@ -1,4 +1,4 @@
-// The SDK part's scene content: the loading scene's GameContral, and what the video rewards' panels need.
+// The SDK part's scene content: the loading scene's GameContral, and what the lucky bag's video rewards need.
 using UnityEngine;
 
 public static partial class Scenes
@@ -9,9 +9,6 @@ public static partial class Scenes
 
     static partial void Sdk(UiManager ui)
     {
-        // The combo text sits in its own holder, which the match hides when it ends.
-        var game = ui.gameInfoUi;
-        game.LjText.transform.SetParent(Child(game, "Lj").transform);
         var bag = ui.mainUi.LuckyBagPanel.GetComponent<LuckyBag>();
         // Each bag pulses, and its first child is its opening animation.
         foreach (var b in new[] { bag.Bag1Btn, bag.Bag2Btn, bag.Bag3Btn })
