@@ -153,7 +153,7 @@ public class EquipPanelUi : MonoBehaviour
             if (UserData.WeaponId == item3.Id)
             {
                 CurWeaponSelectId = item3.Id;
-                Weapon.GetComponent<Toggle>().isOn = true;
+                Weapon.GetComponent<Toggle>().SetIsOnWithoutNotify(true);
                 Weapon.Find("Tips").GetComponent<Text>().text = "当前武器";
                 Weapon.Find("NotUnlock").gameObject.SetActive(false);
                 Weapon.Find("LevelBg/Level").gameObject.SetActive(true);
@@ -161,6 +161,8 @@ public class EquipPanelUi : MonoBehaviour
                 int curLevel = DataPrefabs.GetInt(item3.WeaponsName + "level", 1);
                 Weapon.Find("LevelBg/Level").GetComponent<Text>().text = "Lv" + curLevel;
                 WeaponsUpLevel_UndateCondition(i, curLevel, item3, Weapon);
+                UiManager.This.UpdateWeapon_Effect();
+                UiManager.This.mainUi.UpdateWeapon();
             }
             else
             {
