@@ -377,12 +377,6 @@ public class LuckyBag : MonoBehaviour
                 OpenOtherBag(1, Bag1Btn);
                 OpenOtherBag(2, Bag2Btn, true);
             }
-            UserData.LSPvpNum -= 5;
-
-            if (UserData.LSPvpNum < 0)
-            {
-                UserData.LSPvpNum = 0;
-            }
             // 主界面领取限时礼包入口刷新
             UnitySingleton<UiManager>.This.mainUi.UpdateLuckyBagUi();
         },
