@@ -60,6 +60,8 @@ public class TreasureBox : MonoBehaviour
         TimeText.gameObject.SetActive(false);
         BoxImage.gameObject.SetActive(false);
         Title.sprite = EmptyBox;
+        StopCoroutine("updateBoxTime");
+        curGetTreasureBox = null;
     }
 
 
