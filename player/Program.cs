@@ -48,7 +48,6 @@ public static partial class Scenes
         PanelContents(ui);
         Withdraw(ui);
         Extras(ui);
-        Sdk(ui);
         foreach (var panel in new Component[] { main.LuckyBagPanel, main.FortuneCatPanel, ui.txPanelUi, ui.prepareMatchUi, ui.openBoxRewardUI, ui.gameInfoUi })
             panel.gameObject.SetActive(false);
         foreach (var panel in new[] { main.DanRewrdPanel, main.PVPHistoryPanel, main.SkinPanel, main.RulePanel, ui.SetPanel, ui.ExitPanelUi, ui.ExitGameUi, ui.KnifeSkinPanel })
@@ -60,7 +59,6 @@ public static partial class Scenes
     static partial void PanelContents(UiManager ui);
     static partial void Withdraw(UiManager ui);
     static partial void Extras(UiManager ui);
-    static partial void Sdk(UiManager ui);
     static partial void Loading();
 
     static GameObject Child(Component parent, string name, Vector3 local = default)
