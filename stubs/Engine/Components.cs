@@ -110,7 +110,8 @@ namespace UnityEngine
         public float radius = 0.5f;
         internal override Bounds Box() => new Bounds(transform.position + (Vector3)offset, new Vector3(radius * 2, radius * 2));
     }
-    /// <summary>3D trigger colliders, covered the same way as 2D: a box at the world position.</summary>
+    /// <summary>3D trigger colliders, covered the same way as 2D: a box at the world position; two live colliders that
+    /// stop overlapping send OnTriggerExit to both objects.</summary>
     public class Collider : Behaviour
     {
         public bool isTrigger = true;
@@ -132,6 +133,11 @@ namespace UnityEngine
                     foreach (var m in a.GetComponents<MonoBehaviour>()) Host.Send(m, "OnTriggerEnter", b);
                     foreach (var m in b.GetComponents<MonoBehaviour>()) Host.Send(m, "OnTriggerEnter", a);
                 }
+            foreach (var (a, b) in touching.Where(p => !now.Contains(p) && p.Item1.isActiveAndEnabled && p.Item2.isActiveAndEnabled))
+            {
+                foreach (var m in a.GetComponents<MonoBehaviour>()) Host.Send(m, "OnTriggerExit", b);
+                foreach (var m in b.GetComponents<MonoBehaviour>()) Host.Send(m, "OnTriggerExit", a);
+            }
             touching.Clear();
             touching.UnionWith(now);
         }
