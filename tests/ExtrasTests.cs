@@ -12,14 +12,15 @@ using Xunit;
 public class ExtrasTests
 {
     /// <summary>Places a game component as the scene held it: on a new object, its fields filled, children
-    /// made by set before the object wakes.</summary>
+    /// given by set before the object wakes.</summary>
     static T Place<T>(string name, Action<T> set = null, Transform parent = null) where T : Component
     {
         var go = new GameObject(name);
         go.SetActive(false);
         go.transform.SetParent(parent, false);
-        var c = Host.Fill(go.AddComponent<T>());
+        var c = go.AddComponent<T>();
         set?.Invoke(c);
+        Host.Fill(c);
         go.SetActive(true);
         return c;
     }
@@ -120,12 +121,218 @@ public class ExtrasTests
         run.Do("wait 3.5");
         Assert.Equal(Vector3.zero, cam.localPosition);
 
-        var far = Place<ShakeByDistance>("Quake", q => q.Player.transform.position = new Vector3(20, 0));
+        var far = Place<ShakeByDistance>("Quake");
+        far.Player.transform.position = new Vector3(20, 0);
         run.Do("wait 0.5");
         Assert.Equal(Vector3.zero, cam.localPosition);
         far.Player.transform.position = new Vector3(3, 0);
         run.Do("wait 0.5");
         Assert.NotEqual(Vector3.zero, cam.localPosition);
         Assert.Empty(run.Errors);
+    }
+
+    [Fact]
+    public void DebugPanelSkipsAdsSetsLocalTimeAndAddsPropsAndDebris()
+    {
+        var run = new GameRun();
+        run.Do("click UiManager/TestPanel/TestBtn\nselect UiManager/TestPanel/ad_dropdown 1\nselect UiManager/TestPanel/time_dropdown 1");
+        Assert.True(run.Active("UiManager/TestPanel/testPanel"));
+        Assert.True(AD.isSkipVideo);
+        Assert.True(NetTime.This.isLocalTime);
+        run.Do("wait 2\nselect UiManager/TestPanel/ad_dropdown 0\nwait 2");
+        Assert.False(AD.isSkipVideo);
+        Assert.Equal("开启广告", run.Text("GameContral/Tips/TipText"));
+        Assert.True(run.Active("GameContral/Tips"));
+        run.Do("wait 1.5\nselect UiManager/TestPanel/Ecpm_dropdown 1\nclick UiManager/TestPanel/addSpeed\nclick UiManager/TestPanel/addShuriken\nclick UiManager/TestPanel/addMaxDebris");
+        Assert.False(run.Active("GameContral/Tips"));
+        Assert.False(run.Active("UiManager/TestPanel/Ecpm"));
+        Assert.Equal(1, PlayerPrefs.GetInt("SpeedNums"));
+        Assert.Equal(1, PlayerPrefs.GetInt("ShurikenNums"));
+        Assert.Equal(5, PlayerPrefs.GetFloat("Money10Progress"));
+        Assert.Equal("Ecpm:", run.Text("UiManager/TestPanel/Ecpm"));
+    }
+
+    [Fact]
+    public void TestHandlersRaiseRankPvpAndRedPackets()
+    {
+        var run = new GameRun();
+        var test = Place<Test>("Test");
+        test.AddEXP();
+        test.AddEXP();
+        Assert.Equal(1, UserData.CurDan);
+        Assert.Equal("0/" + ResourcesLoad.excelData.BePromotedDatas[1].NeedExp, run.Text("UiManager/mainUi/PVPFieldBtn/DanExp/Text"));
+        test.REXP();
+        Assert.Equal(0, UserData.CurDan);
+        Assert.Equal(50, UserData.CurDanExp);
+        test.SetPVP();
+        Assert.Equal("打开还需4场对战", run.Text("UiManager/mainUi/LuckyBagUi/Tips"));
+        var hb = UserData.HbNum;
+        test.AddHb();
+        Assert.True(UserData.HbNum > hb);
+        Assert.Equal(UserData.HbNum.ToString(), run.Text("UiManager/HbNum"));
+        test.SetVideo();
+        Assert.True(AD.isSkipVideo);
+        AD.isSkipVideo = false;
+    }
+
+    [Fact]
+    public void RedPacketsFlyToTheirEndAndThePoolReusesObjects()
+    {
+        var run = new GameRun();
+        int arrived = 0;
+        var end = new GameObject("End").transform;
+        end.position = new Vector3(0, 10);
+        var fly = Place<HBFLY>("HBFLY", h =>
+        {
+            h.hbprefab = Resources.Load<GameObject>("Prefab/Hb");
+            (h.EndPos, h.LeftParent, h.RightParent, h.num) = (end, new GameObject("Left").transform, new GameObject("Right").transform, 2);
+        });
+        fly.HbFly(end, () => arrived++, 3, end);
+        run.Do("wait 1.2");
+        Assert.Equal(3, arrived);
+        Assert.Equal(3, fly.transform.childCount);
+        Assert.All(fly.transform.Cast<Transform>(), t => Assert.False(t.gameObject.activeSelf));
+        Assert.Equal(end.position, fly.transform.GetChild(0).position);
+        fly.HbFly(end, () => arrived++, 3, fly.transform);
+        run.Do("wait 1.2");
+        Assert.Equal(6, arrived);
+        Assert.Equal(3, fly.transform.childCount);
+        fly.Parabola_HbFly();
+        run.Do("wait 1.5");
+        Assert.True(fly.LeftParent.GetChild(0).position.x < 0 && fly.RightParent.GetChild(0).position.x > 0);
+        run.Do("wait 2");
+        Assert.False(fly.LeftParent.GetChild(1).gameObject.activeSelf);
+        Assert.Equal(end.position, fly.RightParent.GetChild(1).position);
+
+        var coin = PoolManger.This.CreateObject("coin", Resources.Load<GameObject>("Prefab/Coin"));
+        PoolManger.This.CollectObject(coin, 0.5f);
+        run.Do("wait 0.6");
+        Assert.False(coin.activeSelf);
+        Assert.Equal(PoolManger.This.transform, coin.transform.parent);
+        Assert.Same(coin, PoolManger.This.CreateObject("coin", null));
+        Assert.True(coin.activeSelf);
+        var stray = new GameObject("stray");
+        PoolManger.This.CollectObject(stray);
+        run.Do("wait 0.1");
+        Assert.True(stray == null);
+    }
+
+    [Fact]
+    public void PromotionTileShowsNothingWithoutDataAndTheIconWithIt()
+    {
+        var run = new GameRun();
+        var empty = Place<PushItem>("PushItem");
+        run.Do("wait 0.1");
+        Assert.False(empty.bindObj.activeSelf);
+
+        var data = Path.Combine(AppContext.BaseDirectory, "Resources", "test.json");
+        var icon = Path.Combine(run.DataDir, "icon.png");
+        File.WriteAllBytes(icon, new byte[] { 137, 80, 78, 71 });
+        File.WriteAllText(data, "{\"code\":0,\"data\":{\"nativeList\":[{\"id\":\"7\",\"renderType\":\"icon\",\"icon\":\"file://" + icon + "\"}]}}");
+        try
+        {
+            run = new GameRun();
+            var tile = Place<PushItem>("PushItem");
+            Assert.Equal(Vector3.zero, tile.bindObj.transform.localScale);
+            run.Do("wait 0.5");
+            Assert.True(tile.bindObj.activeSelf);
+            Assert.Equal(Vector3.one, tile.bindObj.transform.localScale);
+            Assert.NotNull(tile.iconRawImage.texture);
+            Assert.Single(Directory.GetFiles(tile.imageCachePath));
+            tile.iconRawImage.texture = null;
+            tile.OnClick();
+            run.Do("wait 0.5");
+            Assert.NotNull(tile.iconRawImage.texture);
+            Assert.Equal(Vector3.one, tile.bindObj.transform.localScale);
+            Assert.Empty(run.Errors);
+        }
+        finally { File.Delete(data); }
+    }
+
+    [Fact]
+    public void MusicPlaysFromResourcesAndStaysMutedAsSet()
+    {
+        var run = new GameRun();
+        var music = MusicManager.This.GetComponents<AudioSource>();
+        Assert.Equal("AGameMain", music[0].clip.name);
+        Assert.True(music[0].isPlaying && !music[0].mute);
+        run.Do("click UiManager/SetBtn\ntoggle UiManager/SetPanel/MusciBtn on");
+        Assert.Equal("click", music[1].clip.name);
+        Assert.True(music.All(a => a.mute));
+        Assert.False(Camera.main.GetComponent<AudioListener>().enabled);
+        run = new GameRun(dataDir: run.DataDir);
+        music = MusicManager.This.GetComponents<AudioSource>();
+        Assert.True(music[0].isPlaying && music.All(a => a.mute));
+    }
+
+    [Fact]
+    public void SpreadsheetRowsAreReadIntoTheTables()
+    {
+        var path = Path.Combine(Path.GetTempPath(), "sheet-" + Guid.NewGuid().ToString("N") + ".xlsx");
+        Xlsx(path, new[] { "Id", "Grade", "NeedExp", "WinExp", "FailExp", "WinRate", "Name" },
+            new object[] { 1, "C", 100, "20_30", "10", 60, "青铜" }, null, new object[] { 2, "B", 200, "25", "15", 50, "白银" });
+        var data = ScriptableObject.CreateInstance<ExcelData>();
+        data.BePromotedDatas = ExcelRead.ReadBePromotedDatas(path);
+        File.Delete(path);
+        Assert.Equal(new[] { 1, 2 }, data.BePromotedDatas.Select(r => r.Id));
+        var b = data.BePromotedDatas[1];
+        Assert.Equal(("B", 200, "25", "15", 50, "白银"), (b.Grade, b.NeedExp, b.WinExp, b.FailExp, b.WinRate, b.Name));
+    }
+
+    /// <summary>Writes a one-sheet .xlsx, the OpenXML parts a reader needs: numbers as values, text inline, null an empty row.</summary>
+    static void Xlsx(string path, params object[][] rows)
+    {
+        string Cell(object v, int c, int r) => "<c r=\"" + (char)('A' + c) + r + "\"" +
+            (v is string t ? " t=\"inlineStr\"><is><t>" + t + "</t></is></c>" : "><v>" + v + "</v></c>");
+        var sheet = new StringBuilder("<worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><sheetData>");
+        for (int r = 0; r < rows.Length; r++)
+            sheet.Append("<row r=\"" + (r + 1) + "\">" + string.Concat((rows[r] ?? new object[0]).Select((v, c) => Cell(v, c, r + 1))) + "</row>");
+        const string rel = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
+        var parts = new (string, string)[]
+        {
+            ("_rels/.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"" + rel + "/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>"),
+            ("xl/workbook.xml", "<workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"" + rel + "\"><sheets><sheet name=\"Sheet1\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>"),
+            ("xl/_rels/workbook.xml.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"" + rel + "/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>"),
+            ("xl/worksheets/sheet1.xml", sheet + "</sheetData></worksheet>"),
+        };
+        using var zip = ZipFile.Open(path, ZipArchiveMode.Create);
+        foreach (var (name, xml) in parts)
+            using (var w = new StreamWriter(zip.CreateEntry(name).Open())) w.Write(xml);
+    }
+
+    [Fact]
+    public void HeadPictureIsDownloadedOnceThenTakenFromTheCache()
+    {
+        var dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        var picture = Path.Combine(dir, "pic", "myhead.png");
+        Directory.CreateDirectory(Path.GetDirectoryName(picture));
+        File.WriteAllBytes(picture, new byte[] { 137, 80, 78, 71 });
+        File.WriteAllText(Path.Combine(dir, "playerprefs.json"), "{\"UserInfo.head\":\"file://" + picture + "\"}");
+        var run = new GameRun(dataDir: dir);
+        run.Do("wait 0.5");
+        Assert.NotEqual("Default", UiManager.This.head.sprite.name);
+        Assert.True(File.Exists(Path.Combine(dir, "myhead.png.png")));
+        File.Delete(picture);
+        run = new GameRun(dataDir: dir);
+        run.Do("wait 0.5");
+        Assert.NotEqual("Default", UiManager.This.head.sprite.name);
+    }
+
+    [Fact]
+    public void CountdownsAndRepeatingTasksKeepTheirRules()
+    {
+        var run = new GameRun();
+        var now = DateTime.Now;
+        Assert.Equal("07:05", Utils.DisTwoTime(now, now.AddMinutes(7).AddSeconds(5.3)));
+        Assert.Equal(("07:05", 2), Utils.Dis_ProTwoTime(now, now.AddMinutes(7).AddSeconds(5.3)));
+        Assert.Equal(("0", 10), Utils.Dis_ProTwoTime(now, now.AddSeconds(-1)));
+        Assert.Matches(@"^\d\d:\d\d:\d\d$", Utils.DisNextDayTime());
+        int ticks = 0;
+        Timer.StartSchedule(UiManager.This, 1, () => ticks++, "tick", true);
+        run.Do("wait 2.5");
+        Timer.StopSchedule(UiManager.This, "tick");
+        run.Do("wait 2");
+        Assert.Equal(2, ticks);
     }
 }

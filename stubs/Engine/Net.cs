@@ -1,6 +1,6 @@
 // Stand-in for Unity's JsonUtility and UnityWebRequest (UnityEngine, UnityEngine.Networking): JsonUtility
 // serializes public and [SerializeField] fields, not properties, through Newtonsoft.Json; UnityWebRequest
-// does real HTTP with HttpClient (file:// reads the file).
+// does real HTTP with HttpClient (file:// reads the file, however many slashes lead its path).
 using System;
 using System.IO;
 using System.Linq;
@@ -89,7 +89,7 @@ namespace UnityEngine.Networking
                 byte[] body;
                 if (url.StartsWith("file:"))
                 {
-                    var path = new Uri(url).LocalPath;
+                    var path = new Uri("file:///" + url.Substring(5).TrimStart('/')).LocalPath;   // Unity reads file:////path too
                     if (!File.Exists(path)) { error = "Cannot read file " + path; result = Result.ConnectionError; return; }
                     body = File.ReadAllBytes(path);
                     responseCode = 200;
