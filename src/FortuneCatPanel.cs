@@ -13,7 +13,6 @@ public class FortuneCatPanel : MonoBehaviour
     void Start()
     {
         CloseBtn.onClick.AddListener(()=> { this.gameObject.SetActive(false); });
-        ReceiveBtn.onClick.AddListener(Receive);
     }
 
     private void OnEnable()

@@ -323,8 +323,9 @@ namespace UnityEngine
             }
             OnFrame?.Invoke();
             foreach (var b in live) if (b.isActiveAndEnabled && b.started && !b.destroyed) Send(b, "LateUpdate");
-            RunCoroutines(true);
+            // Destroy takes effect after the Update loop, before rendering, so before the end-of-frame coroutines.
             foreach (var d in toDestroy.Where(d => Time.time >= d.due).ToList()) { toDestroy.Remove(d); DestroyNow(d.obj); }
+            RunCoroutines(true);
             if (pendingScene >= 0)
             {
                 var i = pendingScene; pendingScene = -1;
