@@ -40,7 +40,8 @@ public class GameRun
         return printed;
     }
 
-    // The game's static fields as the process began, before any run: values, or JSON of the objects.
+    // The game's static fields as the process began, before any run: values, or JSON of the objects' fields
+    // (JsonUtility: fields only, so no property writes through to PlayerPrefs).
     static readonly List<(FieldInfo field, object value, string json)> pristine = Snapshot();
 
     static List<(FieldInfo, object, string)> Snapshot()
@@ -52,7 +53,7 @@ public class GameRun
                 if (f.IsLiteral || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                 var v = f.GetValue(null);
                 if (v == null || v is string || f.FieldType.IsValueType) list.Add((f, v, null));
-                else try { list.Add((f, null, JsonConvert.SerializeObject(v))); } catch (JsonException) { }
+                else try { list.Add((f, null, JsonUtility.ToJson(v))); } catch (JsonException) { }
             }
         return list;
     }
@@ -60,7 +61,7 @@ public class GameRun
     static void ResetStatics()
     {
         foreach (var (f, v, json) in pristine)
-            f.SetValue(null, json == null ? v : JsonConvert.DeserializeObject(json, f.FieldType));
+            f.SetValue(null, json == null ? v : JsonUtility.FromJson(json, f.FieldType));
     }
 
     public string Text(string path) => Host.Lookup(path).GetComponent<UnityEngine.UI.Text>().text;

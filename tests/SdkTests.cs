@@ -72,6 +72,7 @@ public class SdkTests
         Assert.True(run.Active("UiManager/mainUi/LuckyBagPanel/Bag2Btn/RewardBg"));
         Assert.True(run.Active("UiManager/mainUi/LuckyBagPanel/Bag3Btn/RewardBg"));
         Assert.True(run.Active("UiManager/mainUi/LuckyBagPanel/ReceiveBtn"));
+        run.Do("click UiManager/mainUi/LuckyBagPanel/ReceiveBtn");
         Assert.Equal(0, UserData.LSPvpNum);
         Assert.Equal(1, Views(run, "gift_mfzs"));
         Assert.Empty(run.Errors);
@@ -82,7 +83,7 @@ public class SdkTests
     {
         var box = new { getTreasureBox = new[] { new { TreasureBoxType = 2, GetBoxTime = DateTime.Now.ToString() } } };
         var run = Saved(new { saveGetTreasureBox = JsonConvert.SerializeObject(box) });
-        run.Do("click UiManager/mainUi/BoxPanel/Box1\nclick UiManager/openBoxRewardUI/adBtn\nwait 2");
+        run.Do("click UiManager/mainUi/BoxPanel/Box1\nclick UiManager/openBoxRewardUI/mayReward/adBtn\nwait 2");
         Assert.Empty(UserData.saveGetTreasureBox.getTreasureBox);
         Assert.True(run.Active("UiManager/openBoxRewardUI/GetReward/Reward"));
         Assert.True(UserData.HbNum > 0);
@@ -114,7 +115,7 @@ public class SdkTests
     public void PracticeVideoGivesEachOwnedNinjutsu()
     {
         var run = new GameRun();
-        run.Do("click UiManager/mainUi/SkinBtn\ntoggle UiManager/mainUi/SkinPanel/NinjutsuBtn on\nclick UiManager/mainUi/SkinPanel/ParcticeBtn");
+        run.Do("click UiManager/mainUi/SkinBtn\ntoggle UiManager/mainUi/SkinPanel/NinjutsuBtn on\nclick UiManager/mainUi/SkinPanel/NinjutsuCondition/ParcticeBtn");
         Assert.Equal(1, UserData.SpeedNums);
         Assert.Equal(1, UserData.ShurikenNums);
         Assert.Equal(1, Views(run, "dj_mfzs"));
