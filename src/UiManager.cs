@@ -86,6 +86,7 @@ public class UiManager : UnitySingleton<UiManager>
         StartCoroutine(Utils.DownLoadSprite(UserData.userInfo.head, head));
         Name.text = UserData.userInfo.nickName;
         updateTopUi();
+        ShowScroll();
         SetBtn.onClick.AddListener(() =>
         {
             MD.AddMd("self_lik_enter_click_home", "type_id", "顶部_设置");

@@ -140,6 +140,14 @@ public class MainPanelTests
         Assert.Equal("1.5", run.Text("UiManager/HbNum"));
         Assert.Equal("2", run.Text("UiManager/IngotNum"));
         Assert.Equal("白银三", run.Text("UiManager/DanText"));
+        // The withdraw list scrolls: each text crosses to the left, then starts again with the next name.
+        var scroll = Host.Lookup("UiManager/ScrollText1").transform;
+        Assert.Contains("成功提现", run.Text("UiManager/ScrollText1"));
+        run.Do("wait 4");
+        Assert.True(scroll.localPosition.x < -300);
+        run.Do("wait 4.5");
+        Assert.True(scroll.localPosition.x > -300);
+        Assert.Contains("成功提现", run.Text("UiManager/ScrollText2"));
     }
 
     [Fact]
