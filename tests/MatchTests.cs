@@ -9,7 +9,7 @@ public class MatchTests
     const string Ui = "UiManager/gameInfoUi";
 
     /// <summary>Starts a match as a player would; a new player's guide steps are clicked through.</summary>
-    static GameRun StartMatch(int seed = 3, Action setUp = null)
+    static GameRun StartMatch(int seed = 1, Action setUp = null)
     {
         var run = new GameRun(seed: seed);
         if (setUp != null)
@@ -44,13 +44,16 @@ public class MatchTests
     {
         var run = StartMatch();
         Assert.Equal(GameState.Playing, GameContral.This.gameState);
+        var gm = UiManager.This.gameInfoUi.gm;
+        var group = gm.activeFruitCont;
+        Assert.Equal("Fruits1(Clone)", group.name);   // with this seed: the column of three on the centre line
         ThrowAtCentre(run);
         Assert.Equal("6", run.Text(Ui + "/MyScore"));   // three fruits in a row: 1 + 2 + 3
         Assert.Equal("0", run.Text(Ui + "/PlayerScore"));
         Assert.True(UnityEngine.Object.FindObjectOfType<KnifeScript>().cantPlay);   // until the next group
         run.Do("wait 2");
-        ThrowAtCentre(run);
-        Assert.Equal("12", run.Text(Ui + "/MyScore"));
+        Assert.False(UnityEngine.Object.FindObjectOfType<KnifeScript>().cantPlay);
+        Assert.True(group == null && gm.activeFruitCont != null);
         run.Do("wait 35");
         Assert.True(run.Active(Ui + "/PVPOver/WinReward"));
         var exp = int.Parse(run.Text(Ui + "/PVPOver/WinReward/CurReward/Exp/Text").TrimStart('+'));
@@ -124,6 +127,23 @@ public class MatchTests
         run.Do("wait 4");
         Assert.True(UserData.gameInfo.PlayerInfos[0].score > UserData.gameInfo.GameScore);
         Assert.Equal(UserData.gameInfo.PlayerInfos[0].score.ToString(), run.Text(Ui + "/PlayerScore"));
+    }
+
+    [Fact]
+    public void AClearedGroupCanBringTheBonusWave()
+    {
+        var run = StartMatch();
+        UiManager.This.effectType = WeaponEffectType.AddMoreFruit;   // a weapon effect that raises the bonus rate to 100%
+        UiManager.This.effectNum = 90;
+        ThrowAtCentre(run);
+        run.Do("wait 2");
+        var wave = UiManager.This.gameInfoUi.gm.activeFruitCont.GetComponent<NewFruit>();
+        Assert.NotNull(wave);
+        var pieces = wave.InsPos1.GetComponentsInChildren<FruitBlastScript>().Concat(wave.InsPos2.GetComponentsInChildren<FruitBlastScript>()).ToList();
+        Assert.NotEmpty(pieces);
+        var at = pieces[0].transform.position;
+        run.Do("wait 0.2");
+        Assert.NotEqual(at, pieces[0].transform.position);   // the pieces fly across
     }
 
     [Fact]

@@ -79,25 +79,32 @@ namespace UnityEngine
         }
         internal virtual Bounds Box() => new Bounds(transform.position + (Vector3)offset, new Vector3(1, 1));
         static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
-        static Collider2D() { Host.OnFrame += Step; }
-        /// <summary>Two active colliders that begin to overlap send OnTriggerEnter2D to both objects.</summary>
-        static void Step()
+        static Collider2D() { Host.OnFrame += () => Triggers(touching, (a, b) => a.gameObject != b.gameObject && a.Overlaps(b), "OnTriggerEnter2D", null); }
+
+        /// <summary>Two active colliders that begin to overlap send the enter message to both objects; with an exit
+        /// message, two live ones that stop overlapping send it to both.</summary>
+        internal static void Triggers<T>(HashSet<(T, T)> touching, Func<T, T, bool> overlaps, string enter, string exit) where T : Behaviour
         {
-            var all = Object.FindObjectsOfType<Collider2D>();
-            var now = new HashSet<(Collider2D, Collider2D)>();
+            var all = Object.FindObjectsOfType<T>();
+            var now = new HashSet<(T, T)>();
             for (int i = 0; i < all.Length; i++)
                 for (int j = i + 1; j < all.Length; j++)
                 {
                     var a = all[i]; var b = all[j];
-                    if (a.gameObject == b.gameObject || !a.Overlaps(b)) continue;
+                    if (!overlaps(a, b)) continue;
                     var key = a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a);
                     now.Add(key);
-                    if (touching.Contains(key)) continue;
-                    foreach (var m in a.GetComponents<MonoBehaviour>()) if (!b.destroyed) Host.Send(m, "OnTriggerEnter2D", b);
-                    foreach (var m in b.GetComponents<MonoBehaviour>()) if (!a.destroyed) Host.Send(m, "OnTriggerEnter2D", a);
+                    if (!touching.Contains(key)) Send(key, enter);
                 }
+            if (exit != null)
+                foreach (var pair in touching.Where(p => !now.Contains(p) && p.Item1.isActiveAndEnabled && p.Item2.isActiveAndEnabled)) Send(pair, exit);
             touching.Clear();
             touching.UnionWith(now);
+        }
+        static void Send<T>((T a, T b) pair, string message) where T : Behaviour
+        {
+            foreach (var m in pair.a.GetComponents<MonoBehaviour>()) if (!pair.b.destroyed) Host.Send(m, message, pair.b);
+            foreach (var m in pair.b.GetComponents<MonoBehaviour>()) if (!pair.a.destroyed) Host.Send(m, message, pair.a);
         }
     }
     public class BoxCollider2D : Collider2D
@@ -117,29 +124,11 @@ namespace UnityEngine
         public bool isTrigger = true;
         public Vector3 size = Vector3.one;
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
-        static Collider() { Host.OnFrame += Step; }
-        static void Step()
+        static Collider() { Host.OnFrame += () => Collider2D.Triggers(touching, Overlaps, "OnTriggerEnter", "OnTriggerExit"); }
+        static bool Overlaps(Collider a, Collider b)
         {
-            var all = Object.FindObjectsOfType<Collider>();
-            var now = new HashSet<(Collider, Collider)>();
-            for (int i = 0; i < all.Length; i++)
-                for (int j = i + 1; j < all.Length; j++)
-                {
-                    var a = all[i]; var b = all[j];
-                    var d = a.transform.position - b.transform.position;
-                    if (Math.Abs(d.x) * 2 > a.size.x + b.size.x || Math.Abs(d.y) * 2 > a.size.y + b.size.y || Math.Abs(d.z) * 2 > a.size.z + b.size.z) continue;
-                    now.Add((a, b));
-                    if (touching.Contains((a, b))) continue;
-                    foreach (var m in a.GetComponents<MonoBehaviour>()) Host.Send(m, "OnTriggerEnter", b);
-                    foreach (var m in b.GetComponents<MonoBehaviour>()) Host.Send(m, "OnTriggerEnter", a);
-                }
-            foreach (var (a, b) in touching.Where(p => !now.Contains(p) && p.Item1.isActiveAndEnabled && p.Item2.isActiveAndEnabled))
-            {
-                foreach (var m in a.GetComponents<MonoBehaviour>()) Host.Send(m, "OnTriggerExit", b);
-                foreach (var m in b.GetComponents<MonoBehaviour>()) Host.Send(m, "OnTriggerExit", a);
-            }
-            touching.Clear();
-            touching.UnionWith(now);
+            var d = a.transform.position - b.transform.position;
+            return Math.Abs(d.x) * 2 <= a.size.x + b.size.x && Math.Abs(d.y) * 2 <= a.size.y + b.size.y && Math.Abs(d.z) * 2 <= a.size.z + b.size.z;
         }
     }
     public class BoxCollider : Collider { }
