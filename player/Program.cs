@@ -195,7 +195,7 @@ public static class Commands
         return c;
     }
 
-    /// <summary>Prints the active Texts and Buttons under a path (all roots when none is given).</summary>
+    /// <summary>Prints the active Texts, Buttons, Toggles, Sliders and part-filled Images under a path (all roots when none is given).</summary>
     public static void Show(string path, Action<string> print)
     {
         var roots = path == null ? Host.Roots : new[] { Host.Lookup(path) }.Where(g => g != null);
@@ -211,6 +211,8 @@ public static class Commands
             if (c is Text text && text.text != "") print(path + ": " + text.text);
             else if (c is Button btn) print(path + ": [button" + (btn.interactable ? "" : ", off") + "]");
             else if (c is Toggle tg) print(path + ": [toggle " + (tg.isOn ? "on" : "off") + "]");
+            else if (c is Slider sl) print(path + ": [slider " + sl.value.ToString("0.##") + "]");
+            else if (c is Image img && img.fillAmount < 1) print(path + ": [fill " + img.fillAmount.ToString("0.##") + "]");
         }
         foreach (Transform ch in t) Walk(ch, path + "/" + ch.name, print);
     }
