@@ -3,12 +3,12 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The stand-in game server, started on a free loopback port, against the game's own requests.</summary>
-public class ServerTests : IDisposable
+/// <summary>Tests with the stand-in game server started on a free loopback port, and the game pointed at it.</summary>
+public abstract class WithServer : IDisposable
 {
-    readonly StubServer server;
+    protected readonly StubServer server;
 
-    public ServerTests()
+    protected WithServer()
     {
         server = new StubServer(0, Path.Combine(AppContext.BaseDirectory, "config.json"));
         server.Start();
@@ -20,6 +20,11 @@ public class ServerTests : IDisposable
         server.Stop();
         Environment.SetEnvironmentVariable("HONGBAO_SERVER", null);
     }
+}
+
+/// <summary>The stand-in game server against the game's own requests.</summary>
+public class ServerTests : WithServer
+{
 
     static T Send<TReq, T>(TReq request) where TReq : HongbaoRequest where T : HongbaoResponse<TReq>, new()
     {

@@ -5,23 +5,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The withdraw panel and the withdrawal, against the stand-in server started on a free loopback port.</summary>
-public class WithdrawTests : IDisposable
+public class WithdrawTests : WithServer
 {
     const string Panel = "UiManager/txPanelUi/";
-    readonly StubServer server;
-
-    public WithdrawTests()
-    {
-        server = new StubServer(0, Path.Combine(AppContext.BaseDirectory, "config.json"));
-        server.Start();
-        Environment.SetEnvironmentVariable("HONGBAO_SERVER", server.BaseUrl);
-    }
-
-    public void Dispose()
-    {
-        server.Stop();
-        Environment.SetEnvironmentVariable("HONGBAO_SERVER", null);
-    }
 
     static TXData Tier(int id) => ResourcesLoad.excelData.txDatas.First(t => t.id == id);
 
