@@ -14,12 +14,11 @@ using Xunit;
 public class GameRun
 {
     public readonly List<string> Log = new List<string>();
-    public readonly List<string> Out = new List<string>();
     public readonly string DataDir;
 
     public GameRun(int scene = 1, int seed = 7, string dataDir = null)
     {
-        DataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        DataDir = dataDir ?? NewDataDir();
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
         // No withdrawal server unless a test starts one: a closed loopback port answers at once.
         if (Environment.GetEnvironmentVariable("HONGBAO_SERVER") == null)
@@ -30,13 +29,32 @@ public class GameRun
         Host.Run(1);
     }
 
+    static string NewDataDir() => Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+    /// <summary>A start on saved PlayerPrefs, as earlier play left them: their JSON, or an object of key/values.</summary>
+    public static GameRun Saved(object prefs)
+    {
+        var dir = NewDataDir();
+        Directory.CreateDirectory(dir);
+        File.WriteAllText(Path.Combine(dir, "playerprefs.json"), prefs as string ?? JsonConvert.SerializeObject(prefs));
+        return new GameRun(dataDir: dir);
+    }
+
+    /// <summary>A start on the state that save leaves: saved in a first start, read by a second.</summary>
+    public static GameRun After(Action save, int seed = 7)
+    {
+        var first = new GameRun(seed: seed);
+        save();
+        PlayerPrefs.Save();
+        return new GameRun(seed: seed, dataDir: first.DataDir);
+    }
+
     /// <summary>Carries out typed commands, one a line; returns what they printed.</summary>
     public List<string> Do(string commands)
     {
         var printed = new List<string>();
         foreach (var line in commands.Split('\n'))
             Commands.Run(line, printed.Add);
-        Out.AddRange(printed);
         return printed;
     }
 

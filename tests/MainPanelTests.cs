@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameRun;
 
 /// <summary>The main screen's panels: Dan rewards, fortune cat, PVP history, settings, exit dialogs, power, top bar.</summary>
 public class MainPanelTests
@@ -11,14 +12,6 @@ public class MainPanelTests
     const string Main = "UiManager/mainUi/";
 
     /// <summary>A run that starts from a saved state (PlayerPrefs JSON), as earlier play would leave it.</summary>
-    static GameRun Saved(string prefs)
-    {
-        var dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        File.WriteAllText(Path.Combine(dir, "playerprefs.json"), prefs);
-        return new GameRun(dataDir: dir);
-    }
-
     static GameRun Restart(GameRun run) => new GameRun(dataDir: run.DataDir);
     static string Sprite(string path) => Host.Lookup(path).GetComponent<Image>().sprite.name;
 

@@ -11,14 +11,7 @@ public class MatchTests
     /// <summary>Starts a match as a player would; a new player's guide steps are clicked through.</summary>
     static GameRun StartMatch(int seed = 1, Action setUp = null)
     {
-        var run = new GameRun(seed: seed);
-        if (setUp != null)
-        {
-            // Saved state as earlier play left it, then the start again.
-            setUp();
-            PlayerPrefs.Save();
-            run = new GameRun(seed: seed, dataDir: run.DataDir);
-        }
+        var run = setUp == null ? new GameRun(seed: seed) : GameRun.After(setUp, seed);
         run.Do("click UiManager/mainUi/PvpStartBtn\nwait 8");
         foreach (var step in new[] { 2, 3, 4 })
             if (run.Active(Ui + "/guideStep" + step)) run.Do("click " + Ui + "/guideStep" + step + "/NextBtn");

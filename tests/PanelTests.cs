@@ -5,6 +5,7 @@ using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameRun;
 
 /// <summary>The main screen's panels: weapons and ninjutsus, the lucky bag, the treasure boxes.</summary>
 public class PanelTests
@@ -143,14 +144,6 @@ public class PanelTests
         Assert.True(run.Active(Boxes + "/Box1/TimeText"));
         Assert.NotEqual("点击打开", run.Text(Boxes + "/Box1/TimeText"));
         Assert.Single(UserData.saveGetTreasureBox.getTreasureBox);
-    }
-
-    /// <summary>A start on the saved state a finished match leaves: saved in a first start, read by a second.</summary>
-    static GameRun After(Action save)
-    {
-        var first = new GameRun();
-        save();
-        return new GameRun(dataDir: first.DataDir);
     }
 
     /// <summary>Saves boxes got the given seconds ago, as a match's end saves them.</summary>

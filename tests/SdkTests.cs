@@ -8,20 +8,13 @@ using Obdatec;
 using Obdatec.Extend;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 /// <summary>The platform SDK layer on its Pc classes: video rewards, interstitials, analytics, the settings'
 /// links, Escape, and the loading scene's steps behind the signature check.</summary>
 public class SdkTests
 {
     /// <summary>A run of the main scene from a saved game (PlayerPrefs written before the start).</summary>
-    static GameRun Saved(object prefs)
-    {
-        var dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        File.WriteAllText(Path.Combine(dir, "playerprefs.json"), JsonConvert.SerializeObject(prefs));
-        return new GameRun(dataDir: dir);
-    }
-
     /// <summary>The loading scene, picked up behind the signature check: it refused and asked to quit; the try goes on as if it had passed.</summary>
     static GameRun Loading()
     {
