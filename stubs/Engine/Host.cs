@@ -28,7 +28,7 @@ namespace UnityEngine
 
         internal class Invocation { public MonoBehaviour owner; public string method; public float due, repeat; }
 
-        internal static void Register(GameObject go) { go.scene = ActiveScene; objects.Add(go); }
+        internal static void Register(GameObject go) => objects.Add(go);
         internal static bool IsStandIn(Type t) => typeof(Component).IsAssignableFrom(t) && t.Assembly == typeof(Host).Assembly
             && !t.IsAbstract && !typeof(Transform).IsAssignableFrom(t);
 
@@ -77,7 +77,7 @@ namespace UnityEngine
         }
         static IEnumerable<Behaviour> Ordered(IEnumerable<Behaviour> set)
         {
-            var all = set.ToList();
+            var all = new HashSet<Behaviour>(set);
             return objects.SelectMany(o => o.components).OfType<Behaviour>().Where(all.Contains).ToList();
         }
         internal static void ComponentAdded(Component c)
@@ -91,7 +91,7 @@ namespace UnityEngine
             if (!b.gameObject.activeInHierarchy) return;
             if (loading) { if (!pendingAwake.Contains(b)) pendingAwake.Add(b); return; }
             if (!b.awoken) { b.awoken = true; Send(b, "Awake"); if (b.destroyed) return; }
-            if (b.enabled && !b.onEnabled && b.gameObject.activeInHierarchy) { b.onEnabled = true; Send(b, "OnEnable"); }
+            if (b.enabled && !b.onEnabled && b.gameObject.activeInHierarchy) { b.onEnabled = true; Send(b, "OnEnable"); }   // Awake may have deactivated it
             else if (!b.enabled && b.onEnabled) Disable(b);
         }
         static void Disable(Behaviour b)
@@ -353,7 +353,7 @@ namespace UnityEngine
             setup?.Invoke();
             LoadScene(scene);
         }
-        /// <summary>All live objects under a root, by '/' path from that root.</summary>
+        /// <summary>The live object at a '/' path from a root object, or null.</summary>
         public static GameObject Lookup(string path)
         {
             var parts = path.Split('/');

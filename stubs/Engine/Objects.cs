@@ -63,7 +63,6 @@ namespace UnityEngine
     {
         internal List<Component> components = new List<Component>();
         internal bool active = true, dontDestroy, asset;
-        internal int scene;
         public string tag = "Untagged";
         public int layer;
         public Transform transform { get; private set; }
@@ -266,10 +265,8 @@ namespace UnityEngine
                 var next = t.children.FirstOrDefault(c => c.name == part && !c.destroyed);
                 if (next == null)
                 {
-                    var go = new GameObject(part, gameObject.asset);
-                    next = go.transform;
+                    next = new GameObject(part, t.gameObject.asset).transform;
                     next.SetParent(t, false);
-                    if (t.gameObject.asset) go.asset = true;
                 }
                 t = next;
             }
