@@ -10,32 +10,21 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool mute, loop, playOnAwake;
+        public bool mute, loop;
         public float volume = 1;
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = clip != null;
         public void Stop() => isPlaying = false;
-        public void PlayOneShot(AudioClip c) { }
     }
-    public class AudioListener : Behaviour { public static float volume = 1; public static bool pause; }
+    public class AudioListener : Behaviour { public static bool pause; }
     public class Camera : Behaviour
     {
         public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera"));
-        public float orthographicSize = 5;
     }
-    public class Renderer : Component { public bool enabled = true; public int sortingOrder; }
-    public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; public bool flipX; }
-    public class Animator : Behaviour
-    {
-        public float speed = 1;
-        public void Play(string state) { }
-        public void SetTrigger(string name) { }
-        public void SetBool(string name, bool v) { }
-    }
+    public class SpriteRenderer : Component { public Sprite sprite; public Color color = Color.white; }
+    public class Animator : Behaviour { }
     public class Canvas : Behaviour
     {
-        public int sortingOrder;
-        public bool overrideSorting;
         public Canvas rootCanvas { get { var c = this; foreach (var p in GetComponentsInParentOf(transform.parent)) c = p; return c; } }
         static IEnumerable<Canvas> GetComponentsInParentOf(Transform t) { for (; t != null; t = t.parent) foreach (var c in t.gameObject.GetComponents<Canvas>()) yield return c; }
     }
@@ -48,7 +37,6 @@ namespace UnityEngine
         public Vector2 velocity;
         public float gravityScale = 1, mass = 1, angularVelocity, drag;
         public RigidbodyType2D bodyType = RigidbodyType2D.Dynamic;
-        public bool simulated = true;
         public void AddForce(Vector2 force) => AddForce(force, ForceMode2D.Force);
         public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force * (mode == ForceMode2D.Impulse ? 1 / mass : Time.fixedDeltaTime / mass);
         public void AddTorque(float torque) => angularVelocity += torque / mass;
@@ -57,27 +45,24 @@ namespace UnityEngine
         {
             foreach (var b in Object.FindObjectsOfType<Rigidbody2D>())
             {
-                if (b.bodyType != RigidbodyType2D.Dynamic || !b.simulated || b.GetComponents<HingeJoint2D>().Any(h => h.enabled)) continue;
+                if (b.bodyType != RigidbodyType2D.Dynamic || b.GetComponents<HingeJoint2D>().Any(h => h.enabled)) continue;
                 b.velocity += new Vector2(0, -9.81f * b.gravityScale * Time.deltaTime);
                 b.transform.position += (Vector3)(b.velocity * Time.deltaTime);
             }
         }
     }
-    public struct JointMotor2D { public float motorSpeed, maxMotorTorque; }
-    public class HingeJoint2D : Behaviour { public JointMotor2D motor; public bool useMotor; }
+    public struct JointMotor2D { public float motorSpeed; }
+    public class HingeJoint2D : Behaviour { public JointMotor2D motor; }
 
     public class Collider2D : Behaviour
     {
         public bool isTrigger = true;
-        public Vector2 offset;
-        internal virtual bool Overlaps(Collider2D o)
+        bool Overlaps(Collider2D o)
         {
             var a = Box(); var b = o.Box();
-            if (this is CircleCollider2D c1 && o is CircleCollider2D c2)
-                return (a.center - b.center).magnitude <= c1.radius + c2.radius;
             return Math.Abs(a.center.x - b.center.x) * 2 <= a.size.x + b.size.x && Math.Abs(a.center.y - b.center.y) * 2 <= a.size.y + b.size.y;
         }
-        internal virtual Bounds Box() => new Bounds(transform.position + (Vector3)offset, new Vector3(1, 1));
+        internal virtual Bounds Box() => new Bounds(transform.position, new Vector3(1, 1));
         static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
         static Collider2D() { Host.OnFrame += () => Triggers(touching, (a, b) => a.gameObject != b.gameObject && a.Overlaps(b), "OnTriggerEnter2D", null); }
 
@@ -110,12 +95,7 @@ namespace UnityEngine
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size = new Vector2(1, 1);
-        internal override Bounds Box() => new Bounds(transform.position + (Vector3)offset, new Vector3(size.x, size.y));
-    }
-    public class CircleCollider2D : Collider2D
-    {
-        public float radius = 0.5f;
-        internal override Bounds Box() => new Bounds(transform.position + (Vector3)offset, new Vector3(radius * 2, radius * 2));
+        internal override Bounds Box() => new Bounds(transform.position, new Vector3(size.x, size.y));
     }
     /// <summary>3D trigger colliders, covered the same way as 2D: a box at the world position; two live colliders that
     /// stop overlapping send OnTriggerExit to both objects.</summary>
@@ -148,9 +128,5 @@ namespace UnityEngine
     public class AndroidJavaClass : AndroidJavaObject
     {
         public AndroidJavaClass(string className) : base() { }
-    }
-    public class AndroidJavaProxy
-    {
-        public AndroidJavaProxy(string javaInterface) { }
     }
 }

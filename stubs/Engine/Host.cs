@@ -26,7 +26,7 @@ namespace UnityEngine
         internal static AsyncOperation pendingOp;
         public static bool QuitRequested { get; internal set; }
 
-        internal class Invocation { public MonoBehaviour owner; public string method; public float due, repeat; }
+        internal class Invocation { public MonoBehaviour owner; public string method; public float due; }
 
         internal static void Register(GameObject go) => objects.Add(go);
         internal static bool IsStandIn(Type t) => typeof(Component).IsAssignableFrom(t) && t.Assembly == typeof(Host).Assembly
@@ -318,7 +318,7 @@ namespace UnityEngine
             RunCoroutines(false);
             foreach (var i in invokes.Where(i => Time.time >= i.due).ToList())
             {
-                if (i.repeat >= 0) i.due += Math.Max(i.repeat, 1e-4f); else invokes.Remove(i);
+                invokes.Remove(i);
                 if (i.owner != null && !i.owner.destroyed) Send(i.owner, i.method);
             }
             OnFrame?.Invoke();

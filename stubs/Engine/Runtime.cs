@@ -17,7 +17,6 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime => FrameLength;
         public static float realtimeSinceStartup => unscaledTime;
-        public static float timeSinceLevelLoad => time;
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1;
         public static int frameCount { get; private set; }
@@ -31,7 +30,7 @@ namespace UnityEngine
         internal static void Reset() { time = unscaledTime = deltaTime = 0; frameCount = 0; timeScale = 1; }
     }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Warning, Log, Exception }
 
     public static class Debug
     {
@@ -77,10 +76,7 @@ namespace UnityEngine
     public static class Input
     {
         public static bool GetMouseButtonDown(int button) => button == 0 && Host.mouseDown;
-        public static bool GetMouseButton(int button) => GetMouseButtonDown(button);
         public static bool GetKeyDown(KeyCode key) => Host.keysDown.Contains(key);
-        public static bool GetKey(KeyCode key) => GetKeyDown(key);
-        public static Vector3 mousePosition => new Vector3(Screen.width / 2f, Screen.height / 2f);
     }
 
     public static class PlayerPrefs
@@ -117,21 +113,19 @@ namespace UnityEngine
     {
         public TextAsset(string text) { this.text = text; }
         public string text { get; }
-        public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text);
     }
     public class Texture : Object { public int width = 1, height = 1; }
     public class Texture2D : Texture
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public bool LoadImage(byte[] data) => data != null && data.Length > 0;
-        public byte[] EncodeToPNG() => new byte[0];
     }
     public class Sprite : Object
     {
         public Texture2D texture;
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, name = texture?.name ?? "" };
     }
-    public class AudioClip : Object { public float length = 1; }
+    public class AudioClip : Object { }
 
     public static class Resources
     {
@@ -187,7 +181,6 @@ namespace UnityEngine
         internal override Func<bool> Waiter() { var end = Time.time + seconds; return () => Time.time >= end - 1e-5f; }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -206,12 +199,6 @@ namespace UnityEngine
         readonly Func<bool> predicate;
         public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
         public override bool keepWaiting => !predicate();
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
     }
     public class AsyncOperation : YieldInstruction
     {

@@ -4,12 +4,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace DG.Tweening
 {
-    public enum Ease { Unset, Linear, OutQuad, InQuad, InOutQuad }
-    public enum LoopType { Restart, Yoyo, Incremental }
+    public enum Ease { Linear }
+    public enum LoopType { Restart, Yoyo }
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
     public delegate void TweenCallback();
@@ -24,7 +23,6 @@ namespace DG.Tweening
         internal TweenCallback onComplete, onUpdate, onStepComplete;
         internal bool killed, started;
         internal Component target;
-        public bool IsActive() => !killed;
         /// <summary>Advances by one frame; false once the tween has finished.</summary>
         internal bool Step(float dt)
         {
@@ -83,7 +81,6 @@ namespace DG.Tweening
         public static T SetEase<T>(this T t, Ease ease) where T : Tween => t;
         public static T SetLoops<T>(this T t, int loops) where T : Tween { t.loops = loops; return t; }
         public static T SetLoops<T>(this T t, int loops, LoopType type) where T : Tween { t.loops = loops; t.loopType = type; return t; }
-        public static T SetUpdate<T>(this T t, bool independentUpdate) where T : Tween => t;
         public static T OnComplete<T>(this T t, TweenCallback a) where T : Tween { t.onComplete = a; return t; }
         public static T OnUpdate<T>(this T t, TweenCallback a) where T : Tween { t.onUpdate = a; return t; }
         public static T OnStepComplete<T>(this T t, TweenCallback a) where T : Tween { t.onStepComplete = a; return t; }
@@ -114,16 +111,6 @@ namespace DG.Tweening
         {
             Color from = default;
             return DOTween.Add(r, d, () => from = r.color, p => r.color = Color.Lerp(from, c, p));
-        }
-        public static Tweener DOColor(this Graphic g, Color c, float d)
-        {
-            Color from = default;
-            return DOTween.Add(g, d, () => from = g.color, p => g.color = Color.Lerp(from, c, p));
-        }
-        public static Tweener DOFade(this Graphic g, float a, float d)
-        {
-            float from = 0;
-            return DOTween.Add(g, d, () => from = g.color.a, p => g.color = new Color(g.color.r, g.color.g, g.color.b, from + (a - from) * p));
         }
     }
 }

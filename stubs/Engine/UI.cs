@@ -34,21 +34,18 @@ namespace UnityEngine.Events
 namespace UnityEngine.UI
 {
     public class UIBehaviour : MonoBehaviour { }
-    public class Graphic : UIBehaviour { public Color color = Color.white; public bool raycastTarget = true; }
+    public class Graphic : UIBehaviour { public Color color = Color.white; }
     public class MaskableGraphic : Graphic { }
-    public class Text : MaskableGraphic { public string text = ""; public int fontSize = 14; }
+    public class Text : MaskableGraphic { public string text = ""; }
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite;
-        public Type type;
         public float fillAmount = 1;
-        public bool preserveAspect;
         public void SetNativeSize() { }
     }
     public class RawImage : MaskableGraphic { public Texture texture; }
 
-    public class Selectable : UIBehaviour { public bool interactable = true; public Graphic targetGraphic; }
+    public class Selectable : UIBehaviour { public bool interactable = true; }
     public class Button : Selectable
     {
         public class ButtonClickedEvent : UnityEvent { }
@@ -89,8 +86,6 @@ namespace UnityEngine.UI
         public bool allowSwitchOff;
         internal void Register(Toggle t) { if (!toggles.Contains(t)) toggles.Add(t); }
         public bool AnyTogglesOn() => toggles.Any(t => t.isOn);
-        public IEnumerable<Toggle> ActiveToggles() => toggles.Where(t => t.isOn);
-        public void SetAllTogglesOff() { var s = allowSwitchOff; allowSwitchOff = true; foreach (var t in toggles.ToList()) t.isOn = false; allowSwitchOff = s; }
         internal override Component CloneFor(GameObject go) { var g = (ToggleGroup)base.CloneFor(go); g.toggles = new List<Toggle>(); return g; }
     }
     public class Slider : Selectable
@@ -127,8 +122,6 @@ namespace UnityEngine.UI
             set { var v = Math.Clamp(value, 0, Math.Max(0, options.Count - 1)); if (v == _value) return; _value = v; onValueChanged.Invoke(v); }
         }
         public void AddOptions(List<string> o) => options.AddRange(o.Select(s => new OptionData(s)));
-        public void ClearOptions() => options.Clear();
-        public void RefreshShownValue() { }
         internal override Component CloneFor(GameObject go) { var d = (Dropdown)base.CloneFor(go); d.onValueChanged = new DropdownEvent(); return d; }
     }
     public class InputField : Selectable
@@ -141,7 +134,6 @@ namespace UnityEngine.UI
         public string text { get => _text; set { _text = value ?? ""; onValueChanged.Invoke(_text); } }
         internal override Component CloneFor(GameObject go) { var i = (InputField)base.CloneFor(go); i.onEndEdit = new SubmitEvent(); i.onValueChanged = new OnChangeEvent(); return i; }
     }
-    public class ScrollRect : UIBehaviour { public RectTransform content; public float verticalNormalizedPosition, horizontalNormalizedPosition; }
     public static class LayoutRebuilder { public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) { } }
 }
 
