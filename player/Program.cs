@@ -15,16 +15,20 @@ public static partial class Scenes
     /// <summary>Registers the scenes' builders: 0 the loading scene, 1 the main scene.</summary>
     public static void Register()
     {
-        Host.Scenes[0] = () => { Root<LoadManager>("LoadManager"); Loading(); };
+        Host.Scenes[0] = () => { Root<LoadManager>("LoadManager"); Contral(); };
         Host.Scenes[1] = MainScene;
     }
+
+    /// <summary>Both scenes hold a GameContral; the loading scene's lives on into the main scene (its duplicate
+    /// there is destroyed), so the cash switch set while loading and its tips carry over.</summary>
+    static void Contral() => Root<GameContral>("GameContral").gameType = GameType.Pvp;
 
     static void MainScene()
     {
         var cam = new GameObject("Main Camera") { tag = "MainCamera" };
         cam.AddComponent<Camera>();
         cam.AddComponent<AudioListener>();
-        Root<GameContral>("GameContral").gameType = GameType.Pvp;
+        Contral();
         Root<GARSABEXManager>("GARSABEXManager");
         var ui = Root<UiManager>("UiManager");
         var main = ui.mainUi;
@@ -59,7 +63,6 @@ public static partial class Scenes
     static partial void PanelContents(UiManager ui);
     static partial void Withdraw(UiManager ui);
     static partial void Extras(UiManager ui);
-    static partial void Loading();
 
     static GameObject Child(Component parent, string name, Vector3 local = default)
     {
