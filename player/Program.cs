@@ -116,6 +116,9 @@ public static partial class Scenes
         var combo = Child(game, "LjBox");
         game.LjText.transform.SetParent(combo.transform, false);
         combo.SetActive(false);
+        // The end panel's buttons sit inside it.
+        game.PvpReturnBtn.transform.SetParent(game.PVPOver, false);
+        game.PvpReceiveExtraBtn.transform.SetParent(game.PVPOver, false);
         foreach (var step in new[] { game.guideStep2, game.guideStep3, game.guideStep4 })
         {
             step.transform.Find("NextBtn").gameObject.AddComponent<Button>().onClick.AddListener(game.OnGuideClickNext);

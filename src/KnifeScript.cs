@@ -4,7 +4,8 @@ using UnityEngine;
 /// The thrown knife (and the shuriken prop's stars). A tap while the match plays throws it: the hit
 /// count FruitsDes restarts, GameManager.isFire lets fruits count hits, and the knife flies up; once
 /// it has left the top, isFire is cleared and the knife returns to its start. cantPlay locks it
-/// between fruit groups.
+/// between fruit groups. A throw that cuts fruit right after one that did raises the combo count
+/// GameManager.ljTimes and shows it; one that cuts nothing ends it. A shuriken flies with one throw, then is put away.
 /// </summary>
 public class KnifeScript : MonoBehaviour
 {
@@ -47,6 +48,12 @@ public class KnifeScript : MonoBehaviour
             isFlying = false;
             transform.localPosition = startPos;
             SetSway(true);
+            if (transform.parent == UiManager.This.gameInfoUi.shurikenParent)
+                gameObject.SetActive(false);
+            else if (FruitsDes == 0)
+                gm.ljTimes = 0;
+            else if (++gm.ljTimes > 1)
+                UiManager.This.gameInfoUi.ShowLj(gm.ljTimes);
         }
     }
 

@@ -18,11 +18,11 @@ public class MatchTests
         return run;
     }
 
-    /// <summary>Taps when the swaying knife passes the centre line, and lets the throw fly.</summary>
-    static void ThrowAtCentre(GameRun run)
+    /// <summary>Taps when the swaying knife passes x (the centre line by default), and lets the throw fly.</summary>
+    static void ThrowAt(GameRun run, float x = 0)
     {
         var knife = UnityEngine.Object.FindObjectOfType<KnifeScript>();
-        while (Math.Abs(knife.transform.position.x) > 0.2f) Host.Frame();
+        while (Math.Abs(knife.transform.position.x - x) > 0.2f) Host.Frame();
         run.Do("tap\nwait 0.6");
     }
 
@@ -40,7 +40,8 @@ public class MatchTests
         var gm = UiManager.This.gameInfoUi.gm;
         var group = gm.activeFruitCont;
         Assert.Equal("Fruits1(Clone)", group.name);   // with this seed: the column of three on the centre line
-        ThrowAtCentre(run);
+        Assert.DoesNotContain(run.Do("show " + Ui), l => l.Contains("/PvpRe"));   // the end panel's buttons wait for the end
+        ThrowAt(run);
         Assert.Equal("6", run.Text(Ui + "/MyScore"));   // three fruits in a row: 1 + 2 + 3
         Assert.Equal("0", run.Text(Ui + "/PlayerScore"));
         Assert.True(UnityEngine.Object.FindObjectOfType<KnifeScript>().cantPlay);   // until the next group
@@ -50,7 +51,7 @@ public class MatchTests
         run.Do("wait 35");
         Assert.True(run.Active(Ui + "/PVPOver/WinReward"));
         var exp = int.Parse(run.Text(Ui + "/PVPOver/WinReward/CurReward/Exp/Text").TrimStart('+'));
-        run.Do("click " + Ui + "/PvpReturnBtn\nwait 1");
+        run.Do("click " + Ui + "/PVPOver/PvpReturnBtn\nwait 1");
         Assert.True(run.Active("UiManager/mainUi"));
         Assert.Equal(exp, UserData.CurDanExp);
         Assert.True(UserData.HbNum > 0);
@@ -59,6 +60,25 @@ public class MatchTests
         Assert.Single(UserData.saveGetTreasureBox.getTreasureBox);
         Assert.Equal("1/ 5", run.Text("UiManager/mainUi/LuckyBagUi/LuckyBagProgress/Text"));
         Assert.Empty(run.Errors);
+    }
+
+    [Fact]
+    public void CuttingThrowsInARowShowARisingComboAndAMissEndsIt()
+    {
+        var run = StartMatch(seed: 2);   // with this seed: a column of two at x -1 and one fruit at x 1, then the same again
+        var gm = UiManager.This.gameInfoUi.gm;
+        ThrowAt(run, -1);
+        Assert.Equal(1, gm.ljTimes);
+        Assert.False(run.Active(Ui + "/LjBox"));
+        ThrowAt(run, 1);
+        Assert.Equal("2", run.Text(Ui + "/LjBox/LjText"));
+        run.Do("wait 2");
+        Assert.False(run.Active(Ui + "/LjBox"));
+        ThrowAt(run, -1);
+        Assert.Equal("3", run.Text(Ui + "/LjBox/LjText"));
+        Assert.True(run.Active(Ui + "/LjBox"));
+        ThrowAt(run, 0);
+        Assert.Equal(0, gm.ljTimes);
     }
 
     [Fact]
@@ -71,7 +91,7 @@ public class MatchTests
         Assert.Equal(0, UserData.CurDan);
         Assert.Equal(50, UserData.CurDanExp);
         Assert.True(int.Parse(run.Text(Ui + "/PlayerScore")) > 0);
-        run.Do("click " + Ui + "/PvpReceiveExtraBtn\nwait 1");   // the extra reward by video, then main
+        run.Do("click " + Ui + "/PVPOver/PvpReceiveExtraBtn\nwait 1");   // the extra reward by video, then main
         Assert.True(run.Active("UiManager/mainUi"));
         Assert.Single(UserData.savePvpHistoty.PvpHistotys);
         Assert.Empty(run.Errors);
@@ -102,6 +122,12 @@ public class MatchTests
         Assert.Equal(0, UserData.ShurikenNums);
         Assert.True(run.Active(Ui + "/shurikenParent/shuriken1"));
         Assert.True(run.Active(Ui + "/shurikenParent/shuriken2"));
+        var star = Host.Lookup(Ui + "/shurikenParent/shuriken1").transform;
+        run.Do("tap\nwait 0.2");
+        Assert.True(star.position.y > -2);   // the shurikens fly with the next throw, then are put away
+        run.Do("wait 0.5");
+        Assert.False(run.Active(Ui + "/shurikenParent/shuriken1"));
+        Assert.False(run.Active(Ui + "/shurikenParent/shuriken2"));
         run.Do("click " + Ui + "/SmokeBtn");
         Assert.Equal(0, UserData.SmokeNums);
         run.Do("wait 10");
@@ -116,7 +142,7 @@ public class MatchTests
         var run = StartMatch(setUp: NotFirstGame);
         UiManager.This.gameInfoUi.gm.PvpRank = 2;   // the opponent is to win: it passes the player's score
         UserData.gameInfo.PlayerInfos[0].Rank = 1;
-        ThrowAtCentre(run);
+        ThrowAt(run);
         run.Do("wait 4");
         Assert.True(UserData.gameInfo.PlayerInfos[0].score > UserData.gameInfo.GameScore);
         Assert.Equal(UserData.gameInfo.PlayerInfos[0].score.ToString(), run.Text(Ui + "/PlayerScore"));
@@ -128,7 +154,7 @@ public class MatchTests
         var run = StartMatch();
         UiManager.This.effectType = WeaponEffectType.AddMoreFruit;   // a weapon effect that raises the bonus rate to 100%
         UiManager.This.effectNum = 90;
-        ThrowAtCentre(run);
+        ThrowAt(run);
         run.Do("wait 2");
         var wave = UiManager.This.gameInfoUi.gm.activeFruitCont.GetComponent<NewFruit>();
         Assert.NotNull(wave);

@@ -50,7 +50,7 @@ public class SdkTests
         run.Do("click UiManager/mainUi/PvpStartBtn\nwait 46");
         Assert.True(run.Active("UiManager/gameInfoUi/PVPOver/WinReward"));
         float won = UserData.HbNum;
-        run.Do("click UiManager/gameInfoUi/PvpReceiveExtraBtn\nwait 1");
+        run.Do("click UiManager/gameInfoUi/PVPOver/PvpReceiveExtraBtn\nwait 1");
         Assert.True(UserData.HbNum > won);
         Assert.Equal(1, Views(run, "extra_mfzs"));
         Assert.True(run.Active("UiManager/mainUi"));
