@@ -193,8 +193,10 @@ public static class Commands
         return !Host.QuitRequested;
     }
 
+    /// <summary>The active component at the command's path; the pending Starts run first, as before the frame's input.</summary>
     static T Find<T>(string[] parts, Action<string> print) where T : Component
     {
+        Host.StartPending();
         var go = parts.Length > 1 ? Host.Lookup(parts[1]) : null;
         var c = go != null && go.activeInHierarchy ? go.GetComponents<T>().FirstOrDefault() : null;
         if (c == null) print("no active " + typeof(T).Name + " at " + (parts.Length > 1 ? parts[1] : "?"));

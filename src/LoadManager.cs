@@ -94,7 +94,7 @@ public class LoadManager : UnitySingleton<LoadManager>
 
     void YKLogin()
     {
-
+        IsLoginFinish = true;
     }
 
     public int GetProgress()

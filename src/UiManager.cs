@@ -424,8 +424,11 @@ public class UiManager : UnitySingleton<UiManager>
             updateTopUi();
     }
 
+    // The sign time saved before Sign() writes today's: CheckSign compares now with it.
+    string signTimeBefore;
     public void Sign()
     {
+        signTimeBefore = DataPrefabs.GetString("signTime", "");
         if (DataPrefabs.HasKey("signTime"))
         {
             DateTime time = DateTime.Parse(DataPrefabs.GetString("signTime", ""));
@@ -461,7 +464,7 @@ public class UiManager : UnitySingleton<UiManager>
             bool isLx = false;
             bool isOneDay = true;
 
-            DateTime time = DateTime.Parse(DataPrefabs.GetString("signTime", ""));
+            DateTime time = DateTime.Parse(signTimeBefore);
             Debug_ger.LogError($"dateTime:{time}");
             Debug_ger.LogError($"NetTime.This.GetTimeNow():{NetTime.This.GetTimeNow()}");
             if (!Utils.IsOneDay(NetTime.This.GetTimeNow(), time))

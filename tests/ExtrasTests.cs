@@ -135,15 +135,15 @@ public class ExtrasTests
     public void DebugPanelSkipsAdsSetsLocalTimeAndAddsPropsAndDebris()
     {
         var run = new GameRun();
-        run.Do("click UiManager/TestPanel/TestBtn\nselect UiManager/TestPanel/ad_dropdown 1\nselect UiManager/TestPanel/time_dropdown 1");
+        run.Do("click UiManager/TestPanel/TestBtn\nselect UiManager/TestPanel/testPanel/ad_dropdown 1\nselect UiManager/TestPanel/testPanel/time_dropdown 1");
         Assert.True(run.Active("UiManager/TestPanel/testPanel"));
         Assert.True(AD.isSkipVideo);
         Assert.True(NetTime.This.isLocalTime);
-        run.Do("wait 2\nselect UiManager/TestPanel/ad_dropdown 0\nwait 2");
+        run.Do("wait 2\nselect UiManager/TestPanel/testPanel/ad_dropdown 0\nwait 2");
         Assert.False(AD.isSkipVideo);
         Assert.Equal("开启广告", run.Text("GameContral/Tips/TipText"));
         Assert.True(run.Active("GameContral/Tips"));
-        run.Do("wait 1.5\nselect UiManager/TestPanel/Ecpm_dropdown 1\nclick UiManager/TestPanel/addSpeed\nclick UiManager/TestPanel/addShuriken\nclick UiManager/TestPanel/addMaxDebris");
+        run.Do("wait 1.5\nselect UiManager/TestPanel/testPanel/Ecpm_dropdown 1\nclick UiManager/TestPanel/testPanel/addSpeed\nclick UiManager/TestPanel/testPanel/addShuriken\nclick UiManager/TestPanel/testPanel/addMaxDebris");
         Assert.False(run.Active("GameContral/Tips"));
         Assert.False(run.Active("UiManager/TestPanel/Ecpm"));
         Assert.Equal(1, PlayerPrefs.GetInt("SpeedNums"));
@@ -156,23 +156,24 @@ public class ExtrasTests
     public void TestHandlersRaiseRankPvpAndRedPackets()
     {
         var run = new GameRun();
-        var test = Place<Test>("Test");
-        test.AddEXP();
-        test.AddEXP();
+        const string Panel = "UiManager/TestPanel/testPanel/";
+        run.Do("click UiManager/TestPanel/TestBtn\nclick " + Panel + "AddEXP\nclick " + Panel + "AddEXP");
         Assert.Equal(1, UserData.CurDan);
         Assert.Equal("0/" + ResourcesLoad.excelData.BePromotedDatas[1].NeedExp, run.Text("UiManager/mainUi/PVPFieldBtn/DanExp/Text"));
-        test.REXP();
+        run.Do("click " + Panel + "REXP");
         Assert.Equal(0, UserData.CurDan);
         Assert.Equal(50, UserData.CurDanExp);
-        test.SetPVP();
+        run.Do("click " + Panel + "SetPVP");
         Assert.Equal("打开还需4场对战", run.Text("UiManager/mainUi/LuckyBagUi/Tips"));
         var hb = UserData.HbNum;
-        test.AddHb();
+        run.Do("click " + Panel + "AddHb");
         Assert.True(UserData.HbNum > hb);
         Assert.Equal(UserData.HbNum.ToString(), run.Text("UiManager/HbNum"));
-        test.SetVideo();
+        run.Do("click " + Panel + "SetVideo");
         Assert.True(AD.isSkipVideo);
         AD.isSkipVideo = false;
+        run.Do("click UiManager/TestPanel/TestBtn");
+        Assert.DoesNotContain(run.Do("show UiManager/TestPanel"), l => l.Contains("testPanel"));
     }
 
     [Fact]

@@ -84,5 +84,7 @@ public class GameRun
 
     public string Text(string path) => Host.Lookup(path).GetComponent<UnityEngine.UI.Text>().text;
     public bool Active(string path) => Host.Lookup(path)?.activeInHierarchy == true;
+    /// <summary>How many times the video or interstitial ad of that name was shown.</summary>
+    public int Views(string ad) => Log.Count(l => l.Contains("adlog param = " + ad + "#"));
     public IEnumerable<string> Errors => Log.Where(l => l.StartsWith("Exception"));
 }

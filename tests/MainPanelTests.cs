@@ -23,9 +23,10 @@ public class MainPanelTests
         Assert.Equal("0A", run.Text(Main + "DanRewrdPanel/DanImage/Text"));
         Assert.Equal("+0.3元", run.Text(Main + "DanRewrdPanel/RewardParent/Reward0/Text"));
         Assert.Equal("+1", run.Text(Main + "DanRewrdPanel/RewardParent/Reward1/Text"));
-        run.Do("click " + Main + "DanRewrdPanel/ReceiveBtn");
+        run.Do("click " + Main + "DanRewrdPanel/ReceiveBtn\nclick " + Main + "DanRewrdPanel/ReceiveBtn");
         Assert.Equal("ReceiveGet", Sprite(Main + "DanRewrdPanel/ReceiveBtn/Image"));
-        Assert.Equal("0.24", run.Text("UiManager/HbNum"));
+        Assert.Equal("0.24", run.Text("UiManager/HbNum"));   // paid once, for one video
+        Assert.Equal(1, run.Views("mission_mfzs"));
         run.Do("click " + Main + "DanRewrdPanel/CloseBtn");
         Assert.False(run.Active(Main + "RankRewardBtn/red"));
         Assert.Empty(run.Errors);
@@ -99,7 +100,7 @@ public class MainPanelTests
         run.Do("click " + Main + "PvpStartBtn\nwait 8\nclick UiManager/gameInfoUi/ReturnBtn");
         Assert.True(run.Active("UiManager/ExitPanelUi/PvpExit"));
         Assert.Equal(GameState.Stoping, GameContral.This.gameState);
-        run.Do("click UiManager/ExitPanelUi/Return\nkey Escape\nwait 0.1");
+        run.Do("click UiManager/ExitPanelUi/Return\nkey Escape");
         Assert.True(run.Active("UiManager/ExitGameUi"));
         Assert.Equal(GameState.Stoping, GameContral.This.gameState);
         run.Do("click UiManager/ExitGameUi/ReturnGameBTN");
@@ -108,7 +109,7 @@ public class MainPanelTests
         Assert.True(run.Active(Main.TrimEnd('/')));
         Assert.False(run.Active("UiManager/gameInfoUi"));
         Assert.Equal(4, UserData.Power);
-        run.Do("key Escape\nwait 0.1\nclick UiManager/ExitGameUi/ExitGameBTN");
+        run.Do("key Escape\nclick UiManager/ExitGameUi/ExitGameBTN");
         Assert.True(Host.QuitRequested);
         Assert.Empty(run.Errors);
     }
@@ -193,9 +194,30 @@ public class MainPanelTests
 
         run = Saved("{\"Power\":0}");
         Assert.True(run.Active(Main + "PvpStartBtn/NoPower"));
-        run.Do("click " + Main + "AddPowerBtn");
+        run.Do("click " + Main + "AddPowerBtn\nwait 1");
         Assert.Equal(1, UserData.Power);
+        Assert.Equal(1, run.Views("add_energy_mfzs"));
         Assert.False(run.Active(Main + "AddPowerBtn"));
         Assert.True(run.Active(Main + "PvpStartBtn/Power"));
+        Assert.Empty(run.Errors);
+    }
+
+    [Fact]
+    public void DailySignInShowsOnTheFirstStartOfEachNewDay()
+    {
+        const string Sign = "UiManager/Sign(Clone)";
+        var run = new GameRun();   // a first-ever start: no panel
+        Assert.False(run.Active(Sign));
+        run = Restart(run);
+        Assert.Equal("1", run.Text(Sign + "/Ticket/TicketNum"));
+        run.Do("click " + Sign + "/Receive\nwait 1");
+        Assert.Equal((false, 1), (run.Active(Sign), DataPrefabs.GetInt("sign")));
+        run = Restart(run);   // the same day after receiving: no panel
+        Assert.False(run.Active(Sign));
+        DataPrefabs.SetString("signTime", DateTime.Now.AddDays(-1).ToString());   // the last start was the day before
+        PlayerPrefs.Save();
+        run = Restart(run);
+        Assert.Equal("2", run.Text(Sign + "/Ticket/TicketNum"));
+        Assert.Equal(2, DataPrefabs.GetInt("signDays"));
     }
 }

@@ -21,6 +21,7 @@ public class PanelTests
         // Three practices are three videos: both chosen ninjutsus go up three levels and the great sword's video count is met.
         run.Do($"click {Main}/SkinBtn\ntoggle {Equip}/NinjutsuBtn on\n" + string.Concat(Enumerable.Repeat($"click {Equip}/NinjutsuCondition/ParcticeBtn\n", 3))
             + $"toggle {Ninjutsus}/2 on");
+        Assert.Equal((3, 3, 3), (UserData.SpeedNums, UserData.ShurikenNums, run.Views("dj_mfzs")));
         UserData.DebrisNum = 60;
         run.Do($"toggle {Equip}/WeaponBtn on\ntoggle {Weapons}/GreatSword on");
         Assert.Equal(("Lv2", "当前武器", "再收90碎片升级", "2"), (run.Text(Weapons + "/GreatSword/LevelBg/Level"), run.Text(Weapons + "/GreatSword/Tips"),
@@ -45,6 +46,7 @@ public class PanelTests
         var prizes = new[] { 1, 2, 3 }.Select(i => Prize(run, i)).ToList();
         run.Do($"click {Bag}/ReceiveBtn");
         Assert.False(run.Active(Bag));
+        Assert.Equal(1, run.Views("gift_mfzs"));
 
         run = new GameRun(dataDir: run.DataDir);
         Assert.Equal(("5/ 5", "可打开"), (run.Text(Main + "/LuckyBagUi/LuckyBagProgress/Text"), run.Text(Main + "/LuckyBagUi/Tips")));
@@ -68,11 +70,13 @@ public class PanelTests
         Assert.False(run.Active(Open));
         // The gold box's time has run out since it was opened: its empty slot no longer counts it down.
         Assert.False(Host.Lookup(Boxes + "/Box1").GetComponent<Animator>().enabled);
+        Assert.Equal(1, run.Views("box_mfzs"));
 
         run = new GameRun(dataDir: run.DataDir);
         Assert.DoesNotContain(run.Do("show " + Boxes), l => l.Contains("TimeText"));
         Assert.Empty(UserData.saveGetTreasureBox.getTreasureBox);
         Assert.Equal(debris, UserData.DebrisNum);
+        Assert.True(UserData.HbNum > 0);
         Assert.Empty(run.Errors);
     }
 

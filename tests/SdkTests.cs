@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using System.IO;
-using System.Linq;
 using System.Reflection;
-using Newtonsoft.Json;
 using Obdatec;
 using Obdatec.Extend;
 using UnityEngine;
@@ -14,7 +11,6 @@ using static GameRun;
 /// links, Escape, and the loading scene's steps behind the signature check.</summary>
 public class SdkTests
 {
-    /// <summary>A run of the main scene from a saved game (PlayerPrefs written before the start).</summary>
     /// <summary>The loading scene, picked up behind the signature check: it refused and asked to quit; the try goes on as if it had passed.</summary>
     static GameRun Loading()
     {
@@ -30,19 +26,6 @@ public class SdkTests
     class Ads : ADBase { public bool Ready = true; public override bool IsAdReady(string adName) => Ready; }
     class Social : SocialBase { }
 
-    static int Views(GameRun run, string ad) => run.Log.Count(l => l.Contains("adlog param = " + ad + "#"));
-
-    [Fact]
-    public void PowerAtZeroVideoGivesOnePower()
-    {
-        var run = Saved(new { Power = 0 });
-        run.Do("click UiManager/mainUi/AddPowerBtn\nwait 1");
-        Assert.Equal(1, UserData.Power);
-        Assert.Equal(1, Views(run, "add_energy_mfzs"));
-        Assert.False(run.Active("UiManager/mainUi/AddPowerBtn"));
-        Assert.Empty(run.Errors);
-    }
-
     [Fact]
     public void MatchExtraRewardVideoPaysOnceAndReturnsToMain()
     {
@@ -52,66 +35,9 @@ public class SdkTests
         float won = UserData.HbNum;
         run.Do("click UiManager/gameInfoUi/PVPOver/PvpReceiveExtraBtn\nwait 1");
         Assert.True(UserData.HbNum > won);
-        Assert.Equal(1, Views(run, "extra_mfzs"));
+        Assert.Equal(1, run.Views("extra_mfzs"));
         Assert.True(run.Active("UiManager/mainUi"));
         Assert.Empty(run.Errors);
-    }
-
-    [Fact]
-    public void LuckyBagVideoOpensTheOtherBags()
-    {
-        var run = Saved(new { LSLevelNum = 5 });
-        run.Do("click UiManager/mainUi/LuckyBagUi\nclick UiManager/mainUi/LuckyBagPanel/Bag1Btn\nwait 2\nclick UiManager/mainUi/LuckyBagPanel/AllReceiveBtn\nwait 2");
-        Assert.True(run.Active("UiManager/mainUi/LuckyBagPanel/Bag2Btn/RewardBg"));
-        Assert.True(run.Active("UiManager/mainUi/LuckyBagPanel/Bag3Btn/RewardBg"));
-        Assert.True(run.Active("UiManager/mainUi/LuckyBagPanel/ReceiveBtn"));
-        run.Do("click UiManager/mainUi/LuckyBagPanel/ReceiveBtn");
-        Assert.Equal(0, UserData.LSPvpNum);
-        Assert.Equal(1, Views(run, "gift_mfzs"));
-        Assert.Empty(run.Errors);
-    }
-
-    [Fact]
-    public void BoxOpenedEarlyByVideo()
-    {
-        var box = new { getTreasureBox = new[] { new { TreasureBoxType = 2, GetBoxTime = DateTime.Now.ToString() } } };
-        var run = Saved(new { saveGetTreasureBox = JsonConvert.SerializeObject(box) });
-        run.Do("click UiManager/mainUi/BoxPanel/Box1\nclick UiManager/openBoxRewardUI/mayReward/adBtn\nwait 2");
-        Assert.Empty(UserData.saveGetTreasureBox.getTreasureBox);
-        Assert.True(run.Active("UiManager/openBoxRewardUI/GetReward/Reward"));
-        Assert.True(UserData.HbNum > 0);
-        Assert.Equal(1, Views(run, "box_mfzs"));
-    }
-
-    [Fact]
-    public void DanRewardVideoPaysOnce()
-    {
-        var run = Saved(new { CurDan = 1 });
-        run.Do("click UiManager/mainUi/RankRewardBtn\nclick UiManager/mainUi/DanRewrdPanel/ReceiveBtn\nclick UiManager/mainUi/DanRewrdPanel/ReceiveBtn");
-        Assert.Equal(1, DataPrefabs.GetInt("DanReward1"));
-        Assert.Equal(20, UserData.DebrisNum);
-        Assert.Equal("0.24", run.Text("UiManager/HbNum"));
-        Assert.Equal(1, Views(run, "mission_mfzs"));
-    }
-
-    [Fact]
-    public void FortuneCatVideoPaysTheCatOnce()
-    {
-        var run = Saved(new { InCatHbNum = 1f, CatIsReceive = 1, HbNum = 2f });
-        run.Do("click UiManager/mainUi/FortuneCatUi\nclick UiManager/mainUi/FortuneCatPanel/ReceiveBtn");
-        Assert.Equal("3.1", run.Text("UiManager/HbNum"));
-        Assert.Equal(0, UserData.InCatHbNum);
-        Assert.False(run.Active("UiManager/mainUi/FortuneCatPanel"));
-    }
-
-    [Fact]
-    public void PracticeVideoGivesEachOwnedNinjutsu()
-    {
-        var run = new GameRun();
-        run.Do("click UiManager/mainUi/SkinBtn\ntoggle UiManager/mainUi/SkinPanel/NinjutsuBtn on\nclick UiManager/mainUi/SkinPanel/NinjutsuCondition/ParcticeBtn");
-        Assert.Equal(1, UserData.SpeedNums);
-        Assert.Equal(1, UserData.ShurikenNums);
-        Assert.Equal(1, Views(run, "dj_mfzs"));
     }
 
     [Fact]
@@ -119,7 +45,7 @@ public class SdkTests
     {
         var run = new GameRun();
         run.Do("click UiManager/SetBtn\nwait 1\nclick UiManager/SetPanel/YHXY\nclick UiManager/SetPanel/YSZC");
-        Assert.Equal(1, Views(run, "game_in"));
+        Assert.Equal(1, run.Views("game_in"));
         Assert.False(AudioListener.pause);
         Assert.True(run.Active("UiManager/SetPanel"));
         Assert.Empty(run.Errors);
@@ -136,14 +62,6 @@ public class SdkTests
     }
 
     [Fact]
-    public void EscapeOpensTheExitDialog()
-    {
-        var run = new GameRun();
-        run.Do("key Escape");
-        Assert.True(run.Active("UiManager/ExitGameUi"));
-    }
-
-    [Fact]
     public void LoginSetsTheUserAndTheLoadingSceneEntersTheMainScene()
     {
         var run = Loading();
@@ -155,6 +73,17 @@ public class SdkTests
         Assert.Null(Host.Lookup("LoadManager"));
         Assert.Equal("TestUser", run.Text("UiManager/Name"));
         Assert.Empty(run.Errors);
+    }
+
+    [Fact]
+    public void GuestLoginEntersTheMainSceneWithTheDefaultName()
+    {
+        var run = Loading();
+        Host.Lookup("LoadManager").GetComponent<LoadManager>().SetProgress(90);
+        run.Do("click LoadManager/YKLoginBtn\nwait 1");
+        Assert.Equal(1, Host.ActiveScene);
+        Assert.Equal("", UserData.openid);
+        Assert.Equal("水果大师", run.Text("UiManager/Name"));
     }
 
     [Fact]

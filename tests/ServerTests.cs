@@ -44,33 +44,4 @@ public class ServerTests : WithServer
         answer.data.timestamp += "1";
         Assert.False(answer.isSignValid(request));
     }
-
-    [Fact]
-    public void WithdrawalIsRecordedAndBadRequestsGetErrors()
-    {
-        var ok = Send<TixianRequest, TixianResponse>(new TixianRequest { amount = "0.5", openid = "o1" });
-        Assert.Equal(0, ok.error);
-        Assert.Equal("提现成功", ok.msg);
-        Assert.Single(ok.withdrawHistory);
-        Assert.Equal("0.5", ok.withdrawHistory[0].amount);
-
-        var badAmount = Send<TixianRequest, TixianResponse>(new TixianRequest { amount = "0.7", openid = "o1" });
-        Assert.Equal(StubServer.ErrBadAmount, badAmount.error);
-        Assert.Contains("0.7", badAmount.msg);
-
-        // A request whose sign does not match its fields: the server refuses it.
-        var forged = new ForgedRequest { amount = "0.5" };
-        var refused = Send<TixianRequest, TixianResponse>(forged);
-        Assert.Equal(StubServer.ErrBadSign, refused.error);
-        Assert.Single(server.History(forged.imei));
-    }
-
-    class ForgedRequest : TixianRequest
-    {
-        public override void CalcSign()
-        {
-            base.CalcSign();
-            amount = "20";
-        }
-    }
 }

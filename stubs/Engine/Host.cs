@@ -312,8 +312,8 @@ namespace UnityEngine
             Time.Advance();
             mouseDown = tapPending; tapPending = false;
             keysDown = new HashSet<KeyCode>(keysPending); keysPending.Clear();
+            StartPending();
             var live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
-            foreach (var b in live) if (b.isActiveAndEnabled && !b.started && !b.destroyed) { b.started = true; Send(b, "Start"); }
             foreach (var b in live) if (b.isActiveAndEnabled && b.started && !b.destroyed) Send(b, "Update");
             RunCoroutines(false);
             foreach (var i in invokes.Where(i => Time.time >= i.due).ToList())
@@ -333,6 +333,12 @@ namespace UnityEngine
                 if (pendingOp != null) { pendingOp.isDone = true; pendingOp.progress = 1; pendingOp = null; }
             }
             PlayerPrefs.Flush();
+        }
+        /// <summary>Runs Start on each active behaviour not started yet: before its first Update, and before the frame in which it could first take input.</summary>
+        public static void StartPending()
+        {
+            foreach (var b in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList())
+                if (b.isActiveAndEnabled && !b.started && !b.destroyed) { b.started = true; Send(b, "Start"); }
         }
         /// <summary>Runs frames for the given simulated (unscaled) seconds, or until the game quits.</summary>
         public static void Run(float seconds)
