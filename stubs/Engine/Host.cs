@@ -313,7 +313,7 @@ namespace UnityEngine
             mouseDown = tapPending; tapPending = false;
             keysDown = new HashSet<KeyCode>(keysPending); keysPending.Clear();
             StartPending();
-            var live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            var live = LiveBehaviours();
             foreach (var b in live) if (b.isActiveAndEnabled && b.started && !b.destroyed) Send(b, "Update");
             RunCoroutines(false);
             foreach (var i in invokes.Where(i => Time.time >= i.due).ToList())
@@ -334,10 +334,11 @@ namespace UnityEngine
             }
             PlayerPrefs.Flush();
         }
+        static List<MonoBehaviour> LiveBehaviours() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
         /// <summary>Runs Start on each active behaviour not started yet: before its first Update, and before the frame in which it could first take input.</summary>
         public static void StartPending()
         {
-            foreach (var b in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList())
+            foreach (var b in LiveBehaviours())
                 if (b.isActiveAndEnabled && !b.started && !b.destroyed) { b.started = true; Send(b, "Start"); }
         }
         /// <summary>Runs frames for the given simulated (unscaled) seconds, or until the game quits.</summary>
