@@ -184,8 +184,12 @@ public class DataPrefabs
 		string jsonString = GetString("TaskDatas");
 		Debug_ger.LogError("本地加载:"+jsonString);
 		// Replaces AllTaskDatas with a freshly deserialized object, so any reference to the old
-		// list taken earlier no longer points at UserData's data.
-		UserData.AllTaskDatas = JsonConvert.DeserializeObject<AllTaskData>(JObject.Parse(jsonString).ToString());
+		// list taken earlier no longer points at UserData's data. With nothing saved, the empty
+		// AllTaskData stays, as in the loads above.
+		if (!string.IsNullOrEmpty(jsonString))
+		{
+			UserData.AllTaskDatas = JsonConvert.DeserializeObject<AllTaskData>(JObject.Parse(jsonString).ToString());
+		}
 	}
 	
 	

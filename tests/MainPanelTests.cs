@@ -203,6 +203,15 @@ public class MainPanelTests
     }
 
     [Fact]
+    public void TaskLoadOnAFirstStartKeepsTheEmptyTasks()
+    {
+        new GameRun();
+        var tasks = UserData.AllTaskDatas;
+        DataPrefabs.LoadTaskDatas();
+        Assert.Same(tasks, UserData.AllTaskDatas);
+    }
+
+    [Fact]
     public void DailySignInShowsOnTheFirstStartOfEachNewDay()
     {
         const string Sign = "UiManager/Sign(Clone)";
