@@ -107,7 +107,7 @@ public class TxPrefab : MonoBehaviour
         else
         {
             //0.3 to "0"  "3"
-            string[] strArray = LIDZ.ToString().Split('.');
+            string[] strArray = LIDZ.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.');
 
             lidz.Find("0").gameObject.SetActive(true);
             lidz.Find("0").GetComponent<Text>().text = strArray[0];//励志资整数物体

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -84,6 +85,19 @@ public class WithdrawTests : WithServer
         UserData.curWithdrawActivity = null;
         new GameRun();
         Assert.Equal(new[] { 0.3f, 0.5f, 1, 5, 20 }, UserData.curWithdrawActivity.Select(a => a.amount));
+    }
+
+    [Fact]
+    public void AwardTierShowsItsAmountInACommaCulture()
+    {
+        new GameRun();
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        var tier = new GameObject("TxPrefab").AddComponent<TxPrefab>();
+        Host.Fill(tier);
+        try { tier.UpdateInfo(new AwardTxConfig { awardid = "4", awardNum = "2" }); }
+        finally { CultureInfo.CurrentCulture = culture; }
+        Assert.Equal(("可提现2次", "0", "5"), (tier.TXTimes.text, tier.lidz.Find("0").GetComponent<UnityEngine.UI.Text>().text, tier.msg.Find("1").GetComponent<UnityEngine.UI.Text>().text));
     }
 
     [Fact]
