@@ -144,6 +144,13 @@ public class LuckyBag : MonoBehaviour
     /// </summary>
     public void Show(UnityAction _ContinueAction)
     {
+        if (!gameObject.activeSelf)
+        {
+            // OnEnable shows the panel; the callback is kept after it.
+            gameObject.SetActive(true);
+            ContinueAction = _ContinueAction;
+            return;
+        }
         Timer.Schedule(UnitySingleton<UiManager>.This, 1, () =>
         {
             //插屏1：通关、开福袋
@@ -302,6 +309,7 @@ public class LuckyBag : MonoBehaviour
     void OpenOtherBag(int _openId, Button OpenBtn, bool isShowBtn = false)
     {
 
+        OpenBtn.interactable = false;
         OpenBtn.GetComponent<scaleAni>().StopScale();
         SkeletonGraphic Bag1Skeleton = OpenBtn.transform.GetChild(0).GetComponent<SkeletonGraphic>();
         if (Bag1Skeleton.AnimationState != null)
@@ -383,10 +391,18 @@ public class LuckyBag : MonoBehaviour
         () =>
         {
             UnitySingleton<GameContral>.This.ShowTips("视频播放失败");
+            isOpen = false;
+            AllReceiveBtn.interactable = true;
+            NotReceiveBtn.interactable = true;
+            StartCoroutine("showNoteReceiveBtn");
         },
         () =>
         {
             UnitySingleton<GameContral>.This.ShowTips("视频播放失败");
+            isOpen = false;
+            AllReceiveBtn.interactable = true;
+            NotReceiveBtn.interactable = true;
+            StartCoroutine("showNoteReceiveBtn");
         });
     }
 

@@ -106,7 +106,8 @@ public class UserData
             // 0 to 99 and the Hb branch below takes 25 of those 100 values.
             var percentage = Random.Range(0, 100);
             // The three index branches test the same thresholds, so index only decides between
-            // making a roll and returning none.
+            // making a roll and returning none. The roll gives a red packet or shurikens 25% each,
+            // a speed-up 25%, then 25, 50 or 100 debris 10%, 10% and 5%.
             if (index ==1)
             {
                 if (percentage < 25)
@@ -117,15 +118,15 @@ public class UserData
                 {
                     awardType = LuckyBagAwardType.shuriken;
                 }
-                else if(percentage>=25 && percentage < 50)
+                else if(percentage>=50 && percentage < 75)
                 {
                     awardType = LuckyBagAwardType.speedUp;
                 }
-                else if(percentage>=25 && percentage < 50)
+                else if(percentage>=75 && percentage < 85)
                 {
                     awardType = LuckyBagAwardType.SkinDebris_25;
                 }
-                else if(percentage>=25 && percentage < 50)
+                else if(percentage>=85 && percentage < 95)
                 {
                     awardType = LuckyBagAwardType.SkinDebris_50;
                 }
@@ -144,15 +145,15 @@ public class UserData
                 {
                     awardType = LuckyBagAwardType.shuriken;
                 }
-                else if(percentage>=25 && percentage < 50)
+                else if(percentage>=50 && percentage < 75)
                 {
                     awardType = LuckyBagAwardType.speedUp;
                 }
-                else if(percentage>=25 && percentage < 50)
+                else if(percentage>=75 && percentage < 85)
                 {
                     awardType = LuckyBagAwardType.SkinDebris_25;
                 }
-                else if(percentage>=25 && percentage < 50)
+                else if(percentage>=85 && percentage < 95)
                 {
                     awardType = LuckyBagAwardType.SkinDebris_50;
                 }
@@ -171,15 +172,15 @@ public class UserData
                 {
                     awardType = LuckyBagAwardType.shuriken;
                 }
-                else if(percentage>=25 && percentage < 50)
+                else if(percentage>=50 && percentage < 75)
                 {
                     awardType = LuckyBagAwardType.speedUp;
                 }
-                else if(percentage>=25 && percentage < 50)
+                else if(percentage>=75 && percentage < 85)
                 {
                     awardType = LuckyBagAwardType.SkinDebris_25;
                 }
-                else if(percentage>=25 && percentage < 50)
+                else if(percentage>=85 && percentage < 95)
                 {
                     awardType = LuckyBagAwardType.SkinDebris_50;
                 }

@@ -44,7 +44,8 @@ public class PanelTests
         Assert.True(run.Active($"{Bag}/Bag1Btn/RewardBg/Reward/{(int)Prize(run, 1)}/My"));
         run.Do($"click {Bag}/AllReceiveBtn\nwait 2");
         var prizes = new[] { 1, 2, 3 }.Select(i => Prize(run, i)).ToList();
-        run.Do($"click {Bag}/ReceiveBtn");
+        // An opened bag clicked again opens nothing more.
+        run.Do($"click {Bag}/Bag2Btn\nwait 2\nclick {Bag}/ReceiveBtn");
         Assert.False(run.Active(Bag));
         Assert.Equal(1, run.Views("gift_mfzs"));
 
@@ -113,7 +114,7 @@ public class PanelTests
     }
 
     [Fact]
-    public void LuckyBagNeedsFiveMatchesAndRefusingKeepsTheFirstPrize()
+    public void LuckyBagNeedsFiveMatchesAndRefusingAfterAFailedVideoKeepsTheFirstPrize()
     {
         var run = new GameRun();
         Assert.Equal("打开还需5场对战", run.Text(Main + "/LuckyBagUi/Tips"));
@@ -123,17 +124,20 @@ public class PanelTests
         run.Do($"click {Main}/LuckyBagUi\nclick {Bag}/Bag2Btn\nwait 2");
         var prize = Prize(run, 2);
         Assert.False(run.Active(Bag + "/NotReceiveBtn"));
+        Obdatec.ADPc.IsSimulated = false;
+        run.Do($"click {Bag}/AllReceiveBtn");
+        Obdatec.ADManager.Instance.VideoCallBack("gift_mfzs#false#0#pc#pc#video#");
         run.Do($"wait 3\nclick {Bag}/NotReceiveBtn");
         Assert.Equal((false, 1, "1/ 5"), (run.Active(Bag), UserData.LSPvpNum, run.Text(Main + "/LuckyBagUi/LuckyBagProgress/Text")));
         Assert.Equal(Debris(prize), UserData.DebrisNum);
     }
 
     [Fact]
-    public void LuckyBagPrizeRollGivesARedPacketShurikensOrAHundredDebris()
+    public void LuckyBagPrizeRollGivesEachPrize()
     {
         UnityEngine.Random.InitState(1);
         var rolls = Enumerable.Range(0, 400).Select(_ => UserData.GetLuckyBagAwardType(1 + _ % 3)).ToList();
-        Assert.Equal(new[] { LuckyBagAwardType.Hb, LuckyBagAwardType.shuriken, LuckyBagAwardType.SkinDebris_100 }, rolls.Distinct().OrderBy(t => t));
+        Assert.Equal(Enumerable.Range(1, 6).Select(i => (LuckyBagAwardType)i), rolls.Distinct().OrderBy(t => t));
         Assert.Equal(LuckyBagAwardType.none, UserData.GetLuckyBagAwardType(4));
     }
 
@@ -148,6 +152,16 @@ public class PanelTests
         Assert.True(run.Active(Boxes + "/Box1/TimeText"));
         Assert.NotEqual("点击打开", run.Text(Boxes + "/Box1/TimeText"));
         Assert.Single(UserData.saveGetTreasureBox.getTreasureBox);
+    }
+
+    [Fact]
+    public void LuckyBagShownWithACallbackContinuesOnceClosed()
+    {
+        var run = new GameRun();
+        int continued = 0;
+        Host.Lookup(Bag).GetComponent<LuckyBag>().Show(() => continued++);
+        run.Do($"click {Bag}/Bag3Btn\nwait 5\nclick {Bag}/NotReceiveBtn");
+        Assert.Equal((false, 1, 1), (run.Active(Bag), continued, run.Views("game_in")));
     }
 
     /// <summary>Saves boxes got the given seconds ago, as a match's end saves them.</summary>
