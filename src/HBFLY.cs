@@ -64,6 +64,10 @@ public class HBFLY : UnitySingleton<HBFLY>
         {
             End = EndPos;
         }
+        if (start == null)
+        {
+            start = transform;
+        }
         int num = HbNum;
         if (HbNum == 0)
         {
@@ -74,10 +78,10 @@ public class HBFLY : UnitySingleton<HBFLY>
         float RandomRange = 130f;
         float randomTime = 0.3f;
         float FlyTime = 0.8f;
-        // Enough children already exist, so no clones are needed and every current child is moved.
+        // Enough children already exist, so no clones are needed and the first num children are moved.
         if (transform.childCount >= num)
         {
-            for (int i = 0; i < transform.childCount; i++)
+            for (int i = 0; i < num; i++)
             {
                 Transform hb = transform.GetChild(i).transform;
                 hb.transform.position = start.position;
@@ -169,17 +173,18 @@ public class HBFLY : UnitySingleton<HBFLY>
             Vector3 startPoint = transform.position;
             Vector3 endPoint = End.position;
             height = Random.Range(1, 50);
-            // The control point is (start+end)*t pushed left by height. With start (0,0,0), end
-            // (100,0,0), t 0.5 and height 20, it lands at (30,0,0); with t 0.3 and height 0, it
-            // lands at (30,0,0).
+            // The control point is the point a fraction t from start to end, pushed left by height.
+            // With start (0,0,0), end (100,0,0), t 0.5 and height 20, it lands at (30,0,0); with t
+            // 0.3 and height 0, it lands at (30,0,0).
             float t = Random.Range(0.3f, 0.7f);
-            Vector3 bezierControlPoint = (startPoint + endPoint) * t + Vector3.left * height;
+            Vector3 bezierControlPoint = Vector3.Lerp(startPoint, endPoint, t) + Vector3.left * height;
             DOTween.To(value =>
             {
                 Lefthb.transform.position = GetBezierPoint(value, startPoint, bezierControlPoint, endPoint);
             }, 0, 1, flyTime).SetEase(Ease.Linear).OnComplete(() =>
             {
                 Lefthb.gameObject.SetActive(false);
+                action?.Invoke();
             });
 
 
@@ -187,14 +192,15 @@ public class HBFLY : UnitySingleton<HBFLY>
             Righthb.transform.localPosition = Vector3.zero;
             Righthb.gameObject.SetActive(true);
             // The right curve always uses the factor 0.5, so its control point is the midpoint of
-            // the sum pushed right by the same height as its left twin.
-            Vector3 bezierControlPointRight = (startPoint + endPoint) * 0.5f + Vector3.right * height;
+            // start and end pushed right by the same height as its left twin.
+            Vector3 bezierControlPointRight = Vector3.Lerp(startPoint, endPoint, 0.5f) + Vector3.right * height;
             DOTween.To(value =>
             {
                 Righthb.transform.position = GetBezierPoint(value, startPoint, bezierControlPointRight, endPoint);
             }, 0, 1, flyTime).SetEase(Ease.Linear).OnComplete(() =>
             {
                 Righthb.gameObject.SetActive(false);
+                action?.Invoke();
             });
             // Uses real time, so the spacing between pairs ignores Time.timeScale.
             yield return new WaitForSecondsRealtime(DealyTime);

@@ -164,6 +164,27 @@ public class PanelTests
         Assert.Equal((false, 1, 1), (run.Active(Bag), continued, run.Views("game_in")));
     }
 
+    [Fact]
+    public void RedPacketIconsFlyTheCountAskedAndEachCallsBack()
+    {
+        var run = new GameRun();
+        var go = new GameObject("HBFLY");
+        go.SetActive(false);
+        var fly = go.AddComponent<HBFLY>();
+        (fly.hbprefab, fly.EndPos, fly.LeftParent, fly.RightParent, fly.num) = (Resources.Load<GameObject>("Prefab/Hb"), new GameObject("End").transform, new GameObject("Left").transform, new GameObject("Right").transform, 2);
+        Host.Fill(fly);
+        go.SetActive(true);
+        int arrived = 0;
+        // Four icons, then two of them from this object (no start given), then a pair on each side.
+        fly.HbFly(null, () => arrived++, 4);
+        run.Do("wait 1.2");
+        fly.HbFly(null, () => arrived++, 2);
+        run.Do("wait 1.2");
+        fly.Parabola_HbFly(null, () => arrived++);
+        run.Do("wait 3.5");
+        Assert.Equal(4 + 2 + 4, arrived);
+    }
+
     /// <summary>Saves boxes got the given seconds ago, as a match's end saves them.</summary>
     static void SaveBoxes(params (TreasureBoxType type, int ago)[] boxes)
     {
