@@ -466,7 +466,7 @@ public class EquipPanelUi : MonoBehaviour
             {
                 int NeedDebriNum = int.Parse(effectUpDebriss[curLevel - 1]);
 
-                if (UserData.DebrisNum > NeedDebriNum)
+                if (UserData.DebrisNum >= NeedDebriNum)
                 {
                     curLevel++;
                     MD.AddMd("self_weapon_level", "level_id", curLevel + "");
@@ -515,7 +515,7 @@ public class EquipPanelUi : MonoBehaviour
                 {
                     UpLevelCondition.transform.Find("Title").GetComponent<Text>().text = string.Format("再收{0}碎片升级", NeedDebriNum);
                 }
-                float need = (float)(NeedDebriNum - UserData.DebrisNum) / NeedDebriNum;
+                float need = (float)UserData.DebrisNum / NeedDebriNum;
                 UpLevelCondition.transform.Find("Progress").GetComponent<Slider>().value = need;
                 UpLevelCondition.transform.Find("Progress/Text").GetComponent<Text>().text = string.Format("{0}/{1}", UserData.DebrisNum, NeedDebriNum);
                 float curEffectNum = float.Parse(EffectsData.EffectNum.Split('_')[curLevel - 1]);
@@ -555,7 +555,7 @@ public class EquipPanelUi : MonoBehaviour
                 {
                     UpLevelCondition.transform.Find("Title").GetComponent<Text>().text = string.Format("再收{0}碎片升级", NeedDebriNum);
                 }
-                float need = (float)(NeedDebriNum - UserData.DebrisNum) / NeedDebriNum;
+                float need = (float)UserData.DebrisNum / NeedDebriNum;
                 UpLevelCondition.transform.Find("Progress").GetComponent<Slider>().value = need;
                 UpLevelCondition.transform.Find("Progress/Text").GetComponent<Text>().text = string.Format("{0}/{1}", UserData.DebrisNum, NeedDebriNum);
                 float curEffectNum = float.Parse(EffectsData.EffectNum.Split('_')[curLevel - 1]);

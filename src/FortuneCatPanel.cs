@@ -39,6 +39,7 @@ public class FortuneCatPanel : MonoBehaviour
         else
         {
             ReceiveBtn.onClick.AddListener(ReStart);
+            ReceiveBtn.gameObject.SetActive(true);
             ReceiveBtn.transform.Find("Image").gameObject.SetActive(false);
             ReceiveBtn.transform.Find("Name").GetComponent<Image>().sprite = NoCan;
             ReceiveBtn.transform.Find("Name").localPosition = Vector2.zero;

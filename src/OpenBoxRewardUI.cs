@@ -60,35 +60,35 @@ public class OpenBoxRewardUI : MonoBehaviour {
 				curBox.GetComponent<TreasureBox>().LockBox();
 				TreasureBoxData data = ResourcesLoad.excelData.TreasureBoxDatas[curGetTreasureBox.TreasureBoxType];
 
-				if (Random.Range(0, 100) <= data.Hb) {
+				if (Random.Range(0, 100) < data.Hb) {
 					boxAwardTypes.Add(LuckyBagAwardType.Hb);
 					hbRandNum = UserData.GetPvpHbReward(4);
 					UiManager.This.AddHbNum(hbRandNum);
 					UiManager.This.updateTopUi();
 				}
 				int num = UnityEngine.Random.Range(0, 100);
-				if ((float)num <= data.shuriken) {
+				if ((float)num < data.shuriken) {
 					boxAwardTypes.Add(LuckyBagAwardType.shuriken);
 					UserData.ShurikenNums++;
 				}
 
 				int sp = UnityEngine.Random.Range(0, 100);
-				if ((float)sp <= data.speedUp) {
+				if ((float)sp < data.speedUp) {
 					boxAwardTypes.Add(LuckyBagAwardType.speedUp);
 					UserData.SpeedNums++;
 				}
 				int sk25 = UnityEngine.Random.Range(0, 100);
-				if ((float)sk25 <= data.SkinDebris25) {
+				if ((float)sk25 < data.SkinDebris25) {
 					boxAwardTypes.Add(LuckyBagAwardType.SkinDebris_25);
 					UserData.DebrisNum += 25;
 				}
 				int sk50 = UnityEngine.Random.Range(0, 100);
-				if ((float)sk50 <= data.SkinDebris50) {
+				if ((float)sk50 < data.SkinDebris50) {
 					boxAwardTypes.Add(LuckyBagAwardType.SkinDebris_50);
 					UserData.DebrisNum += 50;
 				}
 				int sk100 = UnityEngine.Random.Range(0, 100);
-				if ((float)sk100 <= data.SkinDebris100) {
+				if ((float)sk100 < data.SkinDebris100) {
 					boxAwardTypes.Add(LuckyBagAwardType.SkinDebris_100);
 					UserData.DebrisNum += 100;
 				}
