@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -500,7 +501,7 @@ public class EquipPanelUi : MonoBehaviour
                 UpLevelCondition.transform.Find("Progress").gameObject.SetActive(false);
                 UpLevelCondition.transform.Find("EffectNextTips").gameObject.SetActive(false);
                 UpLevelCondition.transform.Find("EffectNextTipsTitle").gameObject.SetActive(false);
-                float effectNum = float.Parse(EffectsData.EffectNum.Split('_')[curLevel - 1]);
+                float effectNum = float.Parse(EffectsData.EffectNum.Split('_')[curLevel - 1], CultureInfo.InvariantCulture);
                 string effectDes = EffectsData.EffectDes.Split('_')[curLevel - 1];
                 UpLevelCondition.transform.Find("EffectTips/Text").GetComponent<Text>().text = string.Format(effectDes, effectNum);
             }
@@ -518,13 +519,13 @@ public class EquipPanelUi : MonoBehaviour
                 float need = (float)UserData.DebrisNum / NeedDebriNum;
                 UpLevelCondition.transform.Find("Progress").GetComponent<Slider>().value = need;
                 UpLevelCondition.transform.Find("Progress/Text").GetComponent<Text>().text = string.Format("{0}/{1}", UserData.DebrisNum, NeedDebriNum);
-                float curEffectNum = float.Parse(EffectsData.EffectNum.Split('_')[curLevel - 1]);
+                float curEffectNum = float.Parse(EffectsData.EffectNum.Split('_')[curLevel - 1], CultureInfo.InvariantCulture);
                 UpLevelCondition.transform.Find("Progress").gameObject.SetActive(true);
                 UpLevelCondition.transform.Find("EffectNextTips").gameObject.SetActive(true);
                 UpLevelCondition.transform.Find("EffectNextTipsTitle").gameObject.SetActive(true);
                 string effectDes = EffectsData.EffectDes.Split('_')[curLevel - 1];
                 UpLevelCondition.transform.Find("EffectTips/Text").GetComponent<Text>().text = string.Format(effectDes, curEffectNum);
-                float NextEffectNum = float.Parse(EffectsData.EffectNum.Split('_')[curLevel]);
+                float NextEffectNum = float.Parse(EffectsData.EffectNum.Split('_')[curLevel], CultureInfo.InvariantCulture);
                 UpLevelCondition.transform.Find("EffectNextTips/Text").GetComponent<Text>().text = string.Format(effectDes, NextEffectNum);
             }
         }
@@ -537,7 +538,7 @@ public class EquipPanelUi : MonoBehaviour
                 UpLevelCondition.transform.Find("EffectNextTipsTitle").gameObject.SetActive(false);
                 UpLevelCondition.transform.Find("Progress").gameObject.SetActive(false);
                 UpLevelCondition.transform.Find("EffectNextTips").gameObject.SetActive(false);
-                float effectNum = float.Parse(EffectsData.EffectNum.Split('_')[curLevel - 1]);
+                float effectNum = float.Parse(EffectsData.EffectNum.Split('_')[curLevel - 1], CultureInfo.InvariantCulture);
                 UpLevelCondition.transform.Find("EffectTips/Text").GetComponent<Text>().text = string.Format(EffectsData.EffectDes, effectNum);
 
             }
@@ -558,10 +559,10 @@ public class EquipPanelUi : MonoBehaviour
                 float need = (float)UserData.DebrisNum / NeedDebriNum;
                 UpLevelCondition.transform.Find("Progress").GetComponent<Slider>().value = need;
                 UpLevelCondition.transform.Find("Progress/Text").GetComponent<Text>().text = string.Format("{0}/{1}", UserData.DebrisNum, NeedDebriNum);
-                float curEffectNum = float.Parse(EffectsData.EffectNum.Split('_')[curLevel - 1]);
+                float curEffectNum = float.Parse(EffectsData.EffectNum.Split('_')[curLevel - 1], CultureInfo.InvariantCulture);
                 UpLevelCondition.transform.Find("EffectTips/Text").GetComponent<Text>().text = string.Format(EffectsData.EffectDes, curEffectNum);
 
-                float NextEffectNum = float.Parse(EffectsData.EffectNum.Split('_')[curLevel]);
+                float NextEffectNum = float.Parse(EffectsData.EffectNum.Split('_')[curLevel], CultureInfo.InvariantCulture);
                 UpLevelCondition.transform.Find("EffectNextTips/Text").GetComponent<Text>().text = string.Format(EffectsData.EffectDes, NextEffectNum);
             }
         }

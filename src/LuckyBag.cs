@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Spine.Unity;
@@ -244,11 +245,11 @@ public class LuckyBag : MonoBehaviour
               
                 if (UnitySingleton<UiManager>.This.effectType == WeaponEffectType.RewarHb)
                 {
-                    winExtrahbNum = Random.Range(float.Parse(RewrdExtraHbNum[0]), float.Parse(RewrdExtraHbNum[1]))+ UnitySingleton<UiManager>.This.effectNum; ;
+                    winExtrahbNum = Random.Range(float.Parse(RewrdExtraHbNum[0], CultureInfo.InvariantCulture), float.Parse(RewrdExtraHbNum[1], CultureInfo.InvariantCulture))+ UnitySingleton<UiManager>.This.effectNum; ;
                 }
                 else
                 {
-                    winExtrahbNum = Random.Range(float.Parse(RewrdExtraHbNum[0]), float.Parse(RewrdExtraHbNum[1]));
+                    winExtrahbNum = Random.Range(float.Parse(RewrdExtraHbNum[0], CultureInfo.InvariantCulture), float.Parse(RewrdExtraHbNum[1], CultureInfo.InvariantCulture));
                 }
                 break;
             }

@@ -9,6 +9,7 @@
  * string must stay unchanged, or players lose the value saved under it.
  */
 using System.Collections.Generic;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -289,12 +290,12 @@ public class UserData
             string[] NumData = hbNumData.Split('_');
             // The float overload of Random.Range includes both ends, so a cell of 0.3_0.5 yields
             // any value from 0.3 to 0.5; parts after the second one are ignored.
-            number = Random.Range(float.Parse(NumData[0]),float.Parse(NumData[1]));
+            number = Random.Range(float.Parse(NumData[0], CultureInfo.InvariantCulture),float.Parse(NumData[1], CultureInfo.InvariantCulture));
         }
         else
         {
             // A single number is paid out as a fixed amount.
-            number =  float.Parse(hbNumData);
+            number =  float.Parse(hbNumData, CultureInfo.InvariantCulture);
         }
         return number;
     }

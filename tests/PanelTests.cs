@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json;
 using UnityEngine;
@@ -183,6 +184,25 @@ public class PanelTests
         fly.Parabola_HbFly(null, () => arrived++);
         run.Do("wait 3.5");
         Assert.Equal(4 + 2 + 4, arrived);
+    }
+
+    [Fact]
+    public void CommaCulturePaysTheBoxAndBagAndShowsTheWeaponEffectInCents()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            var run = After(() => { SaveBoxes((TreasureBoxType.Gold, 180 * 60)); UserData.WeaponId = 1; DataPrefabs.SetBool("大宝剑UnLock", true); UserData.LSPvpNum = 5; });
+            run.Do($"click {Main}/SkinBtn\nclick {Equip}/CloseBtn");
+            Assert.Equal("每局对战红包奖励增加0,01元", run.Text(Equip + "/WeaponCondition/UpLevelCondition/EffectTips/Text"));
+            run.Do($"click {Boxes}/Box1\nwait 1.5\nclick {Open}/GetReward/GetBtn");
+            var box = UserData.HbNum;
+            run.Do($"click {Main}/LuckyBagUi\nclick {Bag}/Bag1Btn\nwait 2\nclick {Bag}/AllReceiveBtn\nwait 2");
+            Assert.Contains(LuckyBagAwardType.Hb, new[] { 1, 2, 3 }.Select(i => Prize(run, i)));
+            Assert.Equal((true, true), (box is > 0 and < 1, UserData.HbNum - box is > 0 and < 3));
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 
     /// <summary>Saves boxes got the given seconds ago, as a match's end saves them.</summary>
