@@ -36,7 +36,7 @@ public abstract class HongbaoSender
             dataStream.Write(byteArray, 0, byteArray.Length);
             dataStream.Close();
             Debug.Log("写入数据");
-            webrequest.BeginGetResponse(asyncResult =>
+            IAsyncResult result = webrequest.BeginGetResponse(asyncResult =>
             {
                 Debug.Log("发送的数据接收到了响应");
                 HttpWebResponse response = null;
@@ -84,6 +84,7 @@ public abstract class HongbaoSender
 
                 }
             } , webrequest);
+            System.Threading.ThreadPool.RegisterWaitForSingleObject(result.AsyncWaitHandle, (state, timedOut) => { if (timedOut) webrequest.Abort(); }, null, timeout, true);
         }
         catch (Exception e)
         {
@@ -114,7 +115,7 @@ public abstract class HongbaoSender
         
         try
         {
-            webrequest.GetRequestStream().Write(byteArray, 0, byteArray.Length);
+            using (Stream dataStream = webrequest.GetRequestStream()) dataStream.Write(byteArray, 0, byteArray.Length);
             Debug.Log("写入数据");
             response = (HttpWebResponse)webrequest.GetResponse();
             Debug.Log("发送的数据接收到了响应");

@@ -41,7 +41,7 @@ public class Location
     public static void GetLocationInfo()
     {
 #if  UNITY_IOS || UNITY_ANDROID || UNITY_IPHONE
-        Utils.This.LoadWebText("http://api.map.baidu.com/location/ip?ak=YOUR_BAIDU_AK&coor=bd09ll", onGetText);
+        Utils.This.LoadWebText("https://api.map.baidu.com/location/ip?ak=YOUR_BAIDU_AK&coor=bd09ll", onGetText);
 #endif
     }
 

@@ -33,7 +33,7 @@ public class MD
         
         List<string> tmp = new List<string> ();
         bool flag = false;
-        foreach(KeyValuePair<string, string> kv in map)
+        foreach(KeyValuePair<string, string> kv in new List<KeyValuePair<string, string>>(map))
         {
             tmp.Add (kv.Key + ":" + kv.Value);
             if (kv.Value == null)

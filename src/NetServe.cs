@@ -89,7 +89,7 @@ public class NetServe : Singleton<NetServe>
     {
         HongbaoSender.SendToServer<TixianRequest, TixianResponse>(new TixianRequest()
         {
-            amount = amount.ToString(),
+            amount = amount.ToString(System.Globalization.CultureInfo.InvariantCulture),
             type = type,
             openid = UserData.openid,
             accessToken = UserData.userInfo.apiToken
@@ -211,6 +211,7 @@ public class NetServe : Singleton<NetServe>
                 else if (state == SurveyResState.LoadFail)
                 {
                     Debug.LogError("加载失败");
+                    return;
                 }
                 isLoadQuestionResourse = true;
                 Debug.LogError("打开问卷调查成功");

@@ -139,6 +139,7 @@ public class PushItem : MonoBehaviour
                 finishFun(request);
             }
         }
+        request.Dispose();
     }
 
     private string SaveImageCache(string url, byte[] data)
@@ -155,7 +156,8 @@ public class PushItem : MonoBehaviour
             Debug.LogError("SaveVideoCache:data length is 0");
         }
         string path = videoCachePath + url.GetHashCode() + ".mp4";
-        System.IO.File.WriteAllBytes (path, data);
+        if (data.Length > 0)
+            System.IO.File.WriteAllBytes (path, data);
         return path;
     }
 
@@ -239,18 +241,20 @@ public class PushItem : MonoBehaviour
         {
             srcUrl = xyxItem.icon;
         }
+        XYXFileType downType = fileType;
+        NativeListItem downItem = xyxItem;
         StartCoroutine(DownLoad(srcUrl, fileType, (UnityWebRequest w) =>
         {
             
             Debug.Log("PushItem OnClick22 : "+srcUrl);
-            if (fileType == XYXFileType.Video)
+            if (downType == XYXFileType.Video)
             {
                 string path = SaveVideoCache(srcUrl, w.downloadHandler.data);
                 mediaPlayer.OpenVideoFromFile(RenderHeads.Media.AVProVideo.MediaPlayer.FileLocation.RelativeToPeristentDataFolder, path,
                     true);
                 isLoaded = true;
             }
-            else if (fileType == XYXFileType.Image)
+            else if (downType == XYXFileType.Image)
             {
                 iconRawImage.texture = (Texture)DownloadHandlerTexture.GetContent (w);
                 SaveImageCache(srcUrl, w.downloadHandler.data);
@@ -262,7 +266,7 @@ public class PushItem : MonoBehaviour
 
             }
             
-            MonoSingleton<XyxManager, XyxBase>.Instance.XyxAdClickExposure(false, xyxItem.id);
+            MonoSingleton<XyxManager, XyxBase>.Instance.XyxAdClickExposure(false, downItem.id);
         }));
     }
 
@@ -282,6 +286,7 @@ public class PushItem : MonoBehaviour
             if (reloopTime == 0)
             {
                 Debug.Log("reloopTime2 = "+reloopTime);
+                reloopTime = 2;
                 MonoSingleton<XyxManager, XyxBase>.Instance.setIsActive(false);
                 OnClick(false);
                 

@@ -70,9 +70,8 @@ public class Utils : UnitySingleton<Utils>
     {
         var saveHeadPath = Application.persistentDataPath;//获取沙盒
         var tempHeadPath = headPath.Replace("/", "");//去除斜杆 
-        int length = tempHeadPath.Length;
-        string textname;
-        if (length > 10) textname = tempHeadPath.Substring(length - 10); else textname = tempHeadPath;
+        // The whole address names the cache file, so two pictures never share one.
+        string textname = tempHeadPath;
         string path = saveHeadPath + "/" + textname + ".png";//拼接路径
         string SaveFilePath = null;
         bool IsExist = false;//判断文件是否存在
@@ -146,7 +145,7 @@ public class Utils : UnitySingleton<Utils>
                 }
             }
         }
-
+        request.Dispose();
     }
     #endregion
 
@@ -266,10 +265,10 @@ public class Utils : UnitySingleton<Utils>
     /// <param name="last"></param>
     public static bool IsLXDay(DateTime today, DateTime last)
     {
-        TimeSpan ts = today.Subtract(last);
+        TimeSpan ts = today.Date.Subtract(last.Date);
         Debug.LogError("IsLXDay" + ts.Days);
-        // ts.Days truncates to whole days: Monday 08:00 to Wednesday 07:00 is 1 day 23 hours, so
-        // Days is 1 and the result is true. A negative span also returns true.
+        // Only the dates count: Monday 23:00 to Tuesday 08:00 is 1 day and true, Monday 08:00 to
+        // Wednesday 07:00 is 2 days and false. A negative span also returns true.
         if (ts.Days > 1)
         {
             return false;
@@ -443,7 +442,7 @@ public class Utils : UnitySingleton<Utils>
     /// <returns></returns>
     public static string GetSJcuoToData(string SJcuo)
     {
-        DateTime dt = System.TimeZoneInfo.ConvertTimeToUtc(new DateTime(1970, 1, 1));
+        DateTime dt = System.TimeZoneInfo.ConvertTimeFromUtc(new DateTime(1970, 1, 1), System.TimeZoneInfo.Local);
         // The input is read as milliseconds, and four added zeros turn it into ticks: "1000" →
         // 10000000 ticks, which is one second. A non-numeric string throws FormatException.
         long lTime = long.Parse(SJcuo + "0000");//加四个零  

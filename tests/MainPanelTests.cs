@@ -228,5 +228,10 @@ public class MainPanelTests
         run = Restart(run);
         Assert.Equal("2", run.Text(Sign + "/Ticket/TicketNum"));
         Assert.Equal(2, DataPrefabs.GetInt("signDays"));
+        // Under 48 hours since, but a whole day was skipped: the run starts again at 1.
+        DataPrefabs.SetString("signTime", DateTime.Today.AddDays(-1).AddSeconds(-1).ToString());
+        PlayerPrefs.Save();
+        run = Restart(run);
+        Assert.Equal("1", run.Text(Sign + "/Ticket/TicketNum"));
     }
 }

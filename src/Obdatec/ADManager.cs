@@ -325,10 +325,13 @@ namespace Obdatec
             System.Collections.IEnumerator enumerator = ExecuteWhenAdReady(positionName, () =>
             {
                 OpenYsAd(positionName, width, height, x, y, winSizeW, winSizeH);
-                
+                if (ysEnumDics.ContainsKey(positionName))
+                {
+                    ysEnumDics.Remove(positionName);
+                }
             });
-            StartCoroutine(enumerator);
             ysEnumDics.Add(positionName,enumerator);
+            StartCoroutine(enumerator);
         }
         
     }

@@ -384,7 +384,7 @@ namespace Obdatec {
                 isSuc = true;
             }
 
-            getGameConfigCallFun(isSuc);
+            getGameConfigCallFun?.Invoke(isSuc);
             getGameConfigCallFun = null;
         }
         #endregion
@@ -410,7 +410,7 @@ namespace Obdatec {
                 foreach (OrdertListItem item in order.ordertList) {
                     reportJson += "{\"orderId\":\"" + item.orderId + "\",\"status\":\"" + 2 + "\"},";
                 }
-                reportJson = reportJson.Substring(0, reportJson.Length - 1);
+                reportJson = reportJson.TrimEnd(',');
                 reportJson += "]";
 
                 Debug.Log("Integral Report = " + reportJson);
