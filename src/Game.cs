@@ -464,6 +464,10 @@ public class Game : MonoBehaviour
     IEnumerator AiPlayerAddScore()
     {
 
+        if (UnitySingleton<GameContral>.This.gameState == GameState.Stoping)
+        {//暂停时等到继续
+            yield return new WaitUntil(() => UnitySingleton<GameContral>.This.gameState != GameState.Stoping);
+        }
         if (UnitySingleton<GameContral>.This.gameState != GameState.Playing)
         {
             yield break;
@@ -614,6 +618,7 @@ public class Game : MonoBehaviour
             }
         }
 
+        LastScore = UserData.gameInfo.GameScore;
         if (!PlayerPrefs.HasKey("NoFirstGame"))
         {
             UserData.gameInfo.PlayerInfos[0].score = 0;
@@ -1038,7 +1043,7 @@ public class Game : MonoBehaviour
             UserData.gameInfo.IsSpeed = false;
             SpeedAni.gameObject.SetActive(false);
             speedAiNmaeBg.gameObject.SetActive(false);
-            Player.Find("Speed").gameObject.SetActive(true);
+            MySelf.Find("Speed").gameObject.SetActive(true);
         }
         else
         {
@@ -1061,7 +1066,7 @@ public class Game : MonoBehaviour
             UserData.gameInfo.IsSpeed = false;
             SpeedAni.gameObject.SetActive(false);
             speedAiNmaeBg.gameObject.SetActive(false);
-            Player.Find("Speed").gameObject.SetActive(false);
+            MySelf.Find("Speed").gameObject.SetActive(false);
         }
         else
         {

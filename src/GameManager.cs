@@ -81,7 +81,7 @@ public class GameManager : MonoBehaviour
         // FruitStorage child placed at (0, FruitPosY, 0).
         GameObject.FindObjectOfType<KnifeScript>().cantPlay = false;
         Destroy(activeFruitCont);
-        activeFruitCont = GameObject.Instantiate(FruitStorage.GetChild(UnityEngine.Random.Range(FruitStorage.childCount - 1, 0)).gameObject, new Vector3(0, FruitPosY, 0), Quaternion.identity);
+        activeFruitCont = GameObject.Instantiate(FruitStorage.GetChild(UnityEngine.Random.Range(0, FruitStorage.childCount)).gameObject, new Vector3(0, FruitPosY, 0), Quaternion.identity);
         activeFruitCont.SetActive(true);
         // Each child is one fruit to cut, so this is the count FruitBlastScript waits for.
         TotalFruit = activeFruitCont.transform.childCount;
@@ -92,7 +92,7 @@ public class GameManager : MonoBehaviour
     public void InsFruitCon()
     {
         Destroy(activeFruitCont);
-        activeFruitCont = GameObject.Instantiate(FruitStorage.GetChild(UnityEngine.Random.Range(FruitStorage.childCount - 1, 0)).gameObject, new Vector3(0, FruitPosY, 0), Quaternion.identity);
+        activeFruitCont = GameObject.Instantiate(FruitStorage.GetChild(UnityEngine.Random.Range(0, FruitStorage.childCount)).gameObject, new Vector3(0, FruitPosY, 0), Quaternion.identity);
         activeFruitCont.SetActive(true);
         TotalFruit = activeFruitCont.transform.childCount;
     }

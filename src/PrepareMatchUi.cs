@@ -105,7 +105,7 @@ public class PrepareMatchUi : MonoBehaviour
         }
         Player.Find("Weapon/0/WeaponImage").GetComponent<Image>().sprite = ResourcesLoad.Load<Sprite>("Knifes/knife" + ResourcesLoad.excelData.WeaponsDatas[weaponRant].WeaponsImagePath);
         int lv = DataPrefabs.GetInt(
-            ResourcesLoad.excelData.WeaponsDatas[UserData.WeaponId].WeaponsName
+            ResourcesLoad.excelData.WeaponsDatas[weaponRant].WeaponsName
             + "level", 1);
         Player.Find("Weapon/0/LV/Text").GetComponent<Text>().text =  lv.ToString();
 

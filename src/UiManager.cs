@@ -123,8 +123,8 @@ public class UiManager : UnitySingleton<UiManager>
             gameInfoUi.ShowKnifeAniObj.SetActive(false);
            
             gameInfoUi.KnifeParent.transform.Find("shurikenAni").gameObject.SetActive(true);
-            gameInfoUi.KnifeParent.transform.Find("shurikenAni").GetComponent<SkeletonAnimation>().state.SetAnimation(0, "animation", false);
-            gameInfoUi.KnifeParent.transform.Find("shurikenAni").GetComponent<SkeletonAnimation>().state.Complete += (TrackEntry c) =>
+            var entry = gameInfoUi.KnifeParent.transform.Find("shurikenAni").GetComponent<SkeletonAnimation>().state.SetAnimation(0, "animation", false);
+            entry.Complete += (TrackEntry c) =>
             {
                 isCanInstknife = true;
             };

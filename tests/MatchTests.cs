@@ -35,7 +35,7 @@ public class MatchTests
     [Fact]
     public void AWonMatchScoresItsCutsAndPaysItsRewards()
     {
-        var run = StartMatch();
+        var run = StartMatch(seed: 10);
         Assert.Equal(GameState.Playing, GameContral.This.gameState);
         var gm = UiManager.This.gameInfoUi.gm;
         var group = gm.activeFruitCont;
@@ -47,7 +47,8 @@ public class MatchTests
         Assert.True(UnityEngine.Object.FindObjectOfType<KnifeScript>().cantPlay);   // until the next group
         run.Do("wait 2");
         Assert.False(UnityEngine.Object.FindObjectOfType<KnifeScript>().cantPlay);
-        Assert.True(group == null && gm.activeFruitCont != null);
+        Assert.True(group == null);
+        Assert.Equal("Fruits0(Clone)", gm.activeFruitCont.name);   // the next group may be the first stored one
         run.Do("wait 35");
         Assert.True(run.Active(Ui + "/PVPOver/WinReward"));
         var exp = int.Parse(run.Text(Ui + "/PVPOver/WinReward/CurReward/Exp/Text").TrimStart('+'));
@@ -117,7 +118,7 @@ public class MatchTests
         });
         Assert.Empty(run.Do("click " + Ui + "/speedBtn"));
         Assert.Equal(0, UserData.SpeedNums);
-        Assert.True(run.Active(Ui + "/Player/Speed"));
+        Assert.True(run.Active(Ui + "/MySelf/Speed"));
         run.Do("click " + Ui + "/shurikenBtn\nwait 1.2");
         Assert.Equal(0, UserData.ShurikenNums);
         Assert.True(run.Active(Ui + "/shurikenParent/shuriken1"));
@@ -131,7 +132,7 @@ public class MatchTests
         run.Do("click " + Ui + "/SmokeBtn");
         Assert.Equal(0, UserData.SmokeNums);
         run.Do("wait 10");
-        Assert.False(run.Active(Ui + "/Player/Speed"));   // the speed-up lasts 10 s
+        Assert.False(run.Active(Ui + "/MySelf/Speed"));   // the speed-up lasts 10 s
         Assert.False(Host.Lookup(Ui + "/speedBtn").GetComponent<UnityEngine.UI.Button>().interactable);
     }
 
@@ -142,16 +143,18 @@ public class MatchTests
         var run = StartMatch(setUp: NotFirstGame);
         UiManager.This.gameInfoUi.gm.PvpRank = 2;   // the opponent is to win: it passes the player's score
         UserData.gameInfo.PlayerInfos[0].Rank = 1;
+        run.Do("click " + Ui + "/ReturnBtn\nwait 3\nclick UiManager/ExitPanelUi/Return");   // a pause holds the opponent, then it plays on
+        var held = UserData.gameInfo.PlayerInfos[0].score;
         ThrowAt(run);
         run.Do("wait 4");
-        Assert.True(UserData.gameInfo.PlayerInfos[0].score > UserData.gameInfo.GameScore);
+        Assert.True(UserData.gameInfo.PlayerInfos[0].score > Math.Max(held, UserData.gameInfo.GameScore));
         Assert.Equal(UserData.gameInfo.PlayerInfos[0].score.ToString(), run.Text(Ui + "/PlayerScore"));
     }
 
     [Fact]
     public void AClearedGroupCanBringTheBonusWave()
     {
-        var run = StartMatch();
+        var run = StartMatch(seed: 3);   // with this seed: the column of three first
         UiManager.This.effectType = WeaponEffectType.AddMoreFruit;   // a weapon effect that raises the bonus rate to 100%
         UiManager.This.effectNum = 90;
         ThrowAt(run);
@@ -169,6 +172,7 @@ public class MatchTests
     public void TheInMatchExitPanelReturnsToMain()
     {
         var run = StartMatch();
+        Assert.Equal("Fruits0(Clone)", UiManager.This.gameInfoUi.gm.activeFruitCont.name);   // with this seed the match opens on the first stored group
         run.Do("click " + Ui + "/ReturnBtn");
         Assert.True(run.Active("UiManager/ExitPanelUi/PvpExit"));
         Assert.Equal(GameState.Stoping, GameContral.This.gameState);
