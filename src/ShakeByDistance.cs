@@ -19,4 +19,9 @@ public class ShakeByDistance : MonoBehaviour
         // Linear falloff: dist 5 with Distance 10 gives 0.5, and Distance or farther gives 0.
         _shakeInstance.ScaleMagnitude = 1-Mathf.Clamp01((dist / Distance));
     }
+
+    void OnDisable() {
+        // a disabled or destroyed object leaves the camera still; Update scales it again once enabled
+        if (_shakeInstance != null) _shakeInstance.ScaleMagnitude = 0;
+    }
 }

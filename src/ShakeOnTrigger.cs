@@ -10,9 +10,9 @@ public class ShakeOnTrigger : MonoBehaviour
     void Start() {
         _shakeInstance = CameraShaker.Instance.StartShake(2f,15f,2);
         // A zero-time fade-out silences the shake at once, so nothing shakes until the player
-        // enters.
+        // enters; the silent shake is kept for that fade-in.
         _shakeInstance.StartFadeOut(0);
-        _shakeInstance.DeleteOnInactive=true;
+        _shakeInstance.DeleteOnInactive=false;
     }
 
     void OnTriggerEnter(Collider c) {

@@ -15,7 +15,7 @@ namespace EZCameraShake
     public class CameraShakeInstance
     {
         readonly float magnitude, roughness;
-        float fadeInTime, fadeOutTime, fade, time, lastFade;
+        float fadeInTime, fadeOutTime, fade, time;
         bool sustain;
         readonly bool once;
         readonly float[] phase = new float[6];
@@ -53,13 +53,12 @@ namespace EZCameraShake
             if (fadeOutTime <= 0) fade = 0;
         }
 
-        /// <summary>True once a fade-out has run down to silence (it was shaking at the last frame, now it is silent).</summary>
-        internal bool Finished => !sustain && fade <= 0 && lastFade > 0;
+        /// <summary>True once a fade-out has run down to silence (inactive).</summary>
+        internal bool Finished => !sustain && fade <= 0;
 
         /// <summary>Advances the shake by dt seconds and gives its offset for this frame.</summary>
         internal Vector3 Tick(float dt)
         {
-            lastFade = fade;
             if (sustain) fade = fadeInTime > 0 ? Math.Min(1, fade + dt / fadeInTime) : 1;
             else fade = fadeOutTime > 0 ? Math.Max(0, fade - dt / fadeOutTime) : 0;
             var amount = magnitude * ScaleMagnitude * fade;
