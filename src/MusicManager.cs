@@ -36,7 +36,7 @@ public class MusicManager:UnitySingleton<MusicManager>
             sounds[i].mute = sound_muted == 1;
         }
         AudioListener al = Camera.main.GetComponent<AudioListener>();
-        al.enabled = !(sound_muted == 1);
+        al.enabled = !(sound_muted == 1 && music_muted == 1);
     }
     public void PlayStopMusic()
     {
@@ -106,7 +106,7 @@ public class MusicManager:UnitySingleton<MusicManager>
 
         music.mute = mute;
         AudioListener al = Camera.main.GetComponent<AudioListener>();
-        al.enabled = !mute;
+        al.enabled = !(mute && sound_muted == 1);
         //记录
         PlayerPrefs.SetInt ("music_muted", music_muted);
     }
@@ -120,6 +120,7 @@ public class MusicManager:UnitySingleton<MusicManager>
         sound_muted = mute ? 1 : 0;
         for(int i = 0; i < MAX_SOUNDS; ++i)
             sounds[i].mute = mute;
+        Camera.main.GetComponent<AudioListener>().enabled = !(mute && music_muted == 1);
         PlayerPrefs.SetInt ("sound_muted", sound_muted);
     }
 
@@ -256,7 +257,7 @@ public class MusicManager:UnitySingleton<MusicManager>
             return;
         vibrate_mute = mute ? 1 : 0;
         PlayerPrefs.SetInt("Vibrate_muted", vibrate_mute);
-        Handheld.Vibrate();
+        if (!mute) Handheld.Vibrate();
     }
     public bool vibrateMuted
     {

@@ -264,6 +264,12 @@ public class ExtrasTests
         run = new GameRun(dataDir: run.DataDir);
         music = MusicManager.This.GetComponents<AudioSource>();
         Assert.True(music[0].isPlaying && music.All(a => a.mute));
+        var listener = Camera.main.GetComponent<AudioListener>();
+        MusicManager.This.set_sound_mute(false);   // the sound effects alone back on: the listener hears again
+        Assert.True(listener.enabled);
+        MusicManager.This.set_music_mute(false);
+        MusicManager.This.set_music_mute(true);   // the music alone muted: the sound effects stay heard
+        Assert.True(listener.enabled);
     }
 
     [Fact]
