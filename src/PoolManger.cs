@@ -62,7 +62,6 @@ public class PoolManger : UnitySingleton<PoolManger>
             else temp = Instantiate(go, parent);
             TransformObject(position, quaternion, temp, coordinateSys);
             temp.name = key;
-            pool[key].Enqueue(temp);
             return temp;
         }
 
@@ -125,6 +124,12 @@ public class PoolManger : UnitySingleton<PoolManger>
     {
         // Uses real time, so a return still completes when Time.timeScale is 0.
         yield return new WaitForSecondsRealtime(t);
+        if (!pool.ContainsKey(name == "" ? go.name : name))
+        {
+            // Clear or ClearAll dropped the key meanwhile: the object goes as an unknown key's would.
+            Destroy(go);
+            yield break;
+        }
         if (name == "")
         {
             go.transform.SetParent(null);

@@ -57,7 +57,7 @@ public class RotateAni : MonoBehaviour
                 rotValues = new Vector3(360, 0, 0);
                 break;
         }
-        Y = transform.localRotation.y;
+        Y = transform.localEulerAngles.y;
     }
 
     // Update is called once per frame

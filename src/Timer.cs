@@ -2,7 +2,7 @@
  * Static coroutine helpers that run a delegate after a delay, when a condition becomes true, or
  * repeatedly under a string key. Keyed tasks keep their running enumerator in CanStopTaskDic so
  * that StopSchedule can stop that exact coroutine, and StopKeys marks keys that have been stopped.
- * Every call overwrites the shared monoBehaviour, and LoopTask uses it to start each next cycle.
+ * Every call overwrites the shared monoBehaviour; LoopTask starts each next cycle on its own behaviour.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -11,7 +11,7 @@ using UnityEngine;
 public class Timer
 {
     /// <summary>
-    /// The last behaviour passed to any method; LoopTask reads it rather than its own parameter.
+    /// The last behaviour passed to any method; LoopTask reads its own parameter instead.
     /// </summary>
     private static MonoBehaviour monoBehaviour;
 
@@ -130,7 +130,7 @@ public class Timer
     static IEnumerator LoopTask(MonoBehaviour behaviour,Task task,float delay,string key, bool isLool = false)
     {
         yield return new WaitForSeconds(delay);
-        if (monoBehaviour == null)
+        if (behaviour == null)
         {
             Debug_ger.LogError("LoopTask?????  "+key);
             yield break;
@@ -149,12 +149,12 @@ public class Timer
                 // Each cycle builds a new enumerator and stores it under the key, so that
                 // StopSchedule always targets the running one. If the GameObject is inactive, the
                 // next cycle is not started.
-                var tempTask = LoopTask(monoBehaviour,task, delay, key, isLool);
+                var tempTask = LoopTask(behaviour,task, delay, key, isLool);
                 CanStopTaskDic.Remove(key);
                 CanStopTaskDic.Add(key, tempTask);
-                if (monoBehaviour.gameObject.activeSelf)
+                if (behaviour.gameObject.activeSelf)
                 {
-                    monoBehaviour.StartCoroutine(tempTask);
+                    behaviour.StartCoroutine(tempTask);
                 }   
             } 
         }

@@ -37,7 +37,7 @@ public class UnitySingleton<T> : MonoBehaviour where T : Component
         DontDestroyOnLoad(gameObject);
         if (_instance == null)
             _instance = this as T;
-        else
+        else if (_instance != this as T)
             Destroy(gameObject);
     }
 }

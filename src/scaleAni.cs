@@ -25,6 +25,7 @@ public class scaleAni : MonoBehaviour
     }
     public void StartScale()
     {
+        tweener.Kill();
         this.gameObject.transform.localScale = Vector3.one;
         tweener = this.gameObject.transform.DOScale(0.8f, 0.5f).SetDelay(1).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
     }

@@ -37,6 +37,7 @@ public class ExtrasTests
     {
         var run = new GameRun();
         var rot = Place<RotateAni>("Rot", r => r._RotateDir = RotateAni.RotateDir.Z);
+        var locked = Place<RotateAni>("Locked", r => { r.isDeadLock = true; r.transform.localEulerAngles = new Vector3(0, 90, 0); });
         var bag = Place<scaleAni>("Bag");
         bag.StopScale();
         bag.StartScale();
@@ -56,6 +57,7 @@ public class ExtrasTests
         Assert.Equal("FruitContainer2", row.transform.GetChild(2).name);
         run.Do("wait 1.15");
         Assert.Equal(450, rot.transform.eulerAngles.z, 0);
+        Assert.Equal(90, locked.transform.localEulerAngles.y);   // locked on X, it keeps the Y it began with
         Assert.Equal(0.9f, bag.transform.localScale.x, 1);
         Assert.True(color.GetComponent<Image>().color.g < 1);
         Assert.True(ribbon.transform.GetChild(1).gameObject.activeSelf);
@@ -206,6 +208,7 @@ public class ExtrasTests
         Assert.Equal(end.position, fly.RightParent.GetChild(1).position);
 
         var coin = PoolManger.This.CreateObject("coin", Resources.Load<GameObject>("Prefab/Coin"));
+        Assert.NotSame(coin, PoolManger.This.CreateObject("coin", Resources.Load<GameObject>("Prefab/Coin")));   // a handed-out object is not handed out again
         PoolManger.This.CollectObject(coin, 0.5f);
         run.Do("wait 0.6");
         Assert.False(coin.activeSelf);
@@ -216,6 +219,17 @@ public class ExtrasTests
         PoolManger.This.CollectObject(stray);
         run.Do("wait 0.1");
         Assert.True(stray == null);
+
+        // A scene's singleton that another object reads before the singleton's own Awake stays the one instance.
+        UnityEngine.Object.DestroyImmediate(GameContral.This.gameObject);
+        var scene = new GameObject("Scene");
+        scene.SetActive(false);
+        Place<ExitGameUi>("ExitGameUi", null, scene.transform);   // reads GameContral.This in OnEnable
+        var contral = Place<GameContral>("GameContral", null, scene.transform);
+        scene.SetActive(true);
+        run.Do("wait 0.1");
+        Assert.True(contral != null);
+        Assert.Same(contral, GameContral.This);
     }
 
     [Fact]
@@ -337,6 +351,9 @@ public class ExtrasTests
         Assert.Matches(@"^\d\d:\d\d:\d\d$", Utils.DisNextDayTime());
         int ticks = 0;
         Timer.StartSchedule(UiManager.This, 1, () => ticks++, "tick", true);
+        var other = Place<scaleAni>("Other");
+        Timer.Schedule(other, 5, () => { });
+        other.gameObject.SetActive(false);   // another behaviour's task ends with it; the loop stays on its own behaviour
         run.Do("wait 2.5");
         Timer.StopSchedule(UiManager.This, "tick");
         run.Do("wait 2");
