@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.U2D;
 using UnityEngine.Events;
 using System;
+using System.Globalization;
 
 public class DanRewrdPanelUi: MonoBehaviour
 {
@@ -193,10 +194,10 @@ public class DanRewrdPanelUi: MonoBehaviour
                         case DanAwardType.none:
                             break;
                         case DanAwardType.Hb:
-                            UnitySingleton<UiManager>.This.AddHbNum(float.Parse(nums[i]));
+                            UnitySingleton<UiManager>.This.AddHbNum(float.Parse(nums[i], CultureInfo.InvariantCulture));
                             break;
                         case DanAwardType.Ingot:
-                            UserData.Ingot = UserData.Ingot + float.Parse(nums[i]);
+                            UserData.Ingot = UserData.Ingot + float.Parse(nums[i], CultureInfo.InvariantCulture);
                             break;
                         case DanAwardType.shuriken:
                             UserData.ShurikenNums = UserData.ShurikenNums + int.Parse(nums[i]);

@@ -3,6 +3,7 @@ using Spine;
 using Spine.Unity;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -1303,13 +1304,13 @@ public class Game : MonoBehaviour
 
                 if (UnitySingleton<UiManager>.This.effectType == WeaponEffectType.RewarHb)
                 {
-                    HbNum = Random.Range(float.Parse(HbNumStr[0]), float.Parse(HbNumStr[1])) + UnitySingleton<UiManager>.This.effectNum;
-                    HbExtraNum = Random.Range(float.Parse(HbExtraNumStr[0]), float.Parse(HbExtraNumStr[1])) + UnitySingleton<UiManager>.This.effectNum;
+                    HbNum = Random.Range(float.Parse(HbNumStr[0], CultureInfo.InvariantCulture), float.Parse(HbNumStr[1], CultureInfo.InvariantCulture)) + UnitySingleton<UiManager>.This.effectNum;
+                    HbExtraNum = Random.Range(float.Parse(HbExtraNumStr[0], CultureInfo.InvariantCulture), float.Parse(HbExtraNumStr[1], CultureInfo.InvariantCulture)) + UnitySingleton<UiManager>.This.effectNum;
                 }
                 else
                 {
-                    HbNum = Random.Range(float.Parse(HbNumStr[0]), float.Parse(HbNumStr[1]));
-                    HbExtraNum = Random.Range(float.Parse(HbExtraNumStr[0]), float.Parse(HbExtraNumStr[1]));
+                    HbNum = Random.Range(float.Parse(HbNumStr[0], CultureInfo.InvariantCulture), float.Parse(HbNumStr[1], CultureInfo.InvariantCulture));
+                    HbExtraNum = Random.Range(float.Parse(HbExtraNumStr[0], CultureInfo.InvariantCulture), float.Parse(HbExtraNumStr[1], CultureInfo.InvariantCulture));
                 }
                 break;
             }
@@ -1600,14 +1601,14 @@ public class Game : MonoBehaviour
 
                 if (UnitySingleton<UiManager>.This.effectType == WeaponEffectType.RewarHb)
                 {
-                    HbNum = Random.Range(float.Parse(HbNumStr[0]), float.Parse(HbNumStr[1])) + UnitySingleton<UiManager>.This.effectNum;
-                    HbExtraNum = Random.Range(float.Parse(HbExtraNumStr[0]), float.Parse(HbExtraNumStr[1])) + UnitySingleton<UiManager>.This.effectNum;
+                    HbNum = Random.Range(float.Parse(HbNumStr[0], CultureInfo.InvariantCulture), float.Parse(HbNumStr[1], CultureInfo.InvariantCulture)) + UnitySingleton<UiManager>.This.effectNum;
+                    HbExtraNum = Random.Range(float.Parse(HbExtraNumStr[0], CultureInfo.InvariantCulture), float.Parse(HbExtraNumStr[1], CultureInfo.InvariantCulture)) + UnitySingleton<UiManager>.This.effectNum;
 
                 }
                 else
                 {
-                    HbNum = Random.Range(float.Parse(HbNumStr[0]), float.Parse(HbNumStr[1]));
-                    HbExtraNum = Random.Range(float.Parse(HbExtraNumStr[0]), float.Parse(HbExtraNumStr[1]));
+                    HbNum = Random.Range(float.Parse(HbNumStr[0], CultureInfo.InvariantCulture), float.Parse(HbNumStr[1], CultureInfo.InvariantCulture));
+                    HbExtraNum = Random.Range(float.Parse(HbExtraNumStr[0], CultureInfo.InvariantCulture), float.Parse(HbExtraNumStr[1], CultureInfo.InvariantCulture));
                 }
                 break;
             }

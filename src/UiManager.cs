@@ -4,6 +4,7 @@ using Spine.Unity;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using DG.Tweening;
 using Excel;
 using UnityEngine;
@@ -176,7 +177,7 @@ public class UiManager : UnitySingleton<UiManager>
                 string[] typeStr = type.Split('_');
                 string[] NumtypeStr = Numtype.Split('_');
                 int level = DataPrefabs.GetInt(ResourcesLoad.excelData.WeaponsDatas[UserData.WeaponId].WeaponsName + "level", 1);
-                effectNum = float.Parse(NumtypeStr[level-1]);
+                effectNum = float.Parse(NumtypeStr[level-1], CultureInfo.InvariantCulture);
                 effectType = (WeaponEffectType)Enum.Parse(typeof(WeaponEffectType), typeStr[level - 1]);
             }
             else
@@ -185,7 +186,7 @@ public class UiManager : UnitySingleton<UiManager>
                
                 string[] NumtypeStr1 = Numtype.Split('_');
                 int level1 = DataPrefabs.GetInt(ResourcesLoad.excelData.WeaponsDatas[UserData.WeaponId].WeaponsName + "level", 1);
-                effectNum = float.Parse(NumtypeStr1[level1 - 1]);
+                effectNum = float.Parse(NumtypeStr1[level1 - 1], CultureInfo.InvariantCulture);
             }
             
         }

@@ -200,12 +200,16 @@ public class ExtrasTests
         run.Do("wait 1.2");
         Assert.Equal(6, arrived);
         Assert.Equal(3, fly.transform.childCount);
-        fly.Parabola_HbFly();
+        fly.HbFly(end, () => arrived++, 2);   // no start: from this object; two of the three icons
+        run.Do("wait 1.2");
+        Assert.Equal(8, arrived);
+        fly.Parabola_HbFly(null, () => arrived++);
         run.Do("wait 1.5");
         Assert.True(fly.LeftParent.GetChild(0).position.x < 0 && fly.RightParent.GetChild(0).position.x > 0);
         run.Do("wait 2");
         Assert.False(fly.LeftParent.GetChild(1).gameObject.activeSelf);
         Assert.Equal(end.position, fly.RightParent.GetChild(1).position);
+        Assert.Equal(12, arrived);   // each icon of the two pairs
 
         var coin = PoolManger.This.CreateObject("coin", Resources.Load<GameObject>("Prefab/Coin"));
         Assert.NotSame(coin, PoolManger.This.CreateObject("coin", Resources.Load<GameObject>("Prefab/Coin")));   // a handed-out object is not handed out again
@@ -259,6 +263,13 @@ public class ExtrasTests
             run.Do("wait 0.5");
             Assert.NotNull(tile.iconRawImage.texture);
             Assert.Equal(Vector3.one, tile.bindObj.transform.localScale);
+            // Each time the SDK marks the manager active, the tile reloads and clears the mark.
+            foreach (var time in new[] { 1, 2 })
+            {
+                Obdatec.XyxManager.Instance.setIsActive(true);
+                run.Do("wait 0.1");
+                Assert.False(Obdatec.XyxManager.Instance.getIsActive());
+            }
             Assert.Empty(run.Errors);
         }
         finally { File.Delete(data); }
@@ -333,11 +344,20 @@ public class ExtrasTests
         var run = new GameRun(dataDir: dir);
         run.Do("wait 0.5");
         Assert.NotEqual("Default", UiManager.This.head.sprite.name);
-        Assert.True(File.Exists(Path.Combine(dir, "myhead.png.png")));
+        Assert.Single(Directory.GetFiles(dir, "*myhead.png.png"));
         File.Delete(picture);
         run = new GameRun(dataDir: dir);
         run.Do("wait 0.5");
         Assert.NotEqual("Default", UiManager.This.head.sprite.name);
+        // Another picture whose address ends in the same ten characters is cached on its own.
+        var other = Path.Combine(dir, "pic2", "myhead.png");
+        Directory.CreateDirectory(Path.GetDirectoryName(other));
+        File.WriteAllBytes(other, new byte[] { 137, 80, 78, 71 });
+        PlayerPrefs.SetString("UserInfo.head", "file://" + other);
+        PlayerPrefs.Save();
+        run = new GameRun(dataDir: dir);
+        run.Do("wait 0.5");
+        Assert.Equal(2, Directory.GetFiles(dir, "*myhead.png.png").Length);
     }
 
     [Fact]

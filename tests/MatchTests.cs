@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -35,32 +36,38 @@ public class MatchTests
     [Fact]
     public void AWonMatchScoresItsCutsAndPaysItsRewards()
     {
-        var run = StartMatch(seed: 10);
-        Assert.Equal(GameState.Playing, GameContral.This.gameState);
-        var gm = UiManager.This.gameInfoUi.gm;
-        var group = gm.activeFruitCont;
-        Assert.Equal("Fruits1(Clone)", group.name);   // with this seed: the column of three on the centre line
-        Assert.DoesNotContain(run.Do("show " + Ui), l => l.Contains("/PvpRe"));   // the end panel's buttons wait for the end
-        ThrowAt(run);
-        Assert.Equal("6", run.Text(Ui + "/MyScore"));   // three fruits in a row: 1 + 2 + 3
-        Assert.Equal("0", run.Text(Ui + "/PlayerScore"));
-        Assert.True(UnityEngine.Object.FindObjectOfType<KnifeScript>().cantPlay);   // until the next group
-        run.Do("wait 2");
-        Assert.False(UnityEngine.Object.FindObjectOfType<KnifeScript>().cantPlay);
-        Assert.True(group == null);
-        Assert.Equal("Fruits0(Clone)", gm.activeFruitCont.name);   // the next group may be the first stored one
-        run.Do("wait 35");
-        Assert.True(run.Active(Ui + "/PVPOver/WinReward"));
-        var exp = int.Parse(run.Text(Ui + "/PVPOver/WinReward/CurReward/Exp/Text").TrimStart('+'));
-        run.Do("click " + Ui + "/PVPOver/PvpReturnBtn\nwait 1");
-        Assert.True(run.Active("UiManager/mainUi"));
-        Assert.Equal(exp, UserData.CurDanExp);
-        Assert.True(UserData.HbNum > 0);
-        Assert.Equal(UserData.HbNum.ToString(), run.Text("UiManager/HbNum"));
-        Assert.Single(UserData.savePvpHistoty.PvpHistotys);
-        Assert.Single(UserData.saveGetTreasureBox.getTreasureBox);
-        Assert.Equal("1/ 5", run.Text("UiManager/mainUi/LuckyBagUi/LuckyBagProgress/Text"));
-        Assert.Empty(run.Errors);
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");   // a comma culture reads the configured rewards (0.3_0.5) the same
+        try
+        {
+            var run = StartMatch(seed: 10);
+            Assert.Equal(GameState.Playing, GameContral.This.gameState);
+            var gm = UiManager.This.gameInfoUi.gm;
+            var group = gm.activeFruitCont;
+            Assert.Equal("Fruits1(Clone)", group.name);   // with this seed: the column of three on the centre line
+            Assert.DoesNotContain(run.Do("show " + Ui), l => l.Contains("/PvpRe"));   // the end panel's buttons wait for the end
+            ThrowAt(run);
+            Assert.Equal("6", run.Text(Ui + "/MyScore"));   // three fruits in a row: 1 + 2 + 3
+            Assert.Equal("0", run.Text(Ui + "/PlayerScore"));
+            Assert.True(UnityEngine.Object.FindObjectOfType<KnifeScript>().cantPlay);   // until the next group
+            run.Do("wait 2");
+            Assert.False(UnityEngine.Object.FindObjectOfType<KnifeScript>().cantPlay);
+            Assert.True(group == null);
+            Assert.Equal("Fruits0(Clone)", gm.activeFruitCont.name);   // the next group may be the first stored one
+            run.Do("wait 35");
+            Assert.True(run.Active(Ui + "/PVPOver/WinReward"));
+            var exp = int.Parse(run.Text(Ui + "/PVPOver/WinReward/CurReward/Exp/Text").TrimStart('+'));
+            run.Do("click " + Ui + "/PVPOver/PvpReturnBtn\nwait 1");
+            Assert.True(run.Active("UiManager/mainUi"));
+            Assert.Equal(exp, UserData.CurDanExp);
+            Assert.InRange(UserData.HbNum, 0.3f, 0.5f);
+            Assert.Equal(UserData.HbNum.ToString(), run.Text("UiManager/HbNum"));
+            Assert.Single(UserData.savePvpHistoty.PvpHistotys);
+            Assert.Single(UserData.saveGetTreasureBox.getTreasureBox);
+            Assert.Equal("1/ 5", run.Text("UiManager/mainUi/LuckyBagUi/LuckyBagProgress/Text"));
+            Assert.Empty(run.Errors);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 
     [Fact]

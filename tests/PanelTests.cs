@@ -166,41 +166,23 @@ public class PanelTests
     }
 
     [Fact]
-    public void RedPacketIconsFlyTheCountAskedAndEachCallsBack()
-    {
-        var run = new GameRun();
-        var go = new GameObject("HBFLY");
-        go.SetActive(false);
-        var fly = go.AddComponent<HBFLY>();
-        (fly.hbprefab, fly.EndPos, fly.LeftParent, fly.RightParent, fly.num) = (Resources.Load<GameObject>("Prefab/Hb"), new GameObject("End").transform, new GameObject("Left").transform, new GameObject("Right").transform, 2);
-        Host.Fill(fly);
-        go.SetActive(true);
-        int arrived = 0;
-        // Four icons, then two of them from this object (no start given), then a pair on each side.
-        fly.HbFly(null, () => arrived++, 4);
-        run.Do("wait 1.2");
-        fly.HbFly(null, () => arrived++, 2);
-        run.Do("wait 1.2");
-        fly.Parabola_HbFly(null, () => arrived++);
-        run.Do("wait 3.5");
-        Assert.Equal(4 + 2 + 4, arrived);
-    }
-
-    [Fact]
     public void CommaCulturePaysTheBoxAndBagAndShowsTheWeaponEffectInCents()
     {
         var culture = CultureInfo.CurrentCulture;
         CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         try
         {
-            var run = After(() => { SaveBoxes((TreasureBoxType.Gold, 180 * 60)); UserData.WeaponId = 1; DataPrefabs.SetBool("大宝剑UnLock", true); UserData.LSPvpNum = 5; });
+            var run = After(() => { SaveBoxes((TreasureBoxType.Gold, 180 * 60)); UserData.WeaponId = 1; DataPrefabs.SetBool("大宝剑UnLock", true); UserData.LSPvpNum = 5; UserData.CurDan = 2; });
             run.Do($"click {Main}/SkinBtn\nclick {Equip}/CloseBtn");
             Assert.Equal("每局对战红包奖励增加0,01元", run.Text(Equip + "/WeaponCondition/UpLevelCondition/EffectTips/Text"));
             run.Do($"click {Boxes}/Box1\nwait 1.5\nclick {Open}/GetReward/GetBtn");
             var box = UserData.HbNum;
             run.Do($"click {Main}/LuckyBagUi\nclick {Bag}/Bag1Btn\nwait 2\nclick {Bag}/AllReceiveBtn\nwait 2");
             Assert.Contains(LuckyBagAwardType.Hb, new[] { 1, 2, 3 }.Select(i => Prize(run, i)));
-            Assert.Equal((true, true), (box is > 0 and < 1, UserData.HbNum - box is > 0 and < 3));
+            Assert.Equal((true, true), (box is > 0 and < 1, UserData.HbNum - box is > 0 and < 1));
+            var bag = UserData.HbNum;
+            run.Do($"click {Main}/RankRewardBtn\nclick {Main}/DanRewrdPanel/ReceiveBtn");   // the Dan reward's 0.3 yuan
+            Assert.InRange(UserData.HbNum - bag, 0.2f, 0.3f);
         }
         finally { CultureInfo.CurrentCulture = culture; }
     }
