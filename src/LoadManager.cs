@@ -121,7 +121,7 @@ public class LoadManager : UnitySingleton<LoadManager>
             {
                 MD.AddMd("lik_wx_enter");
                 WxLoginPanel.gameObject.SetActive(true);
-                Timer.Schedile_Untils(this, () => { return IsLoginFinish; },
+                Timer.ScheduleUntil(this, () => { return IsLoginFinish; },
                     () =>
                     {
                         EnterGame();
@@ -132,12 +132,12 @@ public class LoadManager : UnitySingleton<LoadManager>
 
     private void EnterGame()
     {
-        Timer.Schedile_Untils(this, () => { return AsyncScene.progress >= 0.9f; },
+        Timer.ScheduleUntil(this, () => { return AsyncScene.progress >= 0.9f; },
             () =>
             {
                 AsyncScene.allowSceneActivation = true;
             });
-        Timer.Schedile_Untils(this, () => { return SceneManager.GetActiveScene().buildIndex == 1; }, () =>
+        Timer.ScheduleUntil(this, () => { return SceneManager.GetActiveScene().buildIndex == 1; }, () =>
         {
             Destroy(gameObject);
         });

@@ -51,7 +51,7 @@ public class Timer
     }
 
     
-    public static void Schedile_Untils(MonoBehaviour behaviour,System.Func<bool> waitUntil, Task task)
+    public static void ScheduleUntil(MonoBehaviour behaviour,System.Func<bool> waitUntil, Task task)
     {
         monoBehaviour= behaviour;
         behaviour.StartCoroutine(DoTask(waitUntil, task));
@@ -75,13 +75,13 @@ public class Timer
     /// <param name="delay"></param>
     /// <param name="task"></param>
     /// <param name="key"></param>
-    /// <param name="isLool"></param>
-    public static void StartSchedule(MonoBehaviour behaviour, float delay, Task task,string key,bool isLool=false)
+    /// <param name="isLoop"></param>
+    public static void StartSchedule(MonoBehaviour behaviour, float delay, Task task,string key,bool isLoop=false)
     {
         monoBehaviour = behaviour;
         IEnumerator tempTask;
-        if (isLool)
-            tempTask = LoopTask(monoBehaviour,task, delay, key,isLool);
+        if (isLoop)
+            tempTask = LoopTask(monoBehaviour,task, delay, key,isLoop);
         else
             tempTask= RoutineTask(task, delay);
         // Reusing a key replaces the stored enumerator with the new one.
@@ -127,7 +127,7 @@ public class Timer
     /// <param name="task"></param>
     /// <param name="delay"></param>
     /// <returns></returns>
-    static IEnumerator LoopTask(MonoBehaviour behaviour,Task task,float delay,string key, bool isLool = false)
+    static IEnumerator LoopTask(MonoBehaviour behaviour,Task task,float delay,string key, bool isLoop = false)
     {
         yield return new WaitForSeconds(delay);
         if (behaviour == null)
@@ -149,7 +149,7 @@ public class Timer
                 // Each cycle builds a new enumerator and stores it under the key, so that
                 // StopSchedule always targets the running one. If the GameObject is inactive, the
                 // next cycle is not started.
-                var tempTask = LoopTask(behaviour,task, delay, key, isLool);
+                var tempTask = LoopTask(behaviour,task, delay, key, isLoop);
                 CanStopTaskDic.Remove(key);
                 CanStopTaskDic.Add(key, tempTask);
                 if (behaviour.gameObject.activeSelf)
