@@ -13,7 +13,7 @@ public abstract class HongbaoSender
         string server = Environment.GetEnvironmentVariable("HONGBAO_SERVER");
         return string.IsNullOrEmpty(server) ? request.url : server.TrimEnd('/') + new Uri(request.url).PathAndQuery;
     }
-    public static void SendToServerSync<TReq, TRes>(TReq request, Action<TRes> act, Action<TRes> actFail,
+    public static void SendToServerAsync<TReq, TRes>(TReq request, Action<TRes> act, Action<TRes> actFail,
         int timeout = 10000)
         where TReq : HongbaoRequest
         where TRes : HongbaoResponse<TReq>, new()
