@@ -32,8 +32,8 @@ namespace Obdatec
 			return Singleton<AndroidBridge>.Instance.CallFun<string>("nativeGetConfigString");
 		}
 
-		public override void Exposure(string a1, string a2){
-			Singleton<AndroidBridge>.Instance.CallFun("exposure", a1,a2);
+		public override void Exposure(string linkUrl, string adShowUrl){
+			Singleton<AndroidBridge>.Instance.CallFun("exposure", linkUrl,adShowUrl);
 		}
 
 		public override string GetXyxConfigString(){

@@ -57,7 +57,7 @@ namespace Obdatec
 			return "";
 		}
 
-		public virtual void Exposure(string a1, string a2){
+		public virtual void Exposure(string linkUrl, string adShowUrl){
 		}
 
 		public virtual string GetXyxConfigString(){
