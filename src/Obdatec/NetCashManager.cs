@@ -140,17 +140,17 @@ namespace Obdatec
             }
             string[] results = result.Split(new char[] { '#' }, 3);
             string code = results[0];
-            string aciton = results[1];
+            string action = results[1];
             string desc = results[2];
             bool flag = false;
             if (code.Equals("0"))
             {
                 flag = true;
             }
-            if (dicFunc.ContainsKey(aciton))
+            if (dicFunc.ContainsKey(action))
             {
-                var func = dicFunc[aciton].Dequeue();
-                func?.Invoke(flag, aciton, desc);
+                var func = dicFunc[action].Dequeue();
+                func?.Invoke(flag, action, desc);
             }
         }
     }
