@@ -212,7 +212,7 @@ public class AD
         int winW = Screen.width;
         int winH =Screen.height;
         float adAspect = 1;
-        float winAspect = (float)winH / (float)winW;
+        float winAspect = (float)winH / winW;
         if (winAspect < adAspect)
         {
             winW = Mathf.RoundToInt(winH / adAspect);

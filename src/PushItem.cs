@@ -217,7 +217,7 @@ public class PushItem : MonoBehaviour
                 Debug.Log("PushItem OnClick : "+path);
                 StartCoroutine(DownLoad("file:///"+path, fileType, (UnityWebRequest w) =>
                 {
-                    iconRawImage.texture = (Texture)DownloadHandlerTexture.GetContent (w);
+                    iconRawImage.texture = DownloadHandlerTexture.GetContent (w);
                     MonoSingleton<XyxManager, XyxBase>.Instance.XyxAdClickExposure(false, xyxItem.id);
 
                     isLoaded = true;
@@ -256,7 +256,7 @@ public class PushItem : MonoBehaviour
             }
             else if (downType == XYXFileType.Image)
             {
-                iconRawImage.texture = (Texture)DownloadHandlerTexture.GetContent (w);
+                iconRawImage.texture = DownloadHandlerTexture.GetContent (w);
                 SaveImageCache(srcUrl, w.downloadHandler.data);
                 isLoaded = true;
                 if (isVisible)

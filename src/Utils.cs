@@ -40,7 +40,7 @@ public class Utils : UnitySingleton<Utils>
     {
         // hb / 100 is integer division, so the last two digits are dropped before the float
         // divide: 12345 → 123 → 1.23, and any hb below 100 gives 0.
-        return (float)(hb / 100) / 100.0f;
+        return (hb / 100) / 100.0f;
     }
 
     /// <summary>
@@ -415,7 +415,7 @@ public class Utils : UnitySingleton<Utils>
         // No time-zone conversion is applied, and only the time of day is formatted in the
         // culture's long-time pattern, so whole days are lost: 90061 → 01:01:01.
         dt = dt.AddSeconds(t);
-        return dt.ToLongTimeString().ToString();
+        return dt.ToLongTimeString();
     }
     /// <summary>
     /// 当前时间转为时间戳

@@ -140,8 +140,8 @@ namespace Obdatec
         {
             Debug.Log(string.Format("winSizeW:{0} winSizeH:{1}", winSizeW, winSizeH));
             
-            float widthRatio = (float)Screen.width / winSizeW;
-            float heightRatio = (float)Screen.height / winSizeH;
+            float widthRatio = Screen.width / winSizeW;
+            float heightRatio = Screen.height / winSizeH;
 
             float w = width * widthRatio;
             float h = height * heightRatio;
@@ -172,8 +172,8 @@ namespace Obdatec
         {
             Debug.Log(string.Format("winSizeW:{0} winSizeH:{1}", winSizeW, winSizeH));
             
-            float widthRatio = (float)Screen.width / winSizeW;
-            float heightRatio = (float)Screen.height / winSizeH;
+            float widthRatio = Screen.width / winSizeW;
+            float heightRatio = Screen.height / winSizeH;
 
             float w = width * widthRatio;
             float h = height * heightRatio;
