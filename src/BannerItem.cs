@@ -16,8 +16,7 @@ public class BannerItem : MonoBehaviour
         var scale = 2f;
 #if !UNITY_EDITOR && UNITY_ANDROID
         var wm = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity").Call<AndroidJavaObject>("getResources").Call<AndroidJavaObject>("getDisplayMetrics");
-        var valueStr = wm.Get<float>("density");   //像素密度(比例因子)
-        scale = valueStr;
+        scale = wm.Get<float>("density");   //像素密度(比例因子)
 #endif
         Debug.Log("获取设备像素高度 scale = " + scale);
         bannerItem.transform.GetComponent<RectTransform>().sizeDelta = new Vector2(Screen.width, dpValue * scale + 0.5f);

@@ -25,8 +25,7 @@ public class Utils : UnitySingleton<Utils>
         get
         {
             // The getter checks nothing, so it always returns true.
-            bool isFlag = true;
-            return isFlag;
+            return true;
         }
     }
     #region HongBao
@@ -71,8 +70,7 @@ public class Utils : UnitySingleton<Utils>
         var saveHeadPath = Application.persistentDataPath;//获取沙盒
         var tempHeadPath = headPath.Replace("/", "");//去除斜杆 
         // The whole address names the cache file, so two pictures never share one.
-        string textname = tempHeadPath;
-        string path = saveHeadPath + "/" + textname + ".png";//拼接路径
+        string path = saveHeadPath + "/" + tempHeadPath + ".png";//拼接路径
         string SaveFilePath = null;
         bool IsExist = false;//判断文件是否存在
         UnityWebRequest request;
