@@ -254,11 +254,11 @@ public class ExcelRead
         return treasureBoxData;
     }
 
-    private static bool IsEmptyRow(DataRow collect, int columnNum)
+    private static bool IsEmptyRow(DataRow row, int columnNum)
     {
         for (int i = 0; i < columnNum; i++)
         {
-            if (!collect.IsNull(i))
+            if (!row.IsNull(i))
             {
                 return false;
             }

@@ -52,16 +52,16 @@ public class MD
 
     public static void AddMd(string eventId, string key, string val, params string[] keyValues)
     {
-        string rare = "";
+        string extraText = "";
         for(int i = 0; i < keyValues.Length; ++i)
         {
             if (i % 2 == 0)
-                rare += "  key:" + keyValues [i] + " ";
+                extraText += "  key:" + keyValues [i] + " ";
             else
-                rare += "  val:" + keyValues [i] + " ";
+                extraText += "  val:" + keyValues [i] + " ";
         }
 
-        Debug.Log ("Md:eventId:" + eventId + "  key:" + key + "  val:" + val + " " + rare);
+        Debug.Log ("Md:eventId:" + eventId + "  key:" + key + "  val:" + val + " " + extraText);
         Dictionary<string, string> dic = new Dictionary<string, string>();
         dic[key] = val;
         if (keyValues != null)

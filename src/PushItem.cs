@@ -296,7 +296,7 @@ public class PushItem : MonoBehaviour
         unscaledTime += Time.unscaledDeltaTime;
         if (unscaledTime >= 1f)
         {
-            HeatBeat();
+            HeartBeat();
             unscaledTime = 0;
             
         }
@@ -319,7 +319,7 @@ public class PushItem : MonoBehaviour
         dataIndex = -1;
     }
 
-    void HeatBeat()
+    void HeartBeat()
     {
         if (!isVisible)
         {
