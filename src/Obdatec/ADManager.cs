@@ -73,10 +73,10 @@ namespace Obdatec
             {
                 return null;
             }
-            Canvas child = rect.GetComponent<Canvas>();
-            if (child)
+            Canvas canvas = rect.GetComponent<Canvas>();
+            if (canvas)
             {
-                return child.rootCanvas;
+                return canvas.rootCanvas;
             }
             if (rect.parent)
             {
@@ -88,12 +88,12 @@ namespace Obdatec
         
         private void ConvertNativeParam(RectTransform rect,ref float x,ref float y,ref float width,ref float height,ref float winWidth,ref float winHeight)
         {
-            Canvas child = findRootCanvas(rect);
-            if (child == null)
+            Canvas rootCanvas = findRootCanvas(rect);
+            if (rootCanvas == null)
             {
                 return;
             }
-            RectTransform winRect = child.GetComponent<RectTransform> ();
+            RectTransform winRect = rootCanvas.GetComponent<RectTransform> ();
             RectTransform virtualRect = new GameObject("temp", typeof(RectTransform)).GetComponent<RectTransform>();
             virtualRect.SetParent(winRect);
             virtualRect.pivot = new Vector2(0,0);
