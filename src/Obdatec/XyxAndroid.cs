@@ -51,7 +51,7 @@ namespace Obdatec
 		private void RequestXyxInfo()
 		{
 
-			XyxManager.Instance.GetXyxtInfo ((bool result) => {
+			XyxManager.Instance.GetXyxInfo ((bool result) => {
 
 
 				if (xyxTable != null)

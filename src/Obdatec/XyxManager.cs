@@ -241,7 +241,7 @@ namespace Obdatec
 		}
 
 
-		public  void GetXyxtInfo(XyxInfoCallback callFun)
+		public  void GetXyxInfo(XyxInfoCallback callFun)
 		{
 			getXyxInfoCallFun = callFun;
 		}
