@@ -66,11 +66,11 @@ public class PrepareMatchUi : MonoBehaviour
         UserData.gameInfo.PlayerInfos.Clear();
         PlayerInfo playerInfo = new PlayerInfo();
 
-        int weaponRandom = UnityEngine.Random.Range(0, 90);
-        Debug.LogError("n:"+ weaponRandom);
-        playerInfo.id = weaponRandom;
-        playerInfo.icon = Resources.Load<Sprite>("head/"+ weaponRandom);
-        playerInfo.name = ResourcesLoad.name[weaponRandom];
+        int playerId = UnityEngine.Random.Range(0, 90);
+        Debug.LogError("n:"+ playerId);
+        playerInfo.id = playerId;
+        playerInfo.icon = Resources.Load<Sprite>("head/"+ playerId);
+        playerInfo.name = ResourcesLoad.name[playerId];
 
         Player.Find("Head/Name").GetComponent<Text>().text = playerInfo.name;
         Player.Find("Head").GetComponent<Image>().sprite = playerInfo.icon;
@@ -90,22 +90,22 @@ public class PrepareMatchUi : MonoBehaviour
         Player.Find("Dan/Text").GetComponent<Text>().text = UserData.GetDanReward((Dan)index);
 
         ////武器
-        int weaponRant = 1;
+        int playerWeaponId = 1;
         if (UserData.WeaponId > 3 && UserData.WeaponId <= ResourcesLoad.excelData.WeaponsDatas.Count - 2)
         {
-            weaponRant = UnityEngine.Random.Range(UserData.WeaponId - 2, UserData.WeaponId + 2);
+            playerWeaponId = UnityEngine.Random.Range(UserData.WeaponId - 2, UserData.WeaponId + 2);
         }
         else if(UserData.WeaponId > ResourcesLoad.excelData.WeaponsDatas.Count - 2)
         {
-            weaponRant = UnityEngine.Random.Range(UserData.WeaponId-2, UserData.WeaponId);
+            playerWeaponId = UnityEngine.Random.Range(UserData.WeaponId-2, UserData.WeaponId);
         }
         else
         {
-            weaponRant = UnityEngine.Random.Range(UserData.WeaponId, UserData.WeaponId + 2);
+            playerWeaponId = UnityEngine.Random.Range(UserData.WeaponId, UserData.WeaponId + 2);
         }
-        Player.Find("Weapon/0/WeaponImage").GetComponent<Image>().sprite = ResourcesLoad.Load<Sprite>("Knifes/knife" + ResourcesLoad.excelData.WeaponsDatas[weaponRant].WeaponsImagePath);
+        Player.Find("Weapon/0/WeaponImage").GetComponent<Image>().sprite = ResourcesLoad.Load<Sprite>("Knifes/knife" + ResourcesLoad.excelData.WeaponsDatas[playerWeaponId].WeaponsImagePath);
         int lv = DataPrefabs.GetInt(
-            ResourcesLoad.excelData.WeaponsDatas[weaponRant].WeaponsName
+            ResourcesLoad.excelData.WeaponsDatas[playerWeaponId].WeaponsName
             + "level", 1);
         Player.Find("Weapon/0/LV/Text").GetComponent<Text>().text =  lv.ToString();
 
@@ -114,15 +114,14 @@ public class PrepareMatchUi : MonoBehaviour
         list.Add(0);
         list.Add(1);
         list.Add(2);
-        List<int> ints = list;
-        int tem1 = ints[UnityEngine.Random.Range(0, ints.Count)];
-        ints.Remove(tem1);
-        int tem2 = ints[UnityEngine.Random.Range(0, ints.Count)];
+        int ninjutsuId1 = list[UnityEngine.Random.Range(0, list.Count)];
+        list.Remove(ninjutsuId1);
+        int ninjutsuId2 = list[UnityEngine.Random.Range(0, list.Count)];
 
-        UnitySingleton<UiManager>.This.PlayerNinjutsuIds.Add(tem1);
-        UnitySingleton<UiManager>.This.PlayerNinjutsuIds.Add(tem2);
-        Player.Find("Weapon/1/PropImage").GetComponent<Image>().sprite = ResourcesLoad.Load<Sprite>("Ninjutsus/Ninjutsu" + tem1);
-        Player.Find("Weapon/2/PropImage").GetComponent<Image>().sprite = ResourcesLoad.Load<Sprite>("Ninjutsus/Ninjutsu" + tem2);
+        UnitySingleton<UiManager>.This.PlayerNinjutsuIds.Add(ninjutsuId1);
+        UnitySingleton<UiManager>.This.PlayerNinjutsuIds.Add(ninjutsuId2);
+        Player.Find("Weapon/1/PropImage").GetComponent<Image>().sprite = ResourcesLoad.Load<Sprite>("Ninjutsus/Ninjutsu" + ninjutsuId1);
+        Player.Find("Weapon/2/PropImage").GetComponent<Image>().sprite = ResourcesLoad.Load<Sprite>("Ninjutsus/Ninjutsu" + ninjutsuId2);
 
         UserData.gameInfo.PlayerInfos.Add(playerInfo);
     }
