@@ -14,7 +14,7 @@ public class MusicManager:UnitySingleton<MusicManager>
     private int     playBgid;
     private void Awake()
     {
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;   
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;   
         init();
     }
     // Use this for initialization
