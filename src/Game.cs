@@ -820,7 +820,7 @@ public class Game : MonoBehaviour
 
     void AiUseSpeed()
     {
-        if (!UnitySingleton<UiManager>.This.PlayerNinjutsuIds.Contains(0))
+        if (!UnitySingleton<UiManager>.This.PlayerNinjutsuIds.Contains((int)PropType.speedUp))
         {//玩家没有解锁加速
             return;
         }
@@ -856,7 +856,7 @@ public class Game : MonoBehaviour
 
     void AiUseSmoke()
     {
-        if (!UnitySingleton<UiManager>.This.PlayerNinjutsuIds.Contains(2))
+        if (!UnitySingleton<UiManager>.This.PlayerNinjutsuIds.Contains((int)PropType.smoke))
         {//玩家没有解锁烟雾弹
             return;
         }
@@ -1104,7 +1104,7 @@ public class Game : MonoBehaviour
     /// </summary>
     public void updateShurikenBtnStatue()
     {
-        if (!UnitySingleton<UiManager>.This.NinjutsuIds.Contains(1))
+        if (!UnitySingleton<UiManager>.This.NinjutsuIds.Contains((int)PropType.shuriken))
         {
             shurikenBtn.gameObject.SetActive(false);
             return;
@@ -1141,7 +1141,7 @@ public class Game : MonoBehaviour
     /// </summary>
     public void updateSpeedBtnStatue()
     {
-        if (!UnitySingleton<UiManager>.This.NinjutsuIds.Contains(0))
+        if (!UnitySingleton<UiManager>.This.NinjutsuIds.Contains((int)PropType.speedUp))
         {
             speedBtn.gameObject.SetActive(false);
             return;
@@ -1165,7 +1165,7 @@ public class Game : MonoBehaviour
     /// </summary>
     public void updateSmokeBtnStatue()
     {
-        if (!UnitySingleton<UiManager>.This.NinjutsuIds.Contains(2))
+        if (!UnitySingleton<UiManager>.This.NinjutsuIds.Contains((int)PropType.smoke))
         {
             SmokeBtn.gameObject.SetActive(false);
             return;
