@@ -1,4 +1,4 @@
-// Scene content of the remaining parts: the debug panel (TestPanel; its panel holds the dropdowns, the buttons and Test's handlers).
+// Scene content of the debug panel (TestPanel; its panel holds the dropdowns, the buttons and Test's handlers).
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;

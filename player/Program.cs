@@ -58,7 +58,7 @@ public static partial class Scenes
             panel.SetActive(false);
     }
 
-    // Scene content of the other parts, each in its own file beside this one.
+    // Scene content of the panels, each in its own file beside this one.
     static partial void Panels(UiManager ui);
     static partial void PanelContents(UiManager ui);
     static partial void Withdraw(UiManager ui);
