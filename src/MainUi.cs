@@ -113,13 +113,13 @@ public class MainUi : MonoBehaviour {
 	}
 
 	public void UpdateLuckyBagUi() {
-		LuckyBagUi.transform.Find("LuckyBagProgress").GetComponent<Slider>().value = (float)UserData.LSPvpNum / (float)UserData.LSMaxPvpNum;
-		int num1 = UserData.LSMaxPvpNum - UserData.LSPvpNum;
-		if (num1 <= 0) {
-			num1 = 0;
+		LuckyBagUi.transform.Find("LuckyBagProgress").GetComponent<Slider>().value = (float)UserData.LSPvpNum / UserData.LSMaxPvpNum;
+		int remainingPvpNum = UserData.LSMaxPvpNum - UserData.LSPvpNum;
+		if (remainingPvpNum <= 0) {
+			remainingPvpNum = 0;
 			LuckyBagUi.transform.Find("Tips").GetComponent<Text>().text = "可打开";
 		} else
-			LuckyBagUi.transform.Find("Tips").GetComponent<Text>().text = string.Format("打开还需{0}场对战", num1);
+			LuckyBagUi.transform.Find("Tips").GetComponent<Text>().text = string.Format("打开还需{0}场对战", remainingPvpNum);
 		LuckyBagUi.transform.Find("LuckyBagProgress/Text").GetComponent<Text>().text = string.Format("{0}/ {1}", UserData.LSPvpNum, UserData.LSMaxPvpNum);
 		if (UserData.LSPvpNum >= UserData.LSMaxPvpNum)
 			LuckyBagUi.GetComponent<Button>().interactable = true;
@@ -139,12 +139,12 @@ public class MainUi : MonoBehaviour {
 			FortuneCatUi.GetComponent<Button>().interactable = true;
 			FortuneCatUi.transform.Find("FortuneCatProgress").GetComponent<Slider>().value = 1;
 		} else {
-			int num1 = UiManager.This.CatUpdateTime / 60 + 1;
+			int minutesLeft = UiManager.This.CatUpdateTime / 60 + 1;
 
-			if (num1 >= 5) num1 = 5;
-			FortuneCatUi.transform.Find("FortuneCatProgress").GetComponent<Slider>().value = (5 - (float)num1) / 5;
+			if (minutesLeft >= 5) minutesLeft = 5;
+			FortuneCatUi.transform.Find("FortuneCatProgress").GetComponent<Slider>().value = (5 - (float)minutesLeft) / 5;
 
-			FortuneCatUi.transform.Find("Tips").GetComponent<Text>().text = string.Format("下次领取还需{0}分钟", num1);
+			FortuneCatUi.transform.Find("Tips").GetComponent<Text>().text = string.Format("下次领取还需{0}分钟", minutesLeft);
 
 			FortuneCatUi.GetComponent<Button>().interactable = false;
 		}
@@ -172,13 +172,13 @@ public class MainUi : MonoBehaviour {
 		PowerUi.transform.Find("Progress").GetComponent<Image>().fillAmount = UserData.Power / (float)UserData.MaxPower;
 
 		if (UiManager.This.startUpdatePower) {
-			int num1 = UserData.PowerTime - time;
+			int secondsLeft = UserData.PowerTime - time;
 
-			if (num1 <= 0)
-				num1 = 0;
+			if (secondsLeft <= 0)
+				secondsLeft = 0;
 
 			PowerUi.transform.Find("PowerTime").gameObject.SetActive(true);
-			PowerUi.transform.Find("PowerTime").GetComponent<Text>().text = num1.ToString() + "s";
+			PowerUi.transform.Find("PowerTime").GetComponent<Text>().text = secondsLeft.ToString() + "s";
 		} else
 			PowerUi.transform.Find("PowerTime").gameObject.SetActive(false);
 
@@ -244,12 +244,12 @@ public class MainUi : MonoBehaviour {
 
 	public void UpdateWeapon() {
 		SkinBtn.transform.Find("Skin").GetComponent<Image>().sprite = ResourcesLoad.Load<Sprite>("Knifes/knife" + ResourcesLoad.excelData.WeaponsDatas[UserData.WeaponId].WeaponsImagePath);
-		int num1 = DataPrefabs.GetInt(ResourcesLoad.excelData.WeaponsDatas[UserData.WeaponId].WeaponsName + "level", 1);
-		SkinBtn.transform.Find("Level/Text").GetComponent<Text>().text = num1.ToString();
+		int level = DataPrefabs.GetInt(ResourcesLoad.excelData.WeaponsDatas[UserData.WeaponId].WeaponsName + "level", 1);
+		SkinBtn.transform.Find("Level/Text").GetComponent<Text>().text = level.ToString();
 
-		int num2 = ResourcesLoad.excelData.WeaponsEffectsDatas[UserData.WeaponId].EffectMaxLevel;
+		int maxLevel = ResourcesLoad.excelData.WeaponsEffectsDatas[UserData.WeaponId].EffectMaxLevel;
 
-		SkinBtn.transform.Find("LevelProgress").GetComponent<Slider>().value = num1 / (float)num2;
+		SkinBtn.transform.Find("LevelProgress").GetComponent<Slider>().value = level / (float)maxLevel;
 
 		for (int i = 0; i < GameObject.FindObjectsOfType<KnifeScript>().Length; i++)
 			GameObject.FindObjectsOfType<KnifeScript>()[i].KnifeSpriteChange();
