@@ -23,7 +23,7 @@ public class LuckyBag : MonoBehaviour
     public Button NotReceiveBtn;    //残忍拒绝按钮
 
     private int OpenBagTimecs;
-    private int Openid; 
+    private int OpenedBagId; 
     private UnityAction ContinueAction;
 
     //true:第一个红包可获得，false：福袋中没有红包
@@ -160,7 +160,7 @@ public class LuckyBag : MonoBehaviour
         GARSABEXManager.instance.CheckAdReady("gift_mfzs",AllReceiveBtn.gameObject);
         ContinueAction = _ContinueAction;
         gameObject.SetActive(true);
-        Openid = 0;
+        OpenedBagId = 0;
         OpenBagTimecs = 0;
         InitBag();
     }
@@ -211,7 +211,7 @@ public class LuckyBag : MonoBehaviour
     }
     IEnumerator OpenBag(int _OpenId)
     {
-        Openid = _OpenId;
+        OpenedBagId = _OpenId;
         OpenBagTimecs++;
         TipText1.gameObject.SetActive(false);
 
@@ -254,12 +254,11 @@ public class LuckyBag : MonoBehaviour
                 break;
             }
         }
-        LuckyBagAwardType Lubktype = UserData.GetLuckyBagAwardType(OpenBagTimecs);
-        switch (Lubktype)
+        LuckyBagAwardType awardType = UserData.GetLuckyBagAwardType(OpenBagTimecs);
+        switch (awardType)
         {
             case LuckyBagAwardType.Hb:
-                string tempNum = winExtrahbNum.ToString("F2");
-                winExtrahbNum = float.Parse(tempNum);
+                winExtrahbNum = float.Parse(winExtrahbNum.ToString("F2"));
                 UnitySingleton<UiManager>.This.AddHbNum(winExtrahbNum);
                 UnitySingleton<UiManager>.This.updateTopUi();
                 break;
@@ -283,17 +282,17 @@ public class LuckyBag : MonoBehaviour
         }
         if (OpenBagTimecs == 1)
         {
-            if (Openid == 1)
+            if (OpenedBagId == 1)
             {
-                ShowBtnReward(Lubktype, Bag1Btn, true);
+                ShowBtnReward(awardType, Bag1Btn, true);
             }
-            else if (Openid == 2)
+            else if (OpenedBagId == 2)
             {
-                ShowBtnReward(Lubktype, Bag2Btn, true);
+                ShowBtnReward(awardType, Bag2Btn, true);
             }
             else
             {
-                ShowBtnReward(Lubktype, Bag3Btn, true);
+                ShowBtnReward(awardType, Bag3Btn, true);
             }
         }
         TipText2.gameObject.SetActive(true);
@@ -312,21 +311,20 @@ public class LuckyBag : MonoBehaviour
 
         OpenBtn.interactable = false;
         OpenBtn.GetComponent<scaleAni>().StopScale();
-        SkeletonGraphic Bag1Skeleton = OpenBtn.transform.GetChild(0).GetComponent<SkeletonGraphic>();
-        if (Bag1Skeleton.AnimationState != null)
+        SkeletonGraphic bagSkeleton = OpenBtn.transform.GetChild(0).GetComponent<SkeletonGraphic>();
+        if (bagSkeleton.AnimationState != null)
         {
-            Bag1Skeleton.Initialize(true);
-            Bag1Skeleton.AnimationState.ClearTracks();
-            Bag1Skeleton.Skeleton.SetToSetupPose();
-            Bag1Skeleton.AnimationState.SetAnimation(0, "fd_open", false).Complete += delegate (Spine.TrackEntry ce)
+            bagSkeleton.Initialize(true);
+            bagSkeleton.AnimationState.ClearTracks();
+            bagSkeleton.Skeleton.SetToSetupPose();
+            bagSkeleton.AnimationState.SetAnimation(0, "fd_open", false).Complete += delegate (Spine.TrackEntry ce)
             {
                 OpenBagTimecs++;
-                LuckyBagAwardType Lubktype = UserData.GetLuckyBagAwardType(OpenBagTimecs);
-                switch (Lubktype)
+                LuckyBagAwardType awardType = UserData.GetLuckyBagAwardType(OpenBagTimecs);
+                switch (awardType)
                 {
                     case LuckyBagAwardType.Hb:
-                        string tempNum = winExtrahbNum.ToString("F2");
-                        winExtrahbNum = float.Parse(tempNum);
+                        winExtrahbNum = float.Parse(winExtrahbNum.ToString("F2"));
                         UnitySingleton<UiManager>.This.AddHbNum(winExtrahbNum);
                         UnitySingleton<UiManager>.This.updateTopUi();
                         break;
@@ -349,7 +347,7 @@ public class LuckyBag : MonoBehaviour
                         break;
                 }
 
-                ShowBtnReward(Lubktype, OpenBtn, false);
+                ShowBtnReward(awardType, OpenBtn, false);
                 TipText1.gameObject.SetActive(false);
                 TipText2.gameObject.SetActive(false);
                 TipText3.gameObject.SetActive(true);
@@ -371,12 +369,12 @@ public class LuckyBag : MonoBehaviour
             Bag1Btn.transform.Find("ad").gameObject.SetActive(false);
             Bag2Btn.transform.Find("ad").gameObject.SetActive(false);
             Bag3Btn.transform.Find("ad").gameObject.SetActive(false);
-            if (Openid == 1)
+            if (OpenedBagId == 1)
             {
                 OpenOtherBag(2, Bag2Btn);
                 OpenOtherBag(3, Bag3Btn, true);
             }
-            else if (Openid == 2)
+            else if (OpenedBagId == 2)
             {
                 OpenOtherBag(1, Bag1Btn);
                 OpenOtherBag(3, Bag3Btn, true);
@@ -420,8 +418,7 @@ public class LuckyBag : MonoBehaviour
 
                 if (_Type == LuckyBagAwardType.Hb)
                 {
-                    string tempNum = winExtrahbNum.ToString("F2");
-                    winExtrahbNum = float.Parse(tempNum);
+                    winExtrahbNum = float.Parse(winExtrahbNum.ToString("F2"));
                     curBtn.transform.Find("RewardBg/Reward/" + i + "/Text").GetComponent<Text>().text = winExtrahbNum.ToString();
 
                 }
@@ -444,8 +441,7 @@ public class LuckyBag : MonoBehaviour
         {
             if (_Type == LuckyBagAwardType.Hb)
             {
-                string tempNum = winExtrahbNum.ToString("F2");
-                winExtrahbNum = float.Parse(tempNum);
+                winExtrahbNum = float.Parse(winExtrahbNum.ToString("F2"));
                 curBtn.transform.Find("RewardBg/Reward/" + (int)_Type + "/Text").GetComponent<Text>().text = winExtrahbNum.ToString();
 
             }
@@ -466,7 +462,7 @@ public class LuckyBag : MonoBehaviour
     }
     private void Close()
     {
-        UserData.LSPvpNum -= 5;
+        UserData.LSPvpNum -= UserData.LSMaxPvpNum;
 
         if (UserData.LSPvpNum < 0)
         {
@@ -483,7 +479,7 @@ public class LuckyBag : MonoBehaviour
         //福袋界面：残忍拒绝弹窗btn数据
         MD.AddMd("self_fudai_play", "type_id", "1");
         AD.OpenPlaque("level_out");
-        UserData.LSPvpNum -= 5;
+        UserData.LSPvpNum -= UserData.LSMaxPvpNum;
 
         if (UserData.LSPvpNum < 0)
         {
