@@ -38,17 +38,17 @@ public class TreasureBox : MonoBehaviour
     {
         if (curGetTreasureBox != null)
         {
-            System.DateTime lastLoginTime = System.DateTime.Parse(curGetTreasureBox.GetBoxTime);
-            System.TimeSpan areaTime = UnitySingleton<NetTime>.This.GetTimeNow().Subtract(lastLoginTime);
-            int diffDay = (int)areaTime.TotalSeconds;
-            Debug_ger.LogError("delta_T:" + diffDay);
-            if (diffDay >= ResourcesLoad.excelData.TreasureBoxDatas[curGetTreasureBox.TreasureBoxType].Time * 60)
+            System.DateTime getBoxTime = System.DateTime.Parse(curGetTreasureBox.GetBoxTime);
+            System.TimeSpan elapsed = UnitySingleton<NetTime>.This.GetTimeNow().Subtract(getBoxTime);
+            int elapsedSeconds = (int)elapsed.TotalSeconds;
+            Debug_ger.LogError("delta_T:" + elapsedSeconds);
+            if (elapsedSeconds >= ResourcesLoad.excelData.TreasureBoxDatas[curGetTreasureBox.TreasureBoxType].Time * 60)
             {
                 curSecond = 0;
             }
             else
             {
-                curSecond = ResourcesLoad.excelData.TreasureBoxDatas[curGetTreasureBox.TreasureBoxType].Time * 60 - diffDay;
+                curSecond = ResourcesLoad.excelData.TreasureBoxDatas[curGetTreasureBox.TreasureBoxType].Time * 60 - elapsedSeconds;
             }
             StopCoroutine("updateBoxTime");
             StartCoroutine("updateBoxTime");
@@ -94,18 +94,18 @@ public class TreasureBox : MonoBehaviour
                 }
                 break;
         }
-        System.DateTime lastLoginTime = System.DateTime.Parse(box.GetBoxTime);
-        System.TimeSpan areaTime = UnitySingleton<NetTime>.This.GetTimeNow().Subtract(lastLoginTime);
-        int diffDay = (int)areaTime.TotalSeconds;
-        Debug_ger.LogError("delta_T:" + diffDay);
-        if (diffDay >= ResourcesLoad.excelData.TreasureBoxDatas[curGetTreasureBox.TreasureBoxType].Time * 60)
+        System.DateTime getBoxTime = System.DateTime.Parse(box.GetBoxTime);
+        System.TimeSpan elapsed = UnitySingleton<NetTime>.This.GetTimeNow().Subtract(getBoxTime);
+        int elapsedSeconds = (int)elapsed.TotalSeconds;
+        Debug_ger.LogError("delta_T:" + elapsedSeconds);
+        if (elapsedSeconds >= ResourcesLoad.excelData.TreasureBoxDatas[curGetTreasureBox.TreasureBoxType].Time * 60)
         {
             curSecond = 0;
             isCanOpen = true;
         }
         else
         {
-            curSecond = ResourcesLoad.excelData.TreasureBoxDatas[curGetTreasureBox.TreasureBoxType].Time * 60 - diffDay;
+            curSecond = ResourcesLoad.excelData.TreasureBoxDatas[curGetTreasureBox.TreasureBoxType].Time * 60 - elapsedSeconds;
             isCanOpen = false;
         }
         StopCoroutine("updateBoxTime");
