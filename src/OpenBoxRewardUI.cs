@@ -67,28 +67,28 @@ public class OpenBoxRewardUI : MonoBehaviour {
 					UiManager.This.updateTopUi();
 				}
 				int num = UnityEngine.Random.Range(0, 100);
-				if ((float)num < data.shuriken) {
+				if (num < data.shuriken) {
 					boxAwardTypes.Add(LuckyBagAwardType.shuriken);
 					UserData.ShurikenNums++;
 				}
 
 				int sp = UnityEngine.Random.Range(0, 100);
-				if ((float)sp < data.speedUp) {
+				if (sp < data.speedUp) {
 					boxAwardTypes.Add(LuckyBagAwardType.speedUp);
 					UserData.SpeedNums++;
 				}
 				int sk25 = UnityEngine.Random.Range(0, 100);
-				if ((float)sk25 < data.SkinDebris25) {
+				if (sk25 < data.SkinDebris25) {
 					boxAwardTypes.Add(LuckyBagAwardType.SkinDebris_25);
 					UserData.DebrisNum += 25;
 				}
 				int sk50 = UnityEngine.Random.Range(0, 100);
-				if ((float)sk50 < data.SkinDebris50) {
+				if (sk50 < data.SkinDebris50) {
 					boxAwardTypes.Add(LuckyBagAwardType.SkinDebris_50);
 					UserData.DebrisNum += 50;
 				}
 				int sk100 = UnityEngine.Random.Range(0, 100);
-				if ((float)sk100 < data.SkinDebris100) {
+				if (sk100 < data.SkinDebris100) {
 					boxAwardTypes.Add(LuckyBagAwardType.SkinDebris_100);
 					UserData.DebrisNum += 100;
 				}
