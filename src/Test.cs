@@ -21,11 +21,11 @@ public class Test : MonoBehaviour
     public void AddEXP()
     {
         UserData.CurDanExp += 50;
-        int index = ResourcesLoad.excelData.BePromotedDatas[UserData.CurDan].NeedExp;
+        int needExp = ResourcesLoad.excelData.BePromotedDatas[UserData.CurDan].NeedExp;
 
         // The threshold is for the current rank: needing 80 with 40 + 50 = 90 resets exp to 0 and
         // raises the rank by one.
-        if (UserData.CurDanExp >= index)
+        if (UserData.CurDanExp >= needExp)
         {
             UserData.CurDanExp = 0;
             UserData.CurDan += 1;
