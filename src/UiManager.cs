@@ -234,7 +234,7 @@ public class UiManager : UnitySingleton<UiManager>
     public float statrUpdatePowerTime = 0;
     private void InitPower()
     {
-        if (UserData.Power>=5)
+        if (UserData.Power>=UserData.MaxPower)
         {
             startUpdatePower = false;
         }
@@ -249,7 +249,7 @@ public class UiManager : UnitySingleton<UiManager>
     /// </summary>
     private void UpdatePower()
     {
-        if (UserData.Power >= 5)
+        if (UserData.Power >= UserData.MaxPower)
         {
          
             return;
@@ -272,7 +272,7 @@ public class UiManager : UnitySingleton<UiManager>
                 {
                     UserData.Power++;
 
-                    if (UserData.Power >= 5)
+                    if (UserData.Power >= UserData.MaxPower)
                     {
                         
                         startUpdatePower = false;
@@ -368,8 +368,7 @@ public class UiManager : UnitySingleton<UiManager>
     {
         GetTreasureBox box = new GetTreasureBox();
 
-        int i = (int)boxType;
-        MD.AddMd("self_box_get", "type_id", i.ToString());
+        MD.AddMd("self_box_get", "type_id", ((int)boxType).ToString());
         box.TreasureBoxType = (int)boxType;
         box.GetBoxTime = NetTime.This.GetTimeNow().ToString();
         UserData.saveGetTreasureBox.getTreasureBox.Add(box);
