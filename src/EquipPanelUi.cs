@@ -82,36 +82,36 @@ public class EquipPanelUi : MonoBehaviour
         for (int i = 0; i < ResourcesLoad.excelData.WeaponsDatas.Count; i++)
         {
             int x = i;
-            var item3 = ResourcesLoad.excelData.WeaponsDatas[i];
+            var weaponData = ResourcesLoad.excelData.WeaponsDatas[i];
             GameObject Weapon = Instantiate(TogglePrefab, WeaponsParent);
 
-            Weapon.transform.Find("Skin").GetComponent<Image>().sprite = ResourcesLoad.Load<Sprite>("Knifes/knife" + item3.WeaponsImagePath);
-            Weapon.name = item3.WeaponsType;
-            Weapon.transform.Find("Name").GetComponent<Text>().text = item3.WeaponsName;
+            Weapon.transform.Find("Skin").GetComponent<Image>().sprite = ResourcesLoad.Load<Sprite>("Knifes/knife" + weaponData.WeaponsImagePath);
+            Weapon.name = weaponData.WeaponsType;
+            Weapon.transform.Find("Name").GetComponent<Text>().text = weaponData.WeaponsName;
             if (i == 0)
             {
-                if (!DataPrefabs.GetBool(item3.WeaponsName + "UnLock", false))
+                if (!DataPrefabs.GetBool(weaponData.WeaponsName + "UnLock", false))
                 {
-                    DataPrefabs.SetBool(item3.WeaponsName + "UnLock", true);
+                    DataPrefabs.SetBool(weaponData.WeaponsName + "UnLock", true);
                 }
             }
             Weapon.GetComponent<Toggle>().group = WeaponsParent.GetComponent<ToggleGroup>();//设置togge的组名
             Weapon.GetComponent<Toggle>().onValueChanged.AddListener((bool ison) =>
             {
-                CurWeaponSelectId = item3.Id;
+                CurWeaponSelectId = weaponData.Id;
                 Debug_ger.LogError("CurSelectId:" + CurWeaponSelectId);
                 if (ison)
                 {
-                    if (WeaponIsUnlock(item3))
+                    if (WeaponIsUnlock(weaponData))
                     {
                         MD.AddMd("self_weapon_play", "level_id", CurWeaponSelectId + "");
                         Weapon.transform.Find("NotUnlock").gameObject.SetActive(false);
                         Weapon.transform.Find("Tips").GetComponent<Text>().text = "当前武器";
                         Weapon.transform.Find("LevelBg/Level").gameObject.SetActive(true);
-                        int curLevel = DataPrefabs.GetInt(item3.WeaponsName + "level", 1);
+                        int curLevel = DataPrefabs.GetInt(weaponData.WeaponsName + "level", 1);
                         Weapon.transform.Find("LevelBg/Level").GetComponent<Text>().text = "Lv" + curLevel;
-                        WeaponsUpLevel_UndateCondition(x, curLevel, item3, Weapon.transform);
-                        UserData.WeaponId = item3.Id;
+                        WeaponsUpLevel_UndateCondition(x, curLevel, weaponData, Weapon.transform);
+                        UserData.WeaponId = weaponData.Id;
                         UiManager.This.UpdateWeapon_Effect();
                         UiManager.This.mainUi.UpdateWeapon();
                     }
@@ -124,12 +124,12 @@ public class EquipPanelUi : MonoBehaviour
                         Weapon.transform.Find("LevelBg/Level").gameObject.SetActive(false);
                         Weapon.transform.Find("NotUnlock").gameObject.SetActive(true);
                         Weapon.transform.Find("Tips").GetComponent<Text>().text = "未解锁";
-                        UndateUnLockCondition(item3);
+                        UndateUnLockCondition(weaponData);
                     }
                 }
                 else
                 {
-                    if (WeaponIsUnlock(item3))
+                    if (WeaponIsUnlock(weaponData))
                     {
                         LastWeapon = Weapon;
                         Weapon.transform.Find("Tips").GetComponent<Text>().text = "更换武器";
@@ -148,20 +148,20 @@ public class EquipPanelUi : MonoBehaviour
         Timer.Schedule(UiManager.This, 0.5f, () => { AD.OpenPlaque("game_in"); }, true);
         for (int i = 0; i < WeaponsParent.childCount; i++)
         {
-            var item3 = ResourcesLoad.excelData.WeaponsDatas[i];
+            var weaponData = ResourcesLoad.excelData.WeaponsDatas[i];
             Transform Weapon = WeaponsParent.GetChild(i);
 
-            if (UserData.WeaponId == item3.Id)
+            if (UserData.WeaponId == weaponData.Id)
             {
-                CurWeaponSelectId = item3.Id;
+                CurWeaponSelectId = weaponData.Id;
                 Weapon.GetComponent<Toggle>().SetIsOnWithoutNotify(true);
                 Weapon.Find("Tips").GetComponent<Text>().text = "当前武器";
                 Weapon.Find("NotUnlock").gameObject.SetActive(false);
                 Weapon.Find("LevelBg/Level").gameObject.SetActive(true);
 
-                int curLevel = DataPrefabs.GetInt(item3.WeaponsName + "level", 1);
+                int curLevel = DataPrefabs.GetInt(weaponData.WeaponsName + "level", 1);
                 Weapon.Find("LevelBg/Level").GetComponent<Text>().text = "Lv" + curLevel;
-                WeaponsUpLevel_UndateCondition(i, curLevel, item3, Weapon);
+                WeaponsUpLevel_UndateCondition(i, curLevel, weaponData, Weapon);
                 UiManager.This.UpdateWeapon_Effect();
                 UiManager.This.mainUi.UpdateWeapon();
             }
@@ -169,12 +169,12 @@ public class EquipPanelUi : MonoBehaviour
             {
                 Weapon.GetComponent<Toggle>().isOn = false;
 
-                if (WeaponIsUnlock(item3))
+                if (WeaponIsUnlock(weaponData))
                 {
                     Weapon.Find("NotUnlock").gameObject.SetActive(false);
                     Weapon.Find("Tips").GetComponent<Text>().text = "更换武器";
                     Weapon.Find("LevelBg/Level").gameObject.SetActive(true);
-                    int curLevel = DataPrefabs.GetInt(item3.WeaponsName + "level", 1);
+                    int curLevel = DataPrefabs.GetInt(weaponData.WeaponsName + "level", 1);
                     Weapon.Find("LevelBg/Level").GetComponent<Text>().text = "Lv" + curLevel;
                 }
                 else
@@ -298,9 +298,9 @@ public class EquipPanelUi : MonoBehaviour
 
             if (UiManager.This.NinjutsuIds.Count >= 2)
             {
-                int d = UiManager.This.NinjutsuIds[0];
+                int droppedId = UiManager.This.NinjutsuIds[0];
                 UiManager.This.NinjutsuIds.RemoveAt(0);
-                Transform item = NinjutsusParent.GetChild(d);
+                Transform item = NinjutsusParent.GetChild(droppedId);
                 item.GetComponent<Toggle>().isOn = false;
                 item.transform.Find("Tips").GetComponent<Text>().text = "更换忍术";
                 UiManager.This.NinjutsuIds.Add(N);
