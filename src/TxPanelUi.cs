@@ -68,8 +68,7 @@ public class TxPanelUi : MonoBehaviour
     {
         if (PlayerPrefs.HasKey("Guide"))
         {
-            int a = PlayerPrefs.GetInt("Guide");
-            if (a == 6)
+            if (PlayerPrefs.GetInt("Guide") == 6)
             {
                 MD.AddMd("lead_play7_show");
 
@@ -137,32 +136,32 @@ public class TxPanelUi : MonoBehaviour
         }
 
         //key海棠币数值  value 对应海棠币已经完成数量
-        Dictionary<float, int> dic1 = new Dictionary<float, int>();
+        Dictionary<float, int> completedCounts = new Dictionary<float, int>();
         for (int i = 0; i < ResourcesLoad.excelData.txDatas.Length; i++)
         {
-            if (dic1.ContainsKey(ResourcesLoad.excelData.txDatas[i].MoneyNum))
+            if (completedCounts.ContainsKey(ResourcesLoad.excelData.txDatas[i].MoneyNum))
             {
                 if (ResourcesLoad.excelData.txDatas[i].isComplete)
                 {
-                    int oldVal = dic1[ResourcesLoad.excelData.txDatas[i].MoneyNum];
+                    int oldVal = completedCounts[ResourcesLoad.excelData.txDatas[i].MoneyNum];
                     oldVal += 1;
-                    dic1[ResourcesLoad.excelData.txDatas[i].MoneyNum] = oldVal;
+                    completedCounts[ResourcesLoad.excelData.txDatas[i].MoneyNum] = oldVal;
                 }
             }
             else
             {
                 if (ResourcesLoad.excelData.txDatas[i].isComplete)
                 {
-                    dic1.Add(ResourcesLoad.excelData.txDatas[i].MoneyNum, 1);
+                    completedCounts.Add(ResourcesLoad.excelData.txDatas[i].MoneyNum, 1);
                 }
                 else
                 {
-                    dic1.Add(ResourcesLoad.excelData.txDatas[i].MoneyNum, 0);
+                    completedCounts.Add(ResourcesLoad.excelData.txDatas[i].MoneyNum, 0);
                 }
             }
         }
 
-        foreach (KeyValuePair<float, int> pair in dic1)
+        foreach (KeyValuePair<float, int> pair in completedCounts)
         {
             Debug.LogError(pair.Key);
             Debug.LogError(pair.Value);
@@ -172,12 +171,12 @@ public class TxPanelUi : MonoBehaviour
         for (int i = 0; i < dic.Count; i++)
         {
             float Key = 0;
-            int Val = 0;
+            int completedCount = 0;
             if (iter.MoveNext())
             {
                 Key = iter.Current.Key;
-                Val = iter.Current.Value;
-                Val = dic1[Key];
+                completedCount = iter.Current.Value;
+                completedCount = completedCounts[Key];
             }
 
             GameObject tx = GameObject.Instantiate(TxPrefabObj, NormalTxPrefabParent.transform);
@@ -203,33 +202,33 @@ public class TxPanelUi : MonoBehaviour
         }
 
         //key海棠币数值  value 对应海棠币已经完成数量
-        Dictionary<float, int> dic1 = new Dictionary<float, int>();
+        Dictionary<float, int> completedCounts = new Dictionary<float, int>();
         for (int i = 0; i < ResourcesLoad.excelData.txDatas.Length; i++)
         {
-            if (dic1.ContainsKey(ResourcesLoad.excelData.txDatas[i].MoneyNum))
+            if (completedCounts.ContainsKey(ResourcesLoad.excelData.txDatas[i].MoneyNum))
             {
                 if (ResourcesLoad.excelData.txDatas[i].isComplete)
                 {
-                    int oldVal = dic1[ResourcesLoad.excelData.txDatas[i].MoneyNum];
+                    int oldVal = completedCounts[ResourcesLoad.excelData.txDatas[i].MoneyNum];
                     oldVal += 1;
-                    dic1[ResourcesLoad.excelData.txDatas[i].MoneyNum] = oldVal;
+                    completedCounts[ResourcesLoad.excelData.txDatas[i].MoneyNum] = oldVal;
                 }
             }
             else
             {
                 if (ResourcesLoad.excelData.txDatas[i].isComplete)
                 {
-                    dic1.Add(ResourcesLoad.excelData.txDatas[i].MoneyNum, 1);
+                    completedCounts.Add(ResourcesLoad.excelData.txDatas[i].MoneyNum, 1);
 
                 }
                 else
                 {
-                    dic1.Add(ResourcesLoad.excelData.txDatas[i].MoneyNum, 0);
+                    completedCounts.Add(ResourcesLoad.excelData.txDatas[i].MoneyNum, 0);
                 }
             }
         }
 
-        foreach (KeyValuePair<float, int> pair in dic1)
+        foreach (KeyValuePair<float, int> pair in completedCounts)
         {
             Debug.LogError(pair.Key);
             Debug.LogError(pair.Value);
@@ -239,44 +238,44 @@ public class TxPanelUi : MonoBehaviour
         for (int i = 0; i < dic.Count; i++)
         {
             float Key = 0;
-            List<TXData> val = new List<TXData>();
-            int Val = 0;
+            List<TXData> sameMoneyDatas = new List<TXData>();
+            int completedCount = 0;
             if (iter.MoveNext())
             {
                 Key = iter.Current.Key;
-                val = iter.Current.Value;
-                Val = dic1[Key];
+                sameMoneyDatas = iter.Current.Value;
+                completedCount = completedCounts[Key];
             }
 
-            GameObject TxPrefab = GameObject.Instantiate(TxPrefabObj, NormalTxPrefabParent.transform);
-            TxPrefab.name = Key.ToString();
-            TxPrefab.transform.Find("Label").GetComponent<Text>().text = Key.ToString() + "元";
-            if (val.Count <= Val)
+            GameObject txToggle = GameObject.Instantiate(TxPrefabObj, NormalTxPrefabParent.transform);
+            txToggle.name = Key.ToString();
+            txToggle.transform.Find("Label").GetComponent<Text>().text = Key.ToString() + "元";
+            if (sameMoneyDatas.Count <= completedCount)
             {
-                TxPrefab.GetComponent<Toggle>().interactable = false;
-                TxPrefab.GetComponent<Toggle>().group = null;
-                TxPrefab.transform.Find("NotSelete").gameObject.SetActive(true);
-                TxPrefab.transform.Find("tip").gameObject.SetActive(false);
+                txToggle.GetComponent<Toggle>().interactable = false;
+                txToggle.GetComponent<Toggle>().group = null;
+                txToggle.transform.Find("NotSelete").gameObject.SetActive(true);
+                txToggle.transform.Find("tip").gameObject.SetActive(false);
             }
             else
             {
-                TxPrefab.GetComponent<Toggle>().interactable = true;
-                TxPrefab.GetComponent<Toggle>().group = GetComponent<ToggleGroup>();
-                TxPrefab.transform.Find("NotSelete").gameObject.SetActive(false);
-                TxPrefab.transform.Find("tip").gameObject.SetActive(true);
-                TxPrefab.transform.Find("tip/Text").GetComponent<Text>().text = String.Format("剩余{0}次", (val.Count - Val));
+                txToggle.GetComponent<Toggle>().interactable = true;
+                txToggle.GetComponent<Toggle>().group = GetComponent<ToggleGroup>();
+                txToggle.transform.Find("NotSelete").gameObject.SetActive(false);
+                txToggle.transform.Find("tip").gameObject.SetActive(true);
+                txToggle.transform.Find("tip/Text").GetComponent<Text>().text = String.Format("剩余{0}次", (sameMoneyDatas.Count - completedCount));
 
-                TxPrefab.GetComponent<Toggle>().onValueChanged.AddListener(delegate (bool isOn)
+                txToggle.GetComponent<Toggle>().onValueChanged.AddListener(delegate (bool isOn)
                 {
                     if (isOn)
                     {
-                        for (int f = 0; f < val.Count; f++)
+                        for (int f = 0; f < sameMoneyDatas.Count; f++)
                         {
-                            if (val[f].isComplete == false)
+                            if (sameMoneyDatas[f].isComplete == false)
                             {
                                 ConditionTxRequiresParent.gameObject.SetActive(false);
 
-                                SeletData = val[f];
+                                SeletData = sameMoneyDatas[f];
 
                                 break;
                             }
@@ -290,27 +289,27 @@ public class TxPanelUi : MonoBehaviour
         for (int i = 0; i < dic.Count; i++)
         {
             float Key = 0;
-            List<TXData> val = new List<TXData>();
-            int Val = 0;
+            List<TXData> sameMoneyDatas = new List<TXData>();
+            int completedCount = 0;
             if (iter1.MoveNext())
             {
                 Key = iter1.Current.Key;
-                val = iter1.Current.Value;
-                Val = dic1[Key];
+                sameMoneyDatas = iter1.Current.Value;
+                completedCount = completedCounts[Key];
             }
 
-            GameObject key = NormalTxPrefabParent.Find(Key.ToString()).gameObject;
+            GameObject txToggle = NormalTxPrefabParent.Find(Key.ToString()).gameObject;
 
-            if (val.Count > Val)
+            if (sameMoneyDatas.Count > completedCount)
             {
-                key.GetComponent<Toggle>().interactable = true;
-                key.GetComponent<Toggle>().isOn = true;
+                txToggle.GetComponent<Toggle>().interactable = true;
+                txToggle.GetComponent<Toggle>().isOn = true;
 
-                for (int f = 0; f < val.Count; f++)
+                for (int f = 0; f < sameMoneyDatas.Count; f++)
                 {
-                    if (val[f].isComplete == false)
+                    if (sameMoneyDatas[f].isComplete == false)
                     {
-                        SeletData = val[f];
+                        SeletData = sameMoneyDatas[f];
 
                         break;
                     }
@@ -340,33 +339,33 @@ public class TxPanelUi : MonoBehaviour
         }
 
         //key海棠币数值  value 对应海棠币已经完成数量
-        Dictionary<float, int> dic1 = new Dictionary<float, int>();
+        Dictionary<float, int> completedCounts = new Dictionary<float, int>();
         for (int i = 0; i < ResourcesLoad.excelData.txDatas.Length; i++)
         {
-            if (dic1.ContainsKey(ResourcesLoad.excelData.txDatas[i].MoneyNum))
+            if (completedCounts.ContainsKey(ResourcesLoad.excelData.txDatas[i].MoneyNum))
             {
                 if (ResourcesLoad.excelData.txDatas[i].isComplete)
                 {
-                    int oldVal = dic1[ResourcesLoad.excelData.txDatas[i].MoneyNum];
+                    int oldVal = completedCounts[ResourcesLoad.excelData.txDatas[i].MoneyNum];
                     oldVal += 1;
-                    dic1[ResourcesLoad.excelData.txDatas[i].MoneyNum] = oldVal;
+                    completedCounts[ResourcesLoad.excelData.txDatas[i].MoneyNum] = oldVal;
                 }
             }
             else
             {
                 if (ResourcesLoad.excelData.txDatas[i].isComplete)
                 {
-                    dic1.Add(ResourcesLoad.excelData.txDatas[i].MoneyNum, 1);
+                    completedCounts.Add(ResourcesLoad.excelData.txDatas[i].MoneyNum, 1);
 
                 }
                 else
                 {
-                    dic1.Add(ResourcesLoad.excelData.txDatas[i].MoneyNum, 0);
+                    completedCounts.Add(ResourcesLoad.excelData.txDatas[i].MoneyNum, 0);
                 }
             }
         }
 
-        foreach (KeyValuePair<float, int> pair in dic1)
+        foreach (KeyValuePair<float, int> pair in completedCounts)
         {
             Debug.LogError(pair.Key);
             Debug.LogError(pair.Value);
@@ -376,23 +375,23 @@ public class TxPanelUi : MonoBehaviour
         for (int i = 0; i < dic.Count; i++)
         {
             float Key = 0;
-            List<TXData> val = new List<TXData>();
-            int Val = 0;
+            List<TXData> sameMoneyDatas = new List<TXData>();
+            int completedCount = 0;
             if (iter.MoveNext())
             {
                 Key = iter.Current.Key;
-                val = iter.Current.Value;
-                Val = dic1[Key];
+                sameMoneyDatas = iter.Current.Value;
+                completedCount = completedCounts[Key];
             }
 
-            GameObject text = NormalTxPrefabParent.Find(Key.ToString()).gameObject;
-            text.transform.Find("Label").GetComponent<Text>().text = Key.ToString() + "元";
-            if (val.Count <= Val)
+            GameObject txToggle = NormalTxPrefabParent.Find(Key.ToString()).gameObject;
+            txToggle.transform.Find("Label").GetComponent<Text>().text = Key.ToString() + "元";
+            if (sameMoneyDatas.Count <= completedCount)
             {
-                text.GetComponent<Toggle>().interactable = false;
-                text.GetComponent<Toggle>().group = null;
-                text.transform.Find("NotSelete").gameObject.SetActive(true);
-                text.transform.Find("tip").gameObject.SetActive(false);
+                txToggle.GetComponent<Toggle>().interactable = false;
+                txToggle.GetComponent<Toggle>().group = null;
+                txToggle.transform.Find("NotSelete").gameObject.SetActive(true);
+                txToggle.transform.Find("tip").gameObject.SetActive(false);
 
                 if (SeletData != null && SeletData.MoneyNum == Key)
                 {
@@ -401,21 +400,21 @@ public class TxPanelUi : MonoBehaviour
             }
             else
             {
-                text.GetComponent<Toggle>().interactable = true;
-                text.GetComponent<Toggle>().group = GetComponent<ToggleGroup>();
-                text.transform.Find("NotSelete").gameObject.SetActive(false);
-                text.transform.Find("tip").gameObject.SetActive(true);
-                text.transform.Find("tip/Text").GetComponent<Text>().text = String.Format("剩余{0}次", (val.Count - Val));
+                txToggle.GetComponent<Toggle>().interactable = true;
+                txToggle.GetComponent<Toggle>().group = GetComponent<ToggleGroup>();
+                txToggle.transform.Find("NotSelete").gameObject.SetActive(false);
+                txToggle.transform.Find("tip").gameObject.SetActive(true);
+                txToggle.transform.Find("tip/Text").GetComponent<Text>().text = String.Format("剩余{0}次", (sameMoneyDatas.Count - completedCount));
 
                 if (SeletData != null)
                 {
                     if (SeletData.MoneyNum == Key)
                     {
-                        for (int f = 0; f < val.Count; f++)
+                        for (int f = 0; f < sameMoneyDatas.Count; f++)
                         {
-                            if (val[f].isComplete == false)
+                            if (sameMoneyDatas[f].isComplete == false)
                             {
-                                SeletData = val[f];
+                                SeletData = sameMoneyDatas[f];
 
                                 break;
                             }
@@ -494,10 +493,10 @@ public class TxPanelUi : MonoBehaviour
         {
             if (i == 0)
             {
-                int ltmpC = 0;
+                int needNum = 0;
 
                 //如果是id则是对应天数
-                if (int.TryParse(taskData.Task1Num, out ltmpC))
+                if (int.TryParse(taskData.Task1Num, out needNum))
                 {
                     //用户对应需求天数
                     int UserNum = 0;
@@ -513,7 +512,7 @@ public class TxPanelUi : MonoBehaviour
 
                     //条件描述和对应条件完成进度
                     ConditionTxRequiresParentConect.GetChild(i).Find("Title").GetComponent<Text>().text = taskData.Task1Des + " " + String.Format("{0}/{1}", UserNum, taskData.Task1Num);
-                    ConditionTxRequiresParentConect.GetChild(i).Find("ConditionProgress").GetComponent<Slider>().value = ((float)UserNum / ltmpC);
+                    ConditionTxRequiresParentConect.GetChild(i).Find("ConditionProgress").GetComponent<Slider>().value = ((float)UserNum / needNum);
                 }
                 else
                 {
@@ -535,10 +534,10 @@ public class TxPanelUi : MonoBehaviour
                     ConditionTxRequiresParentConect.GetChild(i).gameObject.SetActive(true);
 
 
-                    int ltmpC = 0;
+                    int needNum = 0;
 
                     //如果是id则是对应天数
-                    if (int.TryParse(taskData.Task2Num, out ltmpC))
+                    if (int.TryParse(taskData.Task2Num, out needNum))
                     {
                         //用户对应需求天数
                         int UserNum = 0;
@@ -554,7 +553,7 @@ public class TxPanelUi : MonoBehaviour
 
 
                         ConditionTxRequiresParentConect.GetChild(i).Find("Title").GetComponent<Text>().text = taskData.Task2Des + " " + String.Format("{0}/{1}", UserNum, taskData.Task2Num);
-                        ConditionTxRequiresParentConect.GetChild(i).Find("ConditionProgress").GetComponent<Slider>().value = ((float)UserNum / ltmpC);
+                        ConditionTxRequiresParentConect.GetChild(i).Find("ConditionProgress").GetComponent<Slider>().value = ((float)UserNum / needNum);
                     }
                     else
                     {
